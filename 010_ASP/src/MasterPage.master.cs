@@ -1,0 +1,19 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using logic;
+
+public partial class MasterPage : System.Web.UI.MasterPage
+{ 
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        if(Session["SearchParameter"] != null)
+        {
+            Session.Remove( "SearchParameter" );
+        }
+    }
+}
