@@ -4,7 +4,11 @@
 set -e
 cd "$(dirname "$0")"
 ROOT="$(pwd)"
-RUN=/tmp/fabricerp
+# PORT, FCGI_PORT and DB_NAME let a second copy run beside this one (its web.config then names DB_NAME).
+PORT=${PORT:-8080}
+FCGI_PORT=${FCGI_PORT:-9000}
+DB_NAME=${DB_NAME:-fabricerp}
+RUN=/tmp/fabricerp-$PORT
 mkdir -p $RUN web/uploadProducts
 
 # MariaDB
@@ -14,12 +18,12 @@ if ! mysqladmin ping >/dev/null 2>&1; then
   (mysqld_safe --user=mysql --bind-address=127.0.0.1 >/dev/null 2>&1 &)
   for i in $(seq 60); do mysqladmin ping >/dev/null 2>&1 && break; sleep 1; done
 fi
-if ! mysql -e "use fabricerp" 2>/dev/null; then
-  mysql -e "CREATE DATABASE fabricerp DEFAULT CHARACTER SET utf8mb4;
+if ! mysql -e "use $DB_NAME" 2>/dev/null; then
+  mysql -e "CREATE DATABASE $DB_NAME DEFAULT CHARACTER SET utf8mb4;
             CREATE USER IF NOT EXISTS 'fabricerp'@'127.0.0.1' IDENTIFIED BY 'fabricerp';
             CREATE USER IF NOT EXISTS 'fabricerp'@'localhost' IDENTIFIED BY 'fabricerp';
-            GRANT ALL ON fabricerp.* TO 'fabricerp'@'127.0.0.1'; GRANT ALL ON fabricerp.* TO 'fabricerp'@'localhost';"
-  mysql fabricerp < db/schema.sql
+            GRANT ALL ON $DB_NAME.* TO 'fabricerp'@'127.0.0.1'; GRANT ALL ON $DB_NAME.* TO 'fabricerp'@'localhost';"
+  mysql $DB_NAME < db/schema.sql
 fi
 
 # fastcgi-mono-server4 and nginx
@@ -27,7 +31,7 @@ fi
 [ -f $RUN/nginx.pid ] && kill "$(cat $RUN/nginx.pid)" 2>/dev/null || true
 sleep 1
 export MONO_IOMAP=all
-nohup fastcgi-mono-server4 /applications=/:"$ROOT/web" /socket=tcp:127.0.0.1:9000 /printlog=false > $RUN/fastcgi.log 2>&1 &
+nohup fastcgi-mono-server4 /applications=/:"$ROOT/web" /socket=tcp:127.0.0.1:$FCGI_PORT /printlog=false > $RUN/fastcgi.log 2>&1 &
 echo $! > $RUN/fastcgi.pid
 cat > $RUN/nginx.conf <<CONF
 pid $RUN/nginx.pid;
@@ -38,11 +42,11 @@ http {
   access_log off;
   client_max_body_size 20m;
   server {
-    listen 127.0.0.1:8080;
+    listen 127.0.0.1:$PORT;
     root $ROOT/web;
     index Default.aspx;
     location / {
-      fastcgi_pass 127.0.0.1:9000;
+      fastcgi_pass 127.0.0.1:$FCGI_PORT;
       include /etc/nginx/fastcgi_params;
       fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
       fastcgi_param PATH_INFO "";
@@ -53,8 +57,8 @@ http {
 CONF
 nginx -c $RUN/nginx.conf
 for i in $(seq 120); do
-  code=$(curl -s -o /dev/null -w '%{http_code}' http://127.0.0.1:8080/Login.aspx || true)
-  [ "$code" = 200 ] && { echo "site up at http://127.0.0.1:8080/"; exit 0; }
+  code=$(curl -s -o /dev/null -w '%{http_code}' http://127.0.0.1:$PORT/Login.aspx || true)
+  [ "$code" = 200 ] && { echo "site up at http://127.0.0.1:$PORT/"; exit 0; }
   sleep 1
 done
 echo "site did not start; see $RUN/fastcgi.log" >&2; exit 1

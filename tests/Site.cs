@@ -11,7 +11,7 @@ namespace FabricErp.Tests
     /// <summary>A browser session on the running site: it keeps cookies and posts Web Forms back with their hidden fields.</summary>
     public class Site
     {
-        public const string Root = "http://127.0.0.1:8080/";
+        public static readonly string Root = "http://127.0.0.1:" + (Environment.GetEnvironmentVariable("PORT") ?? "8080") + "/";
         private readonly HttpClient client;
         public string Html { get; private set; }
         public string Url { get; private set; }
@@ -81,7 +81,7 @@ namespace FabricErp.Tests
     /// <summary>The site's database, to arrange what a test needs and to check what a page wrote.</summary>
     public static class Db
     {
-        public const string ConnectionString = "Server=127.0.0.1;Port=3306;Database=fabricerp;User ID=fabricerp;Password=fabricerp;CharSet=utf8mb4";
+        public static readonly string ConnectionString = "Server=127.0.0.1;Port=3306;Database=" + (Environment.GetEnvironmentVariable("DB_NAME") ?? "fabricerp") + ";User ID=fabricerp;Password=fabricerp;CharSet=utf8mb4";
 
         public static object Scalar(string sql, params object[] values)
         {
