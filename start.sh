@@ -27,12 +27,11 @@ if ! mysql -e "use $DB_NAME" 2>/dev/null; then
 fi
 
 # fastcgi-mono-server4 and nginx
-[ -f $RUN/fastcgi.pid ] && kill "$(cat $RUN/fastcgi.pid)" 2>/dev/null || true
-[ -f $RUN/nginx.pid ] && kill "$(cat $RUN/nginx.pid)" 2>/dev/null || true
+pkill -f "fastcgi-mono-server4.*tcp:127.0.0.1:$FCGI_PORT" || true
+pkill -f "nginx -c $RUN/nginx.conf" || true
 sleep 1
 export MONO_IOMAP=all
 nohup fastcgi-mono-server4 /applications=/:"$ROOT/web" /socket=tcp:127.0.0.1:$FCGI_PORT /printlog=false > $RUN/fastcgi.log 2>&1 &
-echo $! > $RUN/fastcgi.pid
 cat > $RUN/nginx.conf <<CONF
 pid $RUN/nginx.pid;
 error_log $RUN/nginx-error.log;
