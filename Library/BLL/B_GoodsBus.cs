@@ -13,5 +13,18 @@ namespace Library.BLL
         {
             return dal.GetModel(goodsId);
         }
+
+        /// <summary>The good's stock in all stores.</summary>
+        public decimal GetInventory(int goodsId)
+        {
+            return DbHelperMySQL.GetDecimal("select sum(BI_Stock) from B_Inventory where BI_GoodsID=@goods", "@goods", goodsId);
+        }
+
+        /// <summary>The good's stock in one store.</summary>
+        public decimal GetInventoryByStore(int goodsId, int storesId)
+        {
+            return DbHelperMySQL.GetDecimal("select sum(BI_Stock) from B_Inventory where BI_GoodsID=@goods and BI_StoresID=@store",
+                "@goods", goodsId, "@store", storesId);
+        }
     }
 }

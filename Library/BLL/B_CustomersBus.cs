@@ -1,0 +1,11 @@
+using System.Data;
+using Library.DAL;
+using Library.Model;
+
+namespace Library.BLL
+{
+    public class B_CustomersBus
+    {
+        private readonly B_CustomersDAL dal = new B_CustomersDAL();
+    }
+}

@@ -1,0 +1,11 @@
+using System.Data;
+using Library.DAL;
+using Library.Model;
+
+namespace Library.BLL
+{
+    public class T_InDetailsBus
+    {
+        private readonly T_InDetailsDAL dal = new T_InDetailsDAL();
+    }
+}
