@@ -3,5 +3,10 @@
     <p>欢迎，<asp:Literal ID="litUser" runat="server"></asp:Literal></p>
     <ul>
         <li><a href="Module/BeginStocks/Default.aspx">期初入库单</a></li>
+        <li><a href="Module/MoveGoods/Default.aspx">仓库调拨单</a></li>
+        <li><a href="Module/CheckManage/Default.aspx">盘点单</a></li>
+        <li><a href="Module/SysMaintenance/DropDownFiled.aspx">下拉字段维护</a></li>
+        <li><a href="Module/SysMaintenance/SystemBackup.aspx">系统备份</a></li>
+        <li><a href="Module/SysMaintenance/SystemState.aspx">系统状态</a></li>
     </ul>
 </asp:Content>

@@ -5,12 +5,10 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using VTSoft.Utility;
-using StoreSys.BLL;
 using Library.BLL;
 using System.Web.Services;
 using System.Web.Services.Protocols;
 using System.Web.Script.Services;
-using XMLDAC;
 
 /// <summary>
 ///MoveService 的摘要说明

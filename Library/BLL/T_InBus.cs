@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using Library.DAL;
 using Library.Model;
@@ -14,6 +15,17 @@ namespace Library.BLL
         {
             return DbHelperMySQL.Query("select T_In.*, T_InDetails.*, B_Goods.BG_GoodsCode, B_Goods.BG_GoodsName, B_Goods.BG_ColorID, B_Goods.BG_ColorName"
                 + " from T_In left join T_InDetails on TID_InNumber=TI_InNumber left join B_Goods on BG_GoodsID=TID_GoodsID where " + strWhere);
+        }
+
+        /// <summary>A new transfer-in bill number (调拨入库单): DBRKD and the time.</summary>
+        public string GetDBRKDNumber()
+        {
+            return "DBRKD" + DateTime.Now.ToString("yyyyMMddHHmmssfff");
+        }
+
+        public int Add(T_InModel model)
+        {
+            return dal.Add(model);
         }
     }
 }

@@ -7,5 +7,10 @@ namespace Library.BLL
     public class T_InDetailsBus
     {
         private readonly T_InDetailsDAL dal = new T_InDetailsDAL();
+
+        public int Add(T_InDetailsModel model)
+        {
+            return dal.Add(model);
+        }
     }
 }

@@ -7,5 +7,10 @@ namespace Library.BLL
     public class T_OutDetailsBus
     {
         private readonly T_OutDetailsDAL dal = new T_OutDetailsDAL();
+
+        public int Add(T_OutDetailsModel model)
+        {
+            return dal.Add(model);
+        }
     }
 }
