@@ -1,6 +1,7 @@
 <%@ Page Language="C#" MasterPageFile="~/MasterPage.master" AutoEventWireup="true" CodeBehind="MoveAdd.aspx.cs" Inherits="Module_MoveGoods_MoveAdd" Title="新增仓库调拨单" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <script type="text/javascript" src="../../Js/cart.js"></script>
+    <asp:ScriptManager ID="ScriptManager1" runat="server"></asp:ScriptManager>
     <table>
         <tr>
             <td>调拨单号：</td><td><asp:TextBox ID="txtTM_MoveNumber" runat="server" CssClass="textbox"></asp:TextBox></td>
