@@ -3,5 +3,10 @@
     <p>欢迎，<asp:Literal ID="litUser" runat="server"></asp:Literal></p>
     <ul>
         <li><a href="Module/BeginStocks/Default.aspx">期初入库单</a></li>
+        <li><a href="Module/SalesDelivery/Default.aspx">销售发货单</a></li>
+        <li><a href="Module/SalesDelivery/OutAdd.aspx">新增销售发货单</a></li>
+        <li><a href="Module/SalesReturn/Default.aspx">销售退货单</a></li>
+        <li><a href="Module/SalesReturn/ReturnAdd.aspx">新增销售退货单</a></li>
+        <li><a href="Module/SalesReturn/ZhengDanReturnAdd.aspx">整单退货</a></li>
     </ul>
 </asp:Content>

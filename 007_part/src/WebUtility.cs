@@ -5,7 +5,7 @@ using System.Web;
 /// <summary>
 ///WebUtility 网页工具类
 /// </summary>
-public sealed class WebUtility
+public static class WebUtility
 {
     /// <summary>
     /// Falls back to the raw user id when the lookup yields an empty string, so a row never shows a
@@ -245,7 +245,7 @@ public sealed class WebUtility
     /// 浮点数转成字符串 金额显示
     /// </summary>
     /// <param name="d">浮点数</param>
-    public static string DecimalToString2(decimal d)
+    public static string DecimalToString2(this decimal d)
     {
         // Money display rounds to two decimals: 12.345 gives "12.35", 7.00 gives "7".
         return d.ToString("#0.##");

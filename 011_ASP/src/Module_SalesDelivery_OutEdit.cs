@@ -230,7 +230,7 @@ public class Module_SalesDelivery_OutEdit : CheckPage, System.Web.SessionState.I
                        if(bllus.CheckPagePermission("S004M004F005"))
                        {
     
-                           btnOutPut.Attributes.Add("onclick","window.open('PrintBill.aspx?TO_OutNumber="+UrlParam(TO_OutNumber)+"&R="+LandaDex.Utility.Utils.RandomNum(7)+"','','toolbar=no,status=no,resizable=no,width=850,height=500')");
+                           btnOutPut.Attributes.Add("onclick","window.open('PrintBill.aspx?TO_OutNumber="+UrlParam(TO_OutNumber)+"&R="+VTSoft.Utility.Utils.RandomNum(7)+"','','toolbar=no,status=no,resizable=no,width=850,height=500')");
                        }
                        else
                        {
@@ -348,7 +348,7 @@ public class Module_SalesDelivery_OutEdit : CheckPage, System.Web.SessionState.I
     {
         get
         {
-            return LandaDex.Utility.WebHelper.GetStringParam(Request,"TO_OutNumber","");
+            return VTSoft.Utility.WebHelper.GetStringParam(Request,"TO_OutNumber","");
         }
     }
     
@@ -647,6 +647,8 @@ public class Module_SalesDelivery_OutEdit : CheckPage, System.Web.SessionState.I
                          {
                              ffermb = modelxs.TOD_MeterBy;
                          }
+                         modelxs.TOD_FactMeterBy = ffermb;
+                         modelxs.TOD_FactQuantity = ffermb * modelxs.TOD_NumberBy;
     
                          Library.BLL.T_ShipNoticeBus shipbus = new Library.BLL.T_ShipNoticeBus();
                          decimal shipSumQuantity = Convert.ToDecimal(shipbus.GetShipNoticeSumQuantity(structModel.TO_OriginalNumber));

@@ -7,5 +7,15 @@ namespace Library.BLL
     public class B_CustomersBus
     {
         private readonly B_CustomersDAL dal = new B_CustomersDAL();
+
+        public B_CustomersModel GetModel(int customerId)
+        {
+            return dal.GetModel(customerId);
+        }
+
+        public DataSet GetList(string strWhere)
+        {
+            return dal.GetList(strWhere);
+        }
     }
 }

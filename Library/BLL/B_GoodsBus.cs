@@ -14,6 +14,11 @@ namespace Library.BLL
             return dal.GetModel(goodsId);
         }
 
+        public DataSet GetList(string strWhere)
+        {
+            return dal.GetList(strWhere);
+        }
+
         /// <summary>The good's stock in all stores.</summary>
         public decimal GetInventory(int goodsId)
         {

@@ -4,8 +4,67 @@ using Library.Model;
 
 namespace Library.BLL
 {
+    /// <summary>The lines of out bills: a good, its pieces and metres a piece (nominal and real) and its price.</summary>
     public class T_OutDetailsBus
     {
         private readonly T_OutDetailsDAL dal = new T_OutDetailsDAL();
+
+        public int Add(T_OutDetailsModel model)
+        {
+            return dal.Add(model);
+        }
+
+        /// <summary>Sets the line's pieces, metres, real metres, price and who changed it (the edit pages' fields).</summary>
+        public bool Update(T_OutDetailsModel model)
+        {
+            return DbHelperMySQL.ExecuteSql("update T_OutDetails set TOD_NumberBy=@numberBy, TOD_MeterBy=@meterBy, TOD_Quantity=@quantity,"
+                + " TOD_FactMeterBy=@factMeterBy, TOD_FactQuantity=@factQuantity, TOD_GoodsPrice=@price, TOD_Modified=@modified,"
+                + " TOD_ModifiedBy=@modifiedBy where TOD_OutDetailID=@id", "@numberBy", model.TOD_NumberBy, "@meterBy", model.TOD_MeterBy,
+                "@quantity", model.TOD_Quantity, "@factMeterBy", model.TOD_FactMeterBy, "@factQuantity", model.TOD_FactQuantity,
+                "@price", model.TOD_GoodsPrice, "@modified", model.TOD_Modified, "@modifiedBy", model.TOD_ModifiedBy,
+                "@id", model.TOD_OutDetailID) > 0;
+        }
+
+        public bool Delete(int outDetailId)
+        {
+            return dal.Delete(outDetailId);
+        }
+
+        public T_OutDetailsModel GetModel(int outDetailId)
+        {
+            return dal.GetModel(outDetailId);
+        }
+
+        public DataSet GetList(string strWhere)
+        {
+            return dal.GetList(strWhere);
+        }
+
+        /// <summary>The goods on the bill, once each (column TOD_GoodsID).</summary>
+        public DataSet GetDistinctGoodIDList(string outNumber)
+        {
+            return DbHelperMySQL.Query("select distinct TOD_GoodsID from T_OutDetails where TOD_OutNumber=@number order by TOD_GoodsID", "@number", outNumber);
+        }
+
+        /// <summary>The pieces of the good on the bill.</summary>
+        public int GetTOD_OutNumberByByGoodID(string outNumber, int goodsId)
+        {
+            return (int)DbHelperMySQL.GetDecimal("select sum(TOD_NumberBy) from T_OutDetails where TOD_OutNumber=@number and TOD_GoodsID=@goods",
+                "@number", outNumber, "@goods", goodsId);
+        }
+
+        /// <summary>The metres of the good on the bill.</summary>
+        public decimal GetOutSumQuantityByGoodID(string outNumber, int goodsId)
+        {
+            return DbHelperMySQL.GetDecimal("select sum(TOD_Quantity) from T_OutDetails where TOD_OutNumber=@number and TOD_GoodsID=@goods",
+                "@number", outNumber, "@goods", goodsId);
+        }
+
+        /// <summary>The price of the good on the bill (its first line's).</summary>
+        public decimal GetOutSalePriceByGoodID(string outNumber, int goodsId)
+        {
+            return DbHelperMySQL.GetDecimal("select TOD_GoodsPrice from T_OutDetails where TOD_OutNumber=@number and TOD_GoodsID=@goods"
+                + " order by TOD_OutDetailID limit 1", "@number", outNumber, "@goods", goodsId);
+        }
     }
 }

@@ -7,5 +7,20 @@ namespace Library.BLL
     public class T_ShipNoticeDetailsBus
     {
         private readonly T_ShipNoticeDetailsDAL dal = new T_ShipNoticeDetailsDAL();
+
+        /// <summary>The metres of the notice line.</summary>
+        public string GetShipQuantityByShipID(int shipNoticeDetailId)
+        {
+            return DbHelperMySQL.GetDecimal("select TSND_Quantity from T_ShipNoticeDetails where TSND_ShipNoticeDetailID=@id",
+                "@id", shipNoticeDetailId).ToString("#0.##");
+        }
+
+        /// <summary>The metres of the good the sales deliveries made from the notice ship (cancelled ones left out).</summary>
+        public string GetOutSumQuantityByShipGoodID(string shipNumber, int goodsId)
+        {
+            return DbHelperMySQL.GetDecimal("select sum(TOD_Quantity) from T_Out join T_OutDetails on TOD_OutNumber=TO_OutNumber"
+                + " where TO_OriginalNumber=@number and TO_OutType='销售发货单' and TO_OutStatus<>'2' and TOD_GoodsID=@goods",
+                "@number", shipNumber, "@goods", goodsId).ToString("#0.##");
+        }
     }
 }
