@@ -5,7 +5,7 @@
         // The draft's lines live in the session; SaleReturnService changes them, then the list is shown again.
         function cart(method, args) {
             var x = new XMLHttpRequest();
-            x.open('POST', '<%= ResolveUrl("~/SaleReturnService.asmx") %>/' + method, true);
+            x.open('POST', '<%= ResolveUrl("~/Module/SalesReturn/SaleReturnService.asmx") %>/' + method, true);
             x.setRequestHeader('Content-Type', 'application/json; charset=utf-8');
             x.onload = function () { document.getElementById('<%= BtnPostGirdList.ClientID %>').click(); };
             x.send(JSON.stringify(args || {}));
