@@ -8,5 +8,10 @@
         <li><a href="Module/SysMaintenance/DropDownFiled.aspx">下拉字段维护</a></li>
         <li><a href="Module/SysMaintenance/SystemBackup.aspx">系统备份</a></li>
         <li><a href="Module/SysMaintenance/SystemState.aspx">系统状态</a></li>
+        <li><a href="Module/SalesDelivery/Default.aspx">销售发货单</a></li>
+        <li><a href="Module/SalesDelivery/OutAdd.aspx">新增销售发货单</a></li>
+        <li><a href="Module/SalesReturn/Default.aspx">销售退货单</a></li>
+        <li><a href="Module/SalesReturn/ReturnAdd.aspx">新增销售退货单</a></li>
+        <li><a href="Module/SalesReturn/ZhengDanReturnAdd.aspx">整单退货</a></li>
     </ul>
 </asp:Content>
