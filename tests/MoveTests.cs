@@ -104,6 +104,10 @@ namespace FabricErp.Tests
             Assert.Equal(40m, Stock(goods, to));
             site.Post(new Dictionary<string, string>(), "btnBad");
             Assert.Contains("只有仓库调拨单状态为未审核的才可以取消仓库调拨单", site.Html);
+
+            site.Get("Module/MoveGoods/PrintBill.aspx?TM_MoveNumber=" + move);
+            Assert.Contains(move, site.Html);
+            Assert.Contains("<td>4</td><td>10</td><td>40</td>", site.Html);
         }
 
         [Fact]

@@ -42,9 +42,17 @@ namespace Library.BLL
         /// </summary>
         public DataSet GetMoveDetailList(string strWhere)
         {
-            return DbHelperMySQL.Query("select TMD_MoveDetailsID, TMD_MoveNumber, BG_GoodsID, BG_GoodsCode, BG_GoodsName, BG_ColorID,"
-                + " TMD_NumberBy, TMD_Quantity, TMD_MeterBy, BG_ColorName, TMD_UnitName, T_Move.*"
-                + " from T_Move left join T_MoveDetails on TMD_MoveNumber=TM_MoveNumber left join B_Goods on BG_GoodsID=TMD_GoodsID where " + strWhere);
+            return DbHelperMySQL.Query(MoveDetailSelect + strWhere);
+        }
+
+        private const string MoveDetailSelect = "select TMD_MoveDetailsID, TMD_MoveNumber, BG_GoodsID, BG_GoodsCode, BG_GoodsName, BG_ColorID,"
+            + " TMD_NumberBy, TMD_Quantity, TMD_MeterBy, BG_ColorName, TMD_UnitName, T_Move.*"
+            + " from T_Move left join T_MoveDetails on TMD_MoveNumber=TM_MoveNumber left join B_Goods on BG_GoodsID=TMD_GoodsID where ";
+
+        /// <summary>The lines of the transfer with this number, for its printed bill.</summary>
+        public DataSet GetPrintDataList(string moveNumber)
+        {
+            return DbHelperMySQL.Query(MoveDetailSelect + "TM_MoveNumber=@move order by TMD_GoodsID", "@move", moveNumber);
         }
 
         /// <summary>
