@@ -157,7 +157,7 @@ CREATE TABLE S_Logs (
   SL_Description varchar(500),
   SL_IP varchar(100),
   SL_Page varchar(500),
-  SL_UserID int NOT NULL DEFAULT 0,
+  SL_UserID varchar(50),
   PRIMARY KEY (SL_ID)
 ) DEFAULT CHARSET=utf8mb4;
 

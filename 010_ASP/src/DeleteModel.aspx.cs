@@ -7,7 +7,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Web.SessionState;
 using Library.BLL;
-using LandaDex.Utility;
+using VTSoft.Utility;
 using Library.Model;
 using Wuqi.Webdiyer;
 

@@ -1,5 +1,4 @@
 using Library.BLL;
-using Library.Common;
 using Library.DAL;
 using Library.Model;
 using System;
@@ -13,7 +12,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using LandaDex.Utility;
+using VTSoft.Utility;
 
 public partial class Module_ProductManage_ProductStockAlarm : CheckPage
 {
@@ -34,7 +33,7 @@ public partial class Module_ProductManage_ProductStockAlarm : CheckPage
             }
             #endregion
 
-            ViewState["temp"] = "";
+            ViewState["temp"] = "0";
 
             //预警商品编号
             GoodIDList();
@@ -63,7 +62,7 @@ public partial class Module_ProductManage_ProductStockAlarm : CheckPage
             decimal kucun = 0;//库存
             foreach (B_GoodsModel model in alarmModelList)
             {
-                 minGoodKCID = 0;
+                 minGoodKCID = model.BG_LowStock;
                  goodID = model.BG_GoodsID;
                  kucun = bll.GetInventory(goodID);//库存
                 if ( kucun< minGoodKCID)

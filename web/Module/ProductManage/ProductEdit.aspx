@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="Module_ProductManage_ProductEdit" CodeFile="ProductEdit.aspx.cs" MasterPageFile="~/MasterPage.master" Title="Untitled Page" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Module_ProductManage_ProductEdit" CodeBehind="ProductEdit.aspx.cs" MasterPageFile="~/MasterPage.master" Title="Untitled Page" %>
 
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="Server">
  <asp:ScriptManager ID="ScriptManager1" runat="server">
@@ -32,7 +32,7 @@
                     onclick="btnUpload_Click" CausesValidation="False" />
                                                      <asp:Button ID="btnDeletePic" runat="server" CssClass="button" Text="删除图片" 
                     onclick="btnDeletePic_Click" CausesValidation="False" />&nbsp;
-                                                     <a href="bigpic.aspx?picpath=<%=hifuploader.Value%>
+                                                     <a href="bigpic.aspx?picpath=<%=hifuploader.Value%>" target="_blank">预览</a>
                  <asp:TextBox ID="txtBG_Remarks" TextMode="MultiLine" CssClass="textbox" runat="server" 
                      Height="50" Width="400"></asp:TextBox> 
     <asp:UpdatePanel ID="UpdatePanel2" runat="server">
@@ -42,15 +42,15 @@
                             <Columns>
                                 <asp:TemplateField HeaderText="色别号" HeaderStyle-HorizontalAlign="Left">
                                     <ItemTemplate>
-                                        <asp:HiddenField ID="txtID" runat="server" Value='<%#Convert.ToString(Eval("BG_GoodsID"))%>'>
-                                        </asp:HiddenField>                                   
-                                           <asp:TextBox ID="txtBG_ColorID" Text="<%# Convert.ToString(Eval("BG_ColorID"))%>"
+                                        <asp:HiddenField ID="txtID" runat="server" Value='<%#Convert.ToString(Eval("BG_GoodsID"))%>'></asp:HiddenField>
+                                   
+                                           <asp:TextBox ID="txtBG_ColorID" Text='<%# Convert.ToString(Eval("BG_ColorID"))%>'
                                             ReadOnly="True" runat="server"></asp:TextBox>
                                     </ItemTemplate>
                                 </asp:TemplateField>
                                 <asp:TemplateField HeaderText="颜色" HeaderStyle-HorizontalAlign="Left">
                                     <ItemTemplate>
-                                        <asp:TextBox ID="txtBG_ColorName" Text="<%# Convert.ToString(Eval("BG_ColorName"))%>"
+                                        <asp:TextBox ID="txtBG_ColorName" Text='<%# Convert.ToString(Eval("BG_ColorName"))%>'
                                     ReadOnly="True" runat="server"></asp:TextBox>
                                     </ItemTemplate>
                                 </asp:TemplateField>
@@ -62,25 +62,25 @@
                                 </asp:TemplateField>
                            <asp:TemplateField HeaderText="最低售价" HeaderStyle-HorizontalAlign="Left">
                                      <ItemTemplate>
-                                   <asp:TextBox ID="txtBG_LowPrice" Columns="5" Text="<%# WebUtility.DecimalToString(Convert.ToDecimal(Eval("BG_LowPrice")))%>" runat="server"></asp:TextBox><asp:RangeValidator runat="server" ErrorMessage="格式有误" ControlToValidate="txtBG_LowPrice" ID="RangeValidator2" Maximumvalue="1000" Minimumvalue="1" Type="Double" Display="Dynamic" />
+                                   <asp:TextBox ID="txtBG_LowPrice" Columns="5" Text='<%# WebUtility.DecimalToString(Convert.ToDecimal(Eval("BG_LowPrice")))%>' runat="server"></asp:TextBox><asp:RangeValidator runat="server" ErrorMessage="格式有误" ControlToValidate="txtBG_LowPrice" ID="RangeValidator2" Maximumvalue="1000" Minimumvalue="1" Type="Double" Display="Dynamic" />
                 </ItemTemplate>
                             <HeaderStyle HorizontalAlign="Left" />
                             </asp:TemplateField>
                             <asp:TemplateField HeaderText="参考售价" HeaderStyle-HorizontalAlign="Left">
                             <ItemTemplate >
-                                <asp:TextBox ID="txtBG_OutPrice" runat="server" Columns="5" Text="<%# WebUtility.DecimalToString(Convert.ToDecimal(Eval("BG_OutPrice")))%>"></asp:TextBox><asp:RangeValidator runat="server" ErrorMessage="格式有误" ControlToValidate="txtBG_OutPrice" ID="RangeValidator1" Maximumvalue="10000" Minimumvalue="1" Type="Double" Display="Dynamic" />
+                                <asp:TextBox ID="txtBG_OutPrice" runat="server" Columns="5" Text='<%# WebUtility.DecimalToString(Convert.ToDecimal(Eval("BG_OutPrice")))%>'></asp:TextBox><asp:RangeValidator runat="server" ErrorMessage="格式有误" ControlToValidate="txtBG_OutPrice" ID="RangeValidator1" Maximumvalue="10000" Minimumvalue="1" Type="Double" Display="Dynamic" />
                             </ItemTemplate>
                             <HeaderStyle HorizontalAlign="Left" />
                             </asp:TemplateField>
                              <asp:TemplateField HeaderText="库存下限" HeaderStyle-HorizontalAlign="Left">
                             <ItemTemplate >
-                                <asp:TextBox ID="txtBG_LowStock" runat="server" Columns="5" Text="<%# WebUtility.DecimalToString(Convert.ToDecimal(Eval("BG_LowStock")))%>"></asp:TextBox><asp:RangeValidator runat="server" ErrorMessage="格式有误" ControlToValidate="txtBG_LowStock" ID="RangeValidator3" Maximumvalue="10000" Minimumvalue="1" Type="Double" Display="Dynamic" />
+                                <asp:TextBox ID="txtBG_LowStock" runat="server" Columns="5" Text='<%# WebUtility.DecimalToString(Convert.ToDecimal(Eval("BG_LowStock")))%>'></asp:TextBox><asp:RangeValidator runat="server" ErrorMessage="格式有误" ControlToValidate="txtBG_LowStock" ID="RangeValidator3" Maximumvalue="10000" Minimumvalue="1" Type="Double" Display="Dynamic" />
                             </ItemTemplate>
                             <HeaderStyle HorizontalAlign="Left" />
                             </asp:TemplateField>
                              <asp:TemplateField HeaderText="库存上限" HeaderStyle-HorizontalAlign="Left">
                                      <ItemTemplate>
-                                     <asp:TextBox ID="txtBG_HighStock" Columns="5" Text="<%#WebUtility.DecimalToString(Convert.ToDecimal(Eval("BG_HighStock")))%>" runat="server"></asp:TextBox><asp:RangeValidator runat="server" ErrorMessage="格式有误" ControlToValidate="txtBG_HighStock" ID="RangeValidator4" Maximumvalue="10000" Minimumvalue="1" Type="Double" Display="Dynamic" />
+                                     <asp:TextBox ID="txtBG_HighStock" Columns="5" Text='<%#WebUtility.DecimalToString(Convert.ToDecimal(Eval("BG_HighStock")))%>' runat="server"></asp:TextBox><asp:RangeValidator runat="server" ErrorMessage="格式有误" ControlToValidate="txtBG_HighStock" ID="RangeValidator4" Maximumvalue="10000" Minimumvalue="1" Type="Double" Display="Dynamic" />
                                      </ItemTemplate>
                             </asp:TemplateField>
                             <asp:TemplateField HeaderText="库存报警" HeaderStyle-HorizontalAlign="Left">
@@ -111,7 +111,7 @@
                         <tbody>
                             <tr>
                                 <td>
-                                     <a href='#' onclick="ShowIframe('NewProduct.aspx?BG_GoodsCode=<%=BG_GoodsCode%>
+                                     <a href='#' onclick="ShowIframe('NewProduct.aspx?BG_GoodsCode=<%=BG_GoodsCode%>')">添加颜色</a></td></tr></tbody></table>
                 <asp:Button ID="btnEdit" runat="server" Text="保存" 
                     CssClass="button" onclick="btnEdit_Click" />
                                                     <asp:Button ID="btnReturn" runat="server" Text="返回列表" 

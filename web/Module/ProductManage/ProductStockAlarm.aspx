@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/MasterPage.master" AutoEventWireup="true" Inherits="Module_ProductManage_ProductStockAlarm" EnableEventValidation="false" CodeFile="ProductStockAlarm.aspx.cs" Title="Untitled Page" %>
+<%@ Page Language="C#" MasterPageFile="~/MasterPage.master" AutoEventWireup="true" Inherits="Module_ProductManage_ProductStockAlarm" EnableEventValidation="false" CodeBehind="ProductStockAlarm.aspx.cs" Title="Untitled Page" %>
 
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="Server">
     <asp:ScriptManager ID="ScriptManager1" runat="server">
