@@ -26,8 +26,8 @@ namespace FabricErp.Tests
             return Read(client.GetAsync(Root + path).Result);
         }
 
-        /// <summary>Posts the current page's form back with its hidden fields, its other inputs as shown, and these fields (name matched by its end).</summary>
-        public string Post(IDictionary<string, string> fields, string button = null)
+        /// <summary>Posts the current page's form back with its hidden fields, its other inputs as shown, and these fields (name matched by its end); with fileId, as a multipart form that uploads the file.</summary>
+        public string Post(IDictionary<string, string> fields, string button = null, string fileId = null, string fileName = null, byte[] file = null)
         {
             Dictionary<string, string> form = new Dictionary<string, string>();
             foreach (Match m in Regex.Matches(Html, "<input[^>]*>"))
@@ -48,7 +48,22 @@ namespace FabricErp.Tests
                 form[FullName(button)] = "x";
             string action = HttpUtility.HtmlDecode(Regex.Match(Html, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value);
             Uri target = new Uri(new Uri(Url), action);
-            return Read(client.PostAsync(target, new FormUrlEncodedContent(form)).Result);
+            HttpContent content = new FormUrlEncodedContent(form);
+            if (fileId != null)
+            {
+                MultipartFormDataContent multi = new MultipartFormDataContent();
+                foreach (KeyValuePair<string, string> f in form)
+                    multi.Add(new StringContent(f.Value), "\"" + f.Key + "\"");
+                multi.Add(new ByteArrayContent(file), "\"" + FullName(fileId) + "\"", "\"" + fileName + "\"");
+                content = multi;
+            }
+            return Read(client.PostAsync(target, content).Result);
+        }
+
+        /// <summary>Calls a script service's method with JSON arguments, as a page's script does; returns the JSON answer.</summary>
+        public string Call(string path, string json)
+        {
+            return client.PostAsync(Root + path, new StringContent(json, System.Text.Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
         }
 
         /// <summary>The full name of the control whose name ends in this id, or the id itself.</summary>
