@@ -13,5 +13,8 @@
         <li><a href="Module/SalesReturn/Default.aspx">销售退货单</a></li>
         <li><a href="Module/SalesReturn/ReturnAdd.aspx">新增销售退货单</a></li>
         <li><a href="Module/SalesReturn/ZhengDanReturnAdd.aspx">整单退货</a></li>
+        <li><a href="Module/ProductManage/Default.aspx">商品管理</a></li>
+        <li><a href="Module/ProductManage/ProductAdd.aspx">添加商品</a></li>
+        <li><a href="Module/ProductManage/ProductStockAlarm.aspx">库存报警</a></li>
     </ul>
 </asp:Content>

@@ -1,9 +1,9 @@
 namespace VTSoft.Utility
 {
-    /// <summary>The page a paged list asks for: its number (from 1) and its size.</summary>
+    /// <summary>Which page of a list to read: PageIndex counts from 1, PageSize rows a page.</summary>
     public class PagerParam
     {
-        public int PageIndex { get; set; }
-        public int PageSize { get; set; }
+        public int PageIndex { get; set; } = 1;
+        public int PageSize { get; set; } = 15;
     }
 }
