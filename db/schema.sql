@@ -157,7 +157,7 @@ CREATE TABLE S_Logs (
   SL_Description varchar(500),
   SL_IP varchar(100),
   SL_Page varchar(500),
-  SL_UserID int NOT NULL DEFAULT 0,
+  SL_UserID varchar(50),
   PRIMARY KEY (SL_ID)
 ) DEFAULT CHARSET=utf8mb4;
 
@@ -433,6 +433,16 @@ CREATE TABLE S_UserPermissions (
   SUP_UserID varchar(50) NOT NULL,
   SUP_Permission varchar(200) NOT NULL,
   PRIMARY KEY (SUP_ID)
+) DEFAULT CHARSET=utf8mb4;
+
+-- The company's own details, printed at the head of the bills (DataProtectBus.GetCompany).
+CREATE TABLE S_Company (
+  SC_CompanyID int NOT NULL AUTO_INCREMENT,
+  SC_CompanyName varchar(100),
+  SC_CompanyAddress varchar(200),
+  SC_CompanyTel varchar(100),
+  SC_CompanyFax varchar(100),
+  PRIMARY KEY (SC_CompanyID)
 ) DEFAULT CHARSET=utf8mb4;
 
 -- The given SQL fragments call SQL Server's getdate().

@@ -3,5 +3,8 @@
     <p>欢迎，<asp:Literal ID="litUser" runat="server"></asp:Literal></p>
     <ul>
         <li><a href="Module/BeginStocks/Default.aspx">期初入库单</a></li>
+        <li><a href="Module/OrdersManage/Default.aspx">销售订单</a></li>
+        <li><a href="Module/OrdersManage/SaleOrder.aspx">销售订单查询</a></li>
+        <li><a href="Module/ShipNoticeManage/Default.aspx">发货通知单</a></li>
     </ul>
 </asp:Content>

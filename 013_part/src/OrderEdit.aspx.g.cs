@@ -3,7 +3,7 @@ using System.Data;
 using System.Text;
 using System.Web;
 using System.Web.Caching;
-using System.Web.HtmlControls;
+using System.Web.UI.HtmlControls;
 using System.Web.Profile;
 using System.Web.Security;
 using System.Web.SessionState;

@@ -15,5 +15,10 @@ namespace Library.BLL
             return DbHelperMySQL.Query("select T_In.*, T_InDetails.*, B_Goods.BG_GoodsCode, B_Goods.BG_GoodsName, B_Goods.BG_ColorID, B_Goods.BG_ColorName"
                 + " from T_In left join T_InDetails on TID_InNumber=TI_InNumber left join B_Goods on BG_GoodsID=TID_GoodsID where " + strWhere);
         }
+
+        public T_InModel GetModel(string inNumber)
+        {
+            return dal.GetModelBy("TI_InNumber", inNumber);
+        }
     }
 }

@@ -7,5 +7,10 @@ namespace Library.BLL
     public class T_OutBus
     {
         private readonly T_OutDAL dal = new T_OutDAL();
+
+        public T_OutModel GetModel(string outNumber)
+        {
+            return dal.GetModelBy("TO_OutNumber", outNumber);
+        }
     }
 }

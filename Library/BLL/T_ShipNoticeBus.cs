@@ -1,11 +1,86 @@
+using System;
 using System.Data;
 using Library.DAL;
 using Library.Model;
 
 namespace Library.BLL
 {
+    /// <summary>Ship notices (TSN_Progress: 0 not shipped, 1 shipping, 2 done, 3 cancelled), raised from a sales order's lines.</summary>
     public class T_ShipNoticeBus
     {
         private readonly T_ShipNoticeDAL dal = new T_ShipNoticeDAL();
+
+        /// <summary>A new notice number: FHTZ-yyyyMMdd-NNN, NNN counting the day's notices from 001.</summary>
+        public string GetShipNumber()
+        {
+            string prefix = "FHTZ-" + DateTime.Now.ToString("yyyyMMdd") + "-";
+            decimal count = DbHelperMySQL.GetDecimal("select count(*) from T_ShipNotice where TSN_ShipNumber like @prefix", "@prefix", prefix + "%");
+            return prefix + (count + 1).ToString("000");
+        }
+
+        /// <summary>Adds the notice and returns its id; returns 0 and adds nothing when its number exists.</summary>
+        public int Add(T_ShipNoticeModel model)
+        {
+            if (dal.Exists("TSN_ShipNumber", model.TSN_ShipNumber)) return 0;
+            return dal.Add(model);
+        }
+
+        public T_ShipNoticeModel GetModel(string shipNumber)
+        {
+            return dal.GetModelBy("TSN_ShipNumber", shipNumber);
+        }
+
+        /// <summary>The notices matching strWhere (which may end in an order by).</summary>
+        public DataSet GetList(string strWhere)
+        {
+            return dal.GetList(strWhere);
+        }
+
+        /// <summary>The notice's amount: metres times price over its lines.</summary>
+        public decimal GetShipNoticeSumMoney(string shipNumber)
+        {
+            return DbHelperMySQL.GetDecimal("select sum(TSND_Quantity*TSND_GoodsPrice) from T_ShipNoticeDetails where TSND_ShipNumber=@ship",
+                "@ship", shipNumber);
+        }
+
+        /// <summary>The metres on the notice.</summary>
+        public string GetShipNoticeSumQuantity(string shipNumber)
+        {
+            return DbHelperMySQL.GetDecimal("select sum(TSND_Quantity) from T_ShipNoticeDetails where TSND_ShipNumber=@ship",
+                "@ship", shipNumber).ToString("#0.##");
+        }
+
+        /// <summary>The metres shipped by the out bills made from the notice (their TO_OriginalNumber).</summary>
+        public string GetOutSumShipNoticeQuantity(string shipNumber)
+        {
+            return DbHelperMySQL.GetDecimal("select sum(TOD_Quantity) from T_OutDetails inner join T_Out on TO_OutNumber=TOD_OutNumber"
+                + " where TO_OriginalNumber=@ship", "@ship", shipNumber).ToString("#0.##");
+        }
+
+        /// <summary>Sets the notice's progress (unless cancelled) from what its out bills shipped: 0 nothing, 1 a part, 2 all.</summary>
+        public void UpShipNoticeSateInsertUpdate(string shipNumber)
+        {
+            decimal noticed = Convert.ToDecimal(GetShipNoticeSumQuantity(shipNumber));
+            decimal shipped = Convert.ToDecimal(GetOutSumShipNoticeQuantity(shipNumber));
+            string progress = shipped <= 0 ? "0" : shipped < noticed ? "1" : "2";
+            DbHelperMySQL.ExecuteSql("update T_ShipNotice set TSN_Progress=@progress where TSN_ShipNumber=@ship and TSN_Progress<>'3'",
+                "@progress", progress, "@ship", shipNumber);
+        }
+
+        /// <summary>
+        /// Sets the progress of the order (while not shipped or shipping) from its notices and out bills: 0 no notice yet,
+        /// 1 noticed, 2 all the ordered metres shipped.
+        /// </summary>
+        public void UpOrderStateInsertUpdate(string orderNumber)
+        {
+            T_OrdersBus orders = new T_OrdersBus();
+            decimal ordered = Convert.ToDecimal(orders.GetOrderSumQuantity(orderNumber));
+            decimal noticed = Convert.ToDecimal(orders.GetOrderSumShipNoticeQuantity(orderNumber));
+            decimal shipped = DbHelperMySQL.GetDecimal("select sum(TOD_Quantity) from T_OutDetails inner join T_Out on TO_OutNumber=TOD_OutNumber"
+                + " inner join T_ShipNotice on TSN_ShipNumber=TO_OriginalNumber where TSN_OrderNumber=@order", "@order", orderNumber);
+            string progress = noticed <= 0 ? "0" : shipped < ordered ? "1" : "2";
+            DbHelperMySQL.ExecuteSql("update T_Orders set TO_Progress=@progress where TO_OrderNumber=@order and TO_Progress in ('0','1')",
+                "@progress", progress, "@order", orderNumber);
+        }
     }
 }

@@ -11,6 +11,6 @@ namespace Library.Model
         public string SL_Description { get; set; }
         public string SL_IP { get; set; }
         public string SL_Page { get; set; }
-        public int SL_UserID { get; set; }
+        public string SL_UserID { get; set; }
     }
 }
