@@ -47,9 +47,9 @@
                 <asp:TemplateField HeaderText="件数">
                     <ItemTemplate><asp:TextBox ID="txtTOD_NumberBy" runat="server" Width="50px" Text='<%# Eval("件数") %>' AutoPostBack="true" OnTextChanged="txtTOD_NumberBy_TextChanged"></asp:TextBox></ItemTemplate>
                 </asp:TemplateField>
-                <asp:BoundField HeaderText="每件米数" DataField="每件米数" DataFormatString="{0:#0.##}" />
-                <asp:BoundField HeaderText="小计" DataField="小计" />
-                <asp:BoundField HeaderText="售价" DataField="售价" />
+                <asp:TemplateField HeaderText="每件米数"><ItemTemplate><%# WebUtility.DecimalToString2(Convert.ToDecimal(Eval("每件米数"))) %></ItemTemplate></asp:TemplateField>
+                <asp:TemplateField HeaderText="小计"><ItemTemplate><%# WebUtility.DecimalToString2(Convert.ToDecimal(Eval("小计"))) %></ItemTemplate></asp:TemplateField>
+                <asp:TemplateField HeaderText="售价"><ItemTemplate><%# WebUtility.DecimalToString2(Convert.ToDecimal(Eval("售价"))) %></ItemTemplate></asp:TemplateField>
             </Columns>
         </asp:GridView>
     </asp:Panel>
