@@ -58,39 +58,38 @@ namespace FabricErp.Tests
             Assert.Equal(2, Regex.Matches(site.Html, "<td>" + customer + "</td>").Count);
         }
 
-        /// <summary>A bill of three lines: 2 pieces of 30 m and 1 of 25.5 m of one good at 12.5, and 1 piece of 10 m of another at 20.</summary>
-        private static void NewBill(string bills, string prefix, string number, string party)
+        /// <summary>
+        /// Makes a bill of three lines (2 pieces of 30 m and 1 of 25.5 m of one good at 12.5, 1 piece of 10 m of another at 20),
+        /// opens its print page (page + number) and checks its title, totals and amount in capitals.
+        /// </summary>
+        private static Site PrintedBill(string bills, string party, string page, string number, string title)
         {
+            string prefix = "T" + bills.Substring(0, 1) + "D_", head = prefix.Substring(0, 2) + "_";
             Db.Scalar("insert into S_Company (SC_CompanyName) values ('华丽面料')");
             Db.Scalar("insert into B_Goods (BG_GoodsCode, BG_GoodsName, BG_ColorID, BG_ColorName) values ('M100','棉布','C01','红色'), ('M200','麻布','C02','蓝色')");
             object goods = Db.Scalar("select max(BG_GoodsID) from B_Goods");
-            string head = prefix.Substring(0, 2) + "_";
             Db.Scalar("insert into T_" + bills + " (" + head + bills + "Number, " + head + party + ", " + head + "Created, " + head + "Remarks) values (@n, '张三', now(), '')", "@n", number);
             Db.Scalar("insert into T_" + bills + "Details (" + prefix + bills + "Number, " + prefix + "GoodsID, " + prefix + "NumberBy, " + prefix + "MeterBy, " + prefix + "Quantity, "
                 + prefix + "GoodsPrice) values (@n, @g - 1, 2, 30, 60, 12.5), (@n, @g - 1, 1, 25.5, 25.5, 12.5), (@n, @g, 1, 10, 10, 20)", "@n", number, "@g", goods);
+            Site site = Login(page + number);
+            Assert.Contains("华丽面料 " + title, site.Html);
+            Assert.Contains("<td>30*2+25.5</td><td>85.5</td><td>12.5</td><td>1068.75</td>", site.Html);
+            Assert.Contains("<td>4</td><td></td><td>95.5</td><td></td><td>1268.75</td>", site.Html);
+            Assert.Contains("壹仟贰佰陆拾捌元柒角伍分", site.Html);
+            return site;
         }
 
         [Fact]
         public void OutBillIsPrintedWithTotalsAndTheAmountInCapitals()
         {
-            string number = "XSFH-" + Guid.NewGuid().ToString("N").Substring(0, 10);
-            NewBill("Out", "TOD_", number, "CustomerName");
-            Site site = Login("Module/SalesDelivery/PrintBill.aspx?TO_OutNumber=" + number);
-            Assert.Contains("销售发货单", site.Html);
-            Assert.Contains("<td>30*2+25.5</td><td>85.5</td><td>12.5</td><td>1068.75</td>", site.Html);
-            Assert.Contains("<td>4</td><td></td><td>95.5</td><td></td><td>1268.75</td>", site.Html);
-            Assert.Contains("壹仟贰佰陆拾捌元柒角伍分", site.Html);
+            PrintedBill("Out", "CustomerName", "Module/SalesDelivery/PrintBill.aspx?TO_OutNumber=", "XSFH-" + Guid.NewGuid().ToString("N").Substring(0, 10), "销售发货单");
         }
 
         [Fact]
-        public void InBillIsPrintedWithTotalsAndTheAmountInCapitals()
+        public void InBillIsPrintedWithTotalsAndTheAmountInCapitalsAndMarkedPrinted()
         {
             string number = "CGSH-" + Guid.NewGuid().ToString("N").Substring(0, 10);
-            NewBill("In", "TID_", number, "SupplierName");
-            Site site = Login("Module/PurchaseReceive/PrintBill.aspx?TI_InNumber=" + number);
-            Assert.Contains("采购收货单", site.Html);
-            Assert.Contains("<td>4</td><td></td><td>95.5</td><td></td><td>1268.75</td>", site.Html);
-            Assert.Contains("壹仟贰佰陆拾捌元柒角伍分", site.Html);
+            Site site = PrintedBill("In", "SupplierName", "Module/PurchaseReceive/PrintBill.aspx?TI_InNumber=", number, "采购收货单");
             site.Post(new Dictionary<string, string>(), "btnPrint");
             Assert.Equal(true, Db.Scalar("select TI_IsPrint from T_In where TI_InNumber=@n", "@n", number));
         }
