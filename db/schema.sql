@@ -435,6 +435,16 @@ CREATE TABLE S_UserPermissions (
   PRIMARY KEY (SUP_ID)
 ) DEFAULT CHARSET=utf8mb4;
 
+-- The company's own details, printed at the head of the bills (DataProtectBus.GetCompany).
+CREATE TABLE S_Company (
+  SC_CompanyID int NOT NULL AUTO_INCREMENT,
+  SC_CompanyName varchar(100),
+  SC_CompanyAddress varchar(200),
+  SC_CompanyTel varchar(100),
+  SC_CompanyFax varchar(100),
+  PRIMARY KEY (SC_CompanyID)
+) DEFAULT CHARSET=utf8mb4;
+
 -- The given SQL fragments call SQL Server's getdate().
 CREATE FUNCTION getdate() RETURNS datetime NOT DETERMINISTIC RETURN NOW();
 

@@ -16,5 +16,8 @@
         <li><a href="Module/ProductManage/Default.aspx">商品管理</a></li>
         <li><a href="Module/ProductManage/ProductAdd.aspx">添加商品</a></li>
         <li><a href="Module/ProductManage/ProductStockAlarm.aspx">库存报警</a></li>
+        <li><a href="Module/OrdersManage/Default.aspx">销售订单</a></li>
+        <li><a href="Module/OrdersManage/SaleOrder.aspx">销售订单查询</a></li>
+        <li><a href="Module/ShipNoticeManage/Default.aspx">发货通知单</a></li>
     </ul>
 </asp:Content>

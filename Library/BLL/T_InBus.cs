@@ -27,5 +27,10 @@ namespace Library.BLL
         {
             return dal.Add(model);
         }
+
+        public T_InModel GetModel(string inNumber)
+        {
+            return dal.GetModelBy("TI_InNumber", inNumber);
+        }
     }
 }

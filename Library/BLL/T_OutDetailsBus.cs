@@ -5,9 +5,11 @@ using Library.Model;
 namespace Library.BLL
 {
     /// <summary>The lines of out bills: a good, its pieces and metres a piece (nominal and real) and its price.</summary>
-    public class T_OutDetailsBus
+    public class T_OutDetailsBus : BillLinesBus
     {
         private readonly T_OutDetailsDAL dal = new T_OutDetailsDAL();
+
+        public T_OutDetailsBus() : base("T_OutDetails", "TOD_", "TOD_OutNumber") { }
 
         public int Add(T_OutDetailsModel model)
         {
@@ -35,36 +37,22 @@ namespace Library.BLL
             return dal.GetModel(outDetailId);
         }
 
-        public DataSet GetList(string strWhere)
-        {
-            return dal.GetList(strWhere);
-        }
-
-        /// <summary>The goods on the bill, once each (column TOD_GoodsID).</summary>
-        public DataSet GetDistinctGoodIDList(string outNumber)
-        {
-            return DbHelperMySQL.Query("select distinct TOD_GoodsID from T_OutDetails where TOD_OutNumber=@number order by TOD_GoodsID", "@number", outNumber);
-        }
-
-        /// <summary>The pieces of the good on the bill.</summary>
+        /// <summary>The pieces of the good on the out bill.</summary>
         public int GetTOD_OutNumberByByGoodID(string outNumber, int goodsId)
         {
-            return (int)DbHelperMySQL.GetDecimal("select sum(TOD_NumberBy) from T_OutDetails where TOD_OutNumber=@number and TOD_GoodsID=@goods",
-                "@number", outNumber, "@goods", goodsId);
+            return Pieces(outNumber, goodsId);
         }
 
-        /// <summary>The metres of the good on the bill.</summary>
+        /// <summary>The metres of the good on the out bill.</summary>
         public decimal GetOutSumQuantityByGoodID(string outNumber, int goodsId)
         {
-            return DbHelperMySQL.GetDecimal("select sum(TOD_Quantity) from T_OutDetails where TOD_OutNumber=@number and TOD_GoodsID=@goods",
-                "@number", outNumber, "@goods", goodsId);
+            return Metres(outNumber, goodsId);
         }
 
-        /// <summary>The price of the good on the bill (its first line's).</summary>
+        /// <summary>The good's sale price on the out bill (the highest, should its lines differ).</summary>
         public decimal GetOutSalePriceByGoodID(string outNumber, int goodsId)
         {
-            return DbHelperMySQL.GetDecimal("select TOD_GoodsPrice from T_OutDetails where TOD_OutNumber=@number and TOD_GoodsID=@goods"
-                + " order by TOD_OutDetailID limit 1", "@number", outNumber, "@goods", goodsId);
+            return Price(outNumber, goodsId);
         }
     }
 }
