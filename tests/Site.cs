@@ -58,6 +58,12 @@ namespace FabricErp.Tests
             return m.Success ? m.Groups[1].Value : id;
         }
 
+        /// <summary>Calls a script service method (path from the site root) with JSON arguments; returns the JSON answer.</summary>
+        public string Call(string path, string json)
+        {
+            return client.PostAsync(Root + path, new StringContent(json, System.Text.Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
+        }
+
         public void Login(string user, string password)
         {
             Get("Login.aspx");

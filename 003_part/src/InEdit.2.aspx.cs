@@ -8,7 +8,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
 using Library.BLL;
-using Library.Common;
 using Library.Model;
 using System.Drawing.Imaging;
 /// <summary>
@@ -20,130 +19,6 @@ public partial class Module_BeginStocks_InEdit : CheckPage
     public int GetTotalNumber;
     public decimal GetTotalMeter;
     public decimal GetTotalMoney;
-    //进入页面，字段进行绑定
-    protected void Page_Load(object sender, EventArgs e)
-    {
-        if (!IsPostBack)
-        {
-            if (TI_InNumber != "")
-            {
-                S_UsersBus bll = new S_UsersBus();
-                if (bll.CheckPagePermission("S004M011F002") || bll.CheckPagePermission("S004M011F004"))
-                {
-                    //执行绑定仓库相关操作
-                    BindStore();
-                    BindUsers();
-                    store = ddlStore.SelectedItem.Value;
-                    T_InBus infobll = new T_InBus();
-                    T_InModel model = new T_InModel();
-                    model = infobll.GetModel(TI_InNumber);
-                    if (model != null)
-                    {
-                        txtTI_InNumber.Text = model.TI_InNumber;
-                        ddlStore.SelectedValue = model.TI_WareHouseID.ToString();
-                        ddlTI_CreateUser.SelectedValue = model.TI_CreateUser.Trim();
-                        txtTI_Remarks.Text = model.TI_Remarks;
-                        if (model.TI_CheckUser != "")
-                        {
-                            S_UsersModel usersmodel = new S_UsersModel();
-                            usersmodel = bll.GetModel(model.TI_CheckUser);
-                            if (usersmodel != null)
-                            {
-                                litTI_CheckUser.Text = usersmodel.SU_RealName;
-                                litTI_CheckTime.Text = model.TI_CheckTime.ToShortDateString();
-                            }
-                        }
-                        lblTI_InStatus.Text = WebUtility.GetTI_InStatus(model.TI_InStatus.ToString());
-                        //权限判断
-                        if (!bll.CheckPagePermission("S004M011F005"))
-                        {
-                            btnOutPut.Visible = false;
-                        }
-                        else
-                        {
-                            btnOutPut.Attributes.Add("onclick", "window.open('PrintBill.aspx?TI_InNumber=" + ScriptUrlParam(TI_InNumber) + "&R=" + VTSoft.Utility.Utils.RandomNum(7) + "','','toolbar=no,status=no,resizable=no,width=850,height=500')");
-                        }
-                        if (!bll.CheckPagePermission("S004M011F002"))
-                        {
-                            btnSave.Enabled = false;
-                        }
-                        //判断状态，如果已审核的只有读的权限
-                        //如果是未审核
-                        switch (model.TI_InStatus)
-                        {
-                            case "0":
-                                btnOutPut.Enabled = false;//还没有审核的单据不能打印
-                                break;
-                            case "1":
-                                btnSave.Enabled = false;
-                                btnFinish.Enabled = false;
-                                btnBad.Enabled = false;
-                                gvList.Columns[7].Visible = false;   //因为已经审核完的deletecommond禁止了，所以后面就没用了，但在绑定时还是会出错，所以要取消viewstate的绑定
-                                gvList.EnableViewState = false;
-                                break;
-                            case "2":
-                                btnSave.Enabled = false;
-                                btnFinish.Enabled = false;
-                                btnBad.Enabled = false;
-                                btnOutPut.Enabled = false;
-                                gvList.Columns[7].Visible = false;
-                                gvList.EnableViewState = false;
-                                break;
-                            default:
-                                btnSave.Enabled = false;
-                                btnFinish.Enabled = false;
-                                btnBad.Enabled = false;
-                                btnOutPut.Enabled = false;
-                                gvList.Columns[7].Visible = false;
-                                gvList.EnableViewState = false;
-                                break;
-                        }
-                        ViewState["temp"] = model;
-                        //绑定列表
-                        DataListBind();
-                    }
-                    else
-                        Response.Redirect("Default.aspx");
-                }
-                else
-                    Server.Transfer("~/wrong.aspx");
-            }
-            else
-                Server.Transfer("~/EParameter.aspx");
-        }
-    }
-    /// <summary>
-    /// 绑定仓库
-    /// </summary>
-    protected void BindStore()
-    {
-        B_StoresBus bll = new B_StoresBus();
-        DataSet ds = bll.GetAllList();
-        foreach (DataRow dr in ds.Tables[0].Rows)
-        {
-            ddlStore.Items.Add(new ListItem(dr["BS_StoresName"].ToString(), dr["BS_StoresID"].ToString()));
-        }
-    }
-    protected void BindUsers()
-    {
-        S_UsersBus bll = new S_UsersBus();
-        DataSet ds = bll.GetAllList();
-        foreach (System.Data.DataRow dr in ds.Tables[0].Rows)
-        {
-            ddlTI_CreateUser.Items.Add(new ListItem(dr["SU_RealName"].ToString(), dr["SU_UserID"].ToString()));
-        }
-    }
-    /// <summary>
-    /// 绑定产品列表
-    /// </summary>
-    protected void DataListBind()
-    {
-        T_InBus bll = new T_InBus();
-        string strWhere = "TID_InNumber='" + TI_InNumber.Replace("'", "''") + "' order by TID_GoodsID";
-        DataSet ds = bll.GetInDetailList(strWhere);
-        gvList.DataSource = ds;
-        gvList.DataBind();
-    }
     /// <summary>
     /// 入库单主键
     /// </summary>
@@ -151,7 +26,7 @@ public partial class Module_BeginStocks_InEdit : CheckPage
     {
         get
         {
-            return VTSoft.Utility.WebHelper.GetStringParam(Request, "TI_InNumber", "");
+            return VTSoft.Utility.WebHelper.GetStringParam(Request, "TI_InNumber", hidTI_OriginalNumber.Value);
         }
     }
     private static string ScriptUrlParam(string value)

@@ -15,7 +15,7 @@ public partial class Module_BeginStocks_InEdit : CheckPage
     protected void Page_Load(object sender, EventArgs e)
     {
         T_InBus inBus = new T_InBus();
-        if (!inBus.CheckPagePermission("S004M011F005"))
+        if (!new S_UsersBus().CheckPagePermission("S004M011F005"))
         {
             Response.Write("<script language='javascript'>alert('您没有修改权限请于管理员联系!');parent.CloseTabPage();</script>");
             Response.End();
@@ -29,7 +29,7 @@ public partial class Module_BeginStocks_InEdit : CheckPage
             WebUtility.hidenControls(chkTI_InStatus, "3");//设置CheckBoxList中InStatus为3时【完成】
 
             //获取当前编辑对象的ID
-            int EditId = Convert.ToInt32(Request.QueryString["TI_ID"]);
+            int EditId = TI_ID;
             hidQueryString.Value = "TI_ID=" + EditId;
 
             BindStore();
@@ -38,6 +38,7 @@ public partial class Module_BeginStocks_InEdit : CheckPage
             T_InModel model = new T_InModel();
             model = inBus.GetModel(EditId);
             hidTI_OriginalNumber.Value = model.TI_InNumber; //把原TI_InNumber值保存备用
+            ViewState["temp"] = model;
             
             BindUsers();//绑定User
 
@@ -89,10 +90,23 @@ public partial class Module_BeginStocks_InEdit : CheckPage
     protected void DataListBind()
     {
         T_InBus InBus = new T_InBus();
-        RepCart.DataSource = InBus.GetInDetailDataList(int.Parse(Request.QueryString["TI_ID"]));
+        RepCart.DataSource = InBus.GetInDetailDataList(TI_ID);
         RepCart.DataBind();
     }
  
+
+    /// <summary>
+    /// 入库单ID：参数TI_ID，没有时为单号TI_InNumber的入库单的ID
+    /// </summary>
+    public int TI_ID
+    {
+        get
+        {
+            if (Request.QueryString["TI_ID"] != null)
+                return Convert.ToInt32(Request.QueryString["TI_ID"]);
+            return new T_InBus().GetModel(TI_InNumber).TI_ID;
+        }
+    }
 
     protected void btnEdit_Click(object sender, EventArgs e)
     {
@@ -112,7 +126,7 @@ public partial class Module_BeginStocks_InEdit : CheckPage
         wInModel.TI_WareHouse = ddlStore.SelectedItem.Text; //仓库的中文名称；
         wInModel.TI_WareHouseID = Convert.ToInt32(ddlStore.SelectedValue); //仓库的ID
 
-        int TI_ID = Convert.ToInt32(Request.QueryString["TI_ID"]); //获取当前编辑对象的ID
+        int TI_ID = this.TI_ID; //获取当前编辑对象的ID
         
         if (ddlTI_InType.SelectedValue == "期初入库单")
         {

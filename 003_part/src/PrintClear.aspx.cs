@@ -16,7 +16,7 @@ public partial class ModuleCheckStocks_PrintClear : CheckPage
         if (!IsPostBack)
         {
             T_InBus inBus = new T_InBus();
-            if (!inBus.CheckPagePermission("S004M011F006"))
+            if (!new S_UsersBus().CheckPagePermission("S004M011F006"))
             {
                 Response.Write("<script language='javascript'>alert('您没有打印权限请于管理员联系!');parent.CloseTabPage();</script>");
                 Response.End();

@@ -1,11 +1,14 @@
 using System;  
 using System.Text;
 using System.Web;
+using System.Data;
+using System.Web.UI.WebControls;
+using Library.BLL;
 
 /// <summary>
 ///WebUtility 网页工具类
 /// </summary>
-public sealed class WebUtility
+public static class WebUtility
 {
     /// <summary>
     /// Falls back to the raw user id when the lookup yields an empty string, so a row never shows a
@@ -245,10 +248,71 @@ public sealed class WebUtility
     /// 浮点数转成字符串 金额显示
     /// </summary>
     /// <param name="d">浮点数</param>
-    public static string DecimalToString2(decimal d)
+    public static string DecimalToString2(this decimal d)
     {
         // Money display rounds to two decimals: 12.345 gives "12.35", 7.00 gives "7".
         return d.ToString("#0.##");
+    }
+
+    /// <summary>
+    /// 挡住列表中值（或文字）为value的项
+    /// </summary>
+    public static void hidenControls(ListControl list, string value)
+    {
+        ListItem item = list.Items.FindByValue(value) ?? list.Items.FindByText(value);
+        if (item != null)
+            item.Enabled = false;
+    }
+
+    /// <summary>
+    /// 单据状态在状态列表中的位置（状态"0"到"3"依次排列）
+    /// </summary>
+    public static int SelectOne(string status)
+    {
+        return Convert.ToInt32(status);
+    }
+
+    /// <summary>
+    /// 显示单据的位置：title后接location，没有位置时不显示
+    /// </summary>
+    public static void CheckLocation(System.Web.UI.WebControls.Literal lit, string location, string title)
+    {
+        lit.Text = string.IsNullOrEmpty(location) ? "" : HttpUtility.HtmlEncode(title + location);
+    }
+
+    /// <summary>
+    /// 选中下拉列表中值为value的项
+    /// </summary>
+    public static void DropDownListIndexPublice(DropDownList ddl, string value)
+    {
+        ddl.SelectedIndex = ddl.Items.IndexOf(ddl.Items.FindByValue(value));
+    }
+
+    /// <summary>
+    /// 把Repeater中的商品行装入期初入库单明细车
+    /// </summary>
+    public static void ProductCartBind(Repeater rep, ref string str)
+    {
+        CartBind(new BeginStocksCar(), rep, ref str);
+    }
+
+    /// <summary>
+    /// 清空购物车，再装入Repeater的每一行：商品ID（HiddenField hidPID）、件数、每件米数、单价（TextBox txtNumberBy、txtMeterBy、txtGoodsPrice）；
+    /// 装入的商品型号记在str中
+    /// </summary>
+    internal static void CartBind(GoodsCar car, Repeater rep, ref string str)
+    {
+        car.ClearCar();
+        foreach (RepeaterItem item in rep.Items)
+        {
+            car.Add(Convert.ToInt32(((HiddenField)item.FindControl("hidPID")).Value));
+            DataRow row = car.GetCarData().Rows[car.GetRowCount() - 1];
+            int rowId = (int)row["RowID"];
+            car.UpdateNumberBy(rowId, Convert.ToInt32(((TextBox)item.FindControl("txtNumberBy")).Text.Trim()));
+            car.UpdateMeterBy(rowId, Convert.ToDecimal(((TextBox)item.FindControl("txtMeterBy")).Text.Trim()));
+            row["GoodsPrice"] = Convert.ToDecimal(((TextBox)item.FindControl("txtGoodsPrice")).Text.Trim());
+            str += row["ProductID"] + ",";
+        }
     }
 
 }
