@@ -12,9 +12,9 @@ namespace FabricErp.Tests
         internal static int[] StoreAndGood()
         {
             string name = "t" + System.Guid.NewGuid().ToString("N").Substring(0, 8);
-            int store = System.Convert.ToInt32(Db.Scalar("insert into B_Stores (BS_StoresName) values (@n); select last_insert_id()", "@n", name));
-            int good = System.Convert.ToInt32(Db.Scalar("insert into B_Goods (BG_GoodsCode, BG_GoodsName, BG_ColorID, BG_InPrice, BG_SupplierID)"
-                + " values (@n, @n, 'C1', 10, 1); select last_insert_id()", "@n", name));
+            int store = Db.Insert("insert into B_Stores (BS_StoresName) values (@n)", "@n", name);
+            int good = Db.Insert("insert into B_Goods (BG_GoodsCode, BG_GoodsName, BG_ColorID, BG_InPrice, BG_SupplierID)"
+                + " values (@n, @n, 'C1', 10, 1)", "@n", name);
             return new[] { store, good };
         }
 

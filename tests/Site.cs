@@ -58,7 +58,7 @@ namespace FabricErp.Tests
             return m.Success ? m.Groups[1].Value : id;
         }
 
-        /// <summary>Calls a script service method (path from the site root) with JSON arguments; returns the JSON answer.</summary>
+        /// <summary>Calls a script service's method ("X.asmx/Method") with JSON arguments in this session; returns its JSON answer.</summary>
         public string Call(string path, string json)
         {
             return client.PostAsync(Root + path, new StringContent(json, System.Text.Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
@@ -99,6 +99,12 @@ namespace FabricErp.Tests
                     cmd.Parameters.AddWithValue((string)values[i], values[i + 1]);
                 return cmd.ExecuteScalar();
             }
+        }
+
+        /// <summary>Runs an insert and returns the new row's id.</summary>
+        public static int Insert(string sql, params object[] values)
+        {
+            return Convert.ToInt32(Scalar(sql + "; select last_insert_id()", values));
         }
 
         /// <summary>A new user with a unique id, password "pw", and these permissions (codes or page paths).</summary>

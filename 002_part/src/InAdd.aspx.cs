@@ -485,7 +485,7 @@ public class Module_PurchaseReceive_InAdd : CheckPage, System.Web.SessionState.I
             DataRowView drv = (DataRowView)e.Row.DataItem;
             // Footer totals add up across rows while data is bound; the fields reset with each new
             // page instance, so each request sums only what it binds.
-            GetTotalNumber = GetTotalNumber + Convert.ToInt32(drv[7]);
+            GetTotalNumber = GetTotalNumber + (drv[7].ToString() == "" ? 0 : Convert.ToInt32(drv[7]));
             GetTotalMeter += Convert.ToDecimal(drv[10]);
             GetTotalMoney += Convert.ToDecimal(drv[12]);  
         }
@@ -519,7 +519,7 @@ public class Module_PurchaseReceive_InAdd : CheckPage, System.Web.SessionState.I
 
                 // A non-numeric piece count makes Convert.ToInt32 throw. A blank count becomes
                 // zero here, but the save removes lines whose count is blank.
-                int number = Convert.ToInt32(drCopy[0]["件数"]);
+                int number = drCopy[0]["件数"].ToString() == "" ? 0 : Convert.ToInt32(drCopy[0]["件数"]);
                 decimal meterBy = Convert.ToDecimal(drCopy[0]["每件米数"]);
                 // The subtotal and amount are worked out again from the new count, so the totals
                 // in the grid footer follow the edit; for example, 3 pieces × 50 m at 2 gives 150

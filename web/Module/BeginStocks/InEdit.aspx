@@ -65,7 +65,7 @@
                 <ItemTemplate><%# Eval("TID_GoodsPrice", "{0:#0.##}") %></ItemTemplate>
                 <EditItemTemplate><asp:TextBox ID="txtTID_GoodsPrice" runat="server" Width="60px" Text='<%# Eval("TID_GoodsPrice", "{0:#0.##}") %>'></asp:TextBox></EditItemTemplate>
             </asp:TemplateField>
-            <asp:CommandField ShowEditButton="true" ShowDeleteButton="true" />
+            <asp:CommandField ShowEditButton="true" ShowDeleteButton="true" EditText="修改" DeleteText="删除" UpdateText="更新" CancelText="取消" />
         </Columns>
     </asp:GridView>
     <p><asp:Button ID="btnEdit" runat="server" Text="保存修改" CssClass="button" OnClick="btnEdit_Click" />

@@ -1,0 +1,29 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Module_Query_InPrintBill" %>
+<!DOCTYPE html>
+<html>
+<head runat="server">
+    <meta charset="utf-8" />
+    <title>打印</title>
+    <link href="../../Css/base.css" rel="stylesheet" type="text/css" />
+</head>
+<body>
+    <form id="form1" runat="server">
+    <h2><asp:Literal ID="litCompany" runat="server"></asp:Literal> <asp:Literal ID="litDan" runat="server"></asp:Literal></h2>
+    <p>地址：<asp:Literal ID="litAddress" runat="server"></asp:Literal> 电话：<asp:Literal ID="litTelephone" runat="server"></asp:Literal> 传真：<asp:Literal ID="litfax" runat="server"></asp:Literal></p>
+    <p>单号：<asp:Literal ID="litTI_InNumber" runat="server"></asp:Literal> 日期：<asp:Literal ID="litTI_Created" runat="server"></asp:Literal></p>
+    <asp:Panel ID="Panel1" runat="server"><p>供货商：<asp:Literal ID="litTI_SupplierName" runat="server"></asp:Literal></p></asp:Panel>
+    <table class="list">
+        <asp:Repeater ID="Repeater1" runat="server" OnItemDataBound="Repeater1_ItemDataBound">
+            <HeaderTemplate><tr><th>型号</th><th>商品名称</th><th>色别号</th><th>颜色</th><th>件数</th><th>数量明细</th><th>总米数</th><th>单价</th><th>金额</th></tr></HeaderTemplate>
+            <ItemTemplate><tr><td><%# Eval("型号") %></td><td><%# Eval("商品名称") %></td><td><%# Eval("色别号") %></td><td><%# Eval("颜色") %></td><td><%# Eval("件数") %></td>
+                <td><%# Eval("数量明细") %></td><td><%# Eval("总米数") %></td><td><%# Eval("单价") %></td><td><%# Eval("金额") %></td></tr></ItemTemplate>
+            <FooterTemplate><tr><td colspan="4">合计</td><td><asp:Literal ID="litsumNum" runat="server"></asp:Literal></td><td></td>
+                <td><asp:Literal ID="litsumMeter" runat="server"></asp:Literal></td><td></td><td><asp:Literal ID="litsumMoney" runat="server"></asp:Literal></td></tr>
+                <tr><td colspan="9">大写：<asp:Literal ID="litsumMoneyBig" runat="server"></asp:Literal></td></tr></FooterTemplate>
+        </asp:Repeater>
+    </table>
+    <p><asp:Literal ID="litMainRemark" runat="server"></asp:Literal></p>
+    <p><asp:Button ID="btnPrint" runat="server" Text="打印" OnClick="btnPrint_Click" OnClientClick="window.print();" /></p>
+    </form>
+</body>
+</html>
