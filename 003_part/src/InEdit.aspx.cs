@@ -92,6 +92,8 @@ public partial class Module_BeginStocks_InEdit : CheckPage
         T_InBus InBus = new T_InBus();
         RepCart.DataSource = InBus.GetInDetailDataList(TI_ID);
         RepCart.DataBind();
+        gvList.DataSource = InBus.GetInDetailList("TID_InNumber='" + TI_InNumber.Replace("'", "''") + "' order by TID_GoodsID");
+        gvList.DataBind();
     }
  
 
