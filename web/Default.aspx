@@ -19,5 +19,7 @@
         <li><a href="Module/OrdersManage/Default.aspx">销售订单</a></li>
         <li><a href="Module/OrdersManage/SaleOrder.aspx">销售订单查询</a></li>
         <li><a href="Module/ShipNoticeManage/Default.aspx">发货通知单</a></li>
+        <li><a href="Module/PurchaseManage/Default.aspx">采购订单</a></li>
+        <li><a href="Module/PurchaseReceive/Default.aspx">采购收货单</a></li>
     </ul>
 </asp:Content>

@@ -32,5 +32,24 @@ namespace Library.BLL
         {
             return dal.Add(model);
         }
+
+        public bool Delete(int id)
+        {
+            return dal.Delete(id);
+        }
+
+        public T_InDetailsModel GetModel(int id)
+        {
+            return dal.GetModel(id);
+        }
+
+        /// <summary>Saves the line's pieces, metres, quantity and price (by its TID_InDetailID).</summary>
+        public bool Update(T_InDetailsModel model)
+        {
+            return DbHelperMySQL.ExecuteSql("update T_InDetails set TID_NumberBy=@number, TID_MeterBy=@meter, TID_Quantity=@quantity, TID_GoodsPrice=@price,"
+                + " TID_Modified=@modified, TID_ModifiedBy=@by where TID_InDetailID=@id", "@number", model.TID_NumberBy, "@meter", model.TID_MeterBy,
+                "@quantity", model.TID_Quantity, "@price", model.TID_GoodsPrice, "@modified", model.TID_Modified, "@by", model.TID_ModifiedBy,
+                "@id", model.TID_InDetailID) > 0;
+        }
     }
 }

@@ -40,6 +40,12 @@ namespace Library.BLL
             return DbHelperMySQL.Query("select TO_OrderNumber, TO_CustomerName from T_Orders where TO_Progress in ('0','1') order by TO_ID desc");
         }
 
+        /// <summary>The orders still to ship (not shipped or shipping), newest first, for purchase orders.</summary>
+        public DataSet GetNeedToShipOrderByPurchase()
+        {
+            return GetNeedToShipOrder();
+        }
+
         /// <summary>
         /// Order lines with their goods; strWhere may name T_OrderDetails' and B_Goods' columns and end in an order by.
         /// Columns 6, 7 and 9 are the pieces, the metres and the amount (the edit page totals them by position).
@@ -47,7 +53,7 @@ namespace Library.BLL
         public DataSet GetOrdersDetailList(string strWhere)
         {
             return DbHelperMySQL.Query("select TOD_OrderDetailID, BG_GoodsID, BG_GoodsCode, BG_GoodsName, BG_ColorID, BG_ColorName, TOD_NumberBy,"
-                + " TOD_Quantity, TOD_GoodsPrice, TOD_Quantity*TOD_GoodsPrice as TOD_Money, TOD_MeterBy, TOD_OrderNumber"
+                + " TOD_Quantity, TOD_GoodsPrice, TOD_Quantity*TOD_GoodsPrice as TOD_Money, TOD_MeterBy, TOD_OrderNumber, BG_FactoryCode, BG_SupplierID"
                 + " from T_OrderDetails inner join B_Goods on BG_GoodsID=TOD_GoodsID where " + strWhere);
         }
 
