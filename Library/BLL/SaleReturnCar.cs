@@ -1,6 +1,5 @@
 using System.Configuration;
 using System.Data;
-using Library.Model;
 
 namespace Library.BLL
 {
@@ -9,14 +8,9 @@ namespace Library.BLL
     /// and SaleReturnService. A line starts at the good's sale price; FactMeterBy, the metres a piece
     /// really holds, follows MeterBy (or is web.config's FactMeterBy where MeterBy is web.config's MeterBy).
     /// </summary>
-    public class SaleReturnCar : GoodsCar
+    public class SaleReturnCar : PriceCar
     {
-        public SaleReturnCar() : base("SessionSaleReturnCar") { }
-
-        protected override decimal StartPrice(B_GoodsModel goods)
-        {
-            return goods.BG_OutPrice;
-        }
+        public SaleReturnCar() : base("SessionSaleReturnCar", false) { }
 
         protected override void AddColumns(DataTable dt)
         {
@@ -33,11 +27,6 @@ namespace Library.BLL
             row["GoodsPrice"] = salePrice;
             Set((int)row["RowID"], "NumberBy", numberBy);
             Set((int)row["RowID"], "MeterBy", meterBy);
-        }
-
-        public bool UpdateSalePriceBy(int rowId, decimal salePrice)
-        {
-            return Set(rowId, "GoodsPrice", salePrice);
         }
     }
 }

@@ -96,29 +96,19 @@ namespace Library.BLL
         /// <summary>A new opening stock bill number.</summary>
         public string GetQCRKDNumber()
         {
-            return NewNumber("T_In", "TI_InNumber", "QCRK");
+            return dal.NewNumber("TI_InNumber", "QCRK");
         }
 
         /// <summary>A new purchase receipt number.</summary>
         public string GetCGSHDNumber()
         {
-            return NewNumber("T_In", "TI_InNumber", "CGSH");
+            return dal.NewNumber("TI_InNumber", "CGSH");
         }
 
         /// <summary>A new transfer-in bill number.</summary>
         public string GetDBRKDNumber()
         {
-            return NewNumber("T_In", "TI_InNumber", "DBRK");
-        }
-
-        /// <summary>The next bill number of the day in the table: PREFIX-yyyyMMdd-001, -002, ...</summary>
-        internal static string NewNumber(string table, string column, string prefix)
-        {
-            string head = prefix + "-" + DateTime.Now.ToString("yyyyMMdd") + "-";
-            object last = DbHelperMySQL.GetSingle("select max(" + column + ") from " + table + " where " + column + " like @head", "@head", head + "%");
-            int next = 1;
-            if (last != null) next = Convert.ToInt32(last.ToString().Substring(head.Length)) + 1;
-            return head + next.ToString("000");
+            return dal.NewNumber("TI_InNumber", "DBRK");
         }
     }
 }

@@ -34,31 +34,22 @@ namespace Library.BLL
             return dal.GetModelBy("TO_OutNumber", outNumber);
         }
 
-        /// <summary>A new number: the prefix, today's date and the next of today's serials, e.g. XSFH-20240501-0001.</summary>
-        private string NewNumber(string prefix)
-        {
-            string head = prefix + "-" + DateTime.Now.ToString("yyyyMMdd") + "-";
-            object last = DbHelperMySQL.GetSingle("select max(TO_OutNumber) from T_Out where TO_OutNumber like @head", "@head", head + "%");
-            int serial = last == null ? 1 : Convert.ToInt32(last.ToString().Substring(head.Length)) + 1;
-            return head + serial.ToString("0000");
-        }
-
         /// <summary>A new sales delivery number.</summary>
         public string GetXSFHDNumber()
         {
-            return NewNumber("XSFH");
+            return dal.NewNumber("TO_OutNumber", "XSFH");
         }
 
         /// <summary>A new sales return number.</summary>
         public string GetXSTHDNumber()
         {
-            return NewNumber("XSTH");
+            return dal.NewNumber("TO_OutNumber", "XSTH");
         }
 
         /// <summary>A new transfer out number.</summary>
         public string GetDBCKDNumber()
         {
-            return NewNumber("DBCK");
+            return dal.NewNumber("TO_OutNumber", "DBCK");
         }
 
         /// <summary>The ship notices still to deliver (progress 0 not shipped, 1 shipping).</summary>

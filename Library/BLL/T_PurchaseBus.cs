@@ -29,7 +29,7 @@ namespace Library.BLL
         /// <summary>A new purchase order number.</summary>
         public string GetCGDDNumber()
         {
-            return T_InBus.NewNumber("T_Purchase", "TP_PurchaseNumber", "CGDD");
+            return dal.NewNumber("TP_PurchaseNumber", "CGDD");
         }
 
         /// <summary>The orders that still wait for goods.</summary>

@@ -10,12 +10,10 @@ namespace Library.BLL
     {
         private readonly T_ShipNoticeDAL dal = new T_ShipNoticeDAL();
 
-        /// <summary>A new notice number: FHTZ-yyyyMMdd-NNN, NNN counting the day's notices from 001.</summary>
+        /// <summary>A new notice number: FHTZ-yyyyMMdd-001, -002, ...</summary>
         public string GetShipNumber()
         {
-            string prefix = "FHTZ-" + DateTime.Now.ToString("yyyyMMdd") + "-";
-            decimal count = DbHelperMySQL.GetDecimal("select count(*) from T_ShipNotice where TSN_ShipNumber like @prefix", "@prefix", prefix + "%");
-            return prefix + (count + 1).ToString("000");
+            return dal.NewNumber("TSN_ShipNumber", "FHTZ");
         }
 
         /// <summary>Adds the notice and returns its id; returns 0 and adds nothing when its number exists.</summary>

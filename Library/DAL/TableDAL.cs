@@ -87,6 +87,15 @@ namespace Library.DAL
             return dt.Rows.Count > 0 ? ToModel(dt.Rows[0]) : default(T);
         }
 
+        /// <summary>The next bill number of the day in the column: PREFIX-yyyyMMdd-001, -002, ...</summary>
+        public string NewNumber(string column, string prefix)
+        {
+            string head = prefix + "-" + DateTime.Now.ToString("yyyyMMdd") + "-";
+            object last = DbHelperMySQL.GetSingle("select max(" + column + ") from " + Table + " where " + column + " like @head", "@head", head + "%");
+            int next = last == null ? 1 : Convert.ToInt32(last.ToString().Substring(head.Length)) + 1;
+            return head + next.ToString("000");
+        }
+
         public bool Exists(string column, object value)
         {
             return DbHelperMySQL.GetSingle("select count(1) from " + Table + " where " + column + "=@value", "@value", value).ToString() != "0";
