@@ -1,15 +1,6 @@
 <%@ Page Language="C#" MasterPageFile="~/MasterPage.master" AutoEventWireup="true" CodeBehind="InAdd.aspx.cs" Inherits="Module_BeginStocks_InAdd" Title="新增期初入库单" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
-    <script type="text/javascript">
-        // 调用BeginStocksService，再刷新明细
-        function callService(method, args) {
-            var xhr = new XMLHttpRequest();
-            xhr.open('POST', 'BeginStocksService.asmx/' + method, false);
-            xhr.setRequestHeader('Content-Type', 'application/json; charset=utf-8');
-            xhr.send(JSON.stringify(args));
-            document.getElementById('<%= Button3.ClientID %>').click();
-        }
-    </script>
+    <script type="text/javascript" src="../../Js/cart.js"></script>
     <table>
         <tr>
             <td>单号：</td><td><asp:TextBox ID="txtTI_InNumber" runat="server" CssClass="textbox"></asp:TextBox></td>
@@ -21,7 +12,7 @@
         </tr>
     </table>
     <p>商品ID：<input type="text" id="txtPID" class="textbox" />
-        <input type="button" value="添加商品" class="button" onclick="callService('AddToCart', { PID: parseInt(document.getElementById('txtPID').value, 10) })" />
+        <input type="button" value="添加商品" class="button" onclick="cartCall('BeginStocksService.asmx', 'AddToCart', { PID: parseInt(document.getElementById('txtPID').value, 10) })" />
         <asp:Button ID="Button3" runat="server" Text="刷新" CssClass="button" OnClick="Button3_Click" />
         <asp:ImageButton ID="imgbtnDelete" runat="server" ImageUrl="~/Images/tou.gif" AlternateText="删除选中" OnClick="imgbtnDelete_Click" /></p>
     <table class="list">
@@ -34,11 +25,11 @@
                     <td><%# Eval("ProductName") %></td>
                     <td><%# Eval("ColorID") %></td>
                     <td><%# Eval("ColorName") %></td>
-                    <td><input type="text" size="4" value='<%# Eval("NumberBy") %>' onchange="callService('UpdateNumberBy', { RowID: <%# Eval("RowID") %>, NumberBy: parseInt(this.value, 10) })" /></td>
-                    <td><input type="text" size="6" value='<%# Eval("MeterBy") %>' onchange="callService('UpdateMeterBy', { RowID: <%# Eval("RowID") %>, MeterBy: this.value })" /></td>
+                    <td><input type="text" size="4" value='<%# Eval("NumberBy") %>' onchange="cartCall('BeginStocksService.asmx', 'UpdateNumberBy', { RowID: <%# Eval("RowID") %>, NumberBy: parseInt(this.value, 10) })" /></td>
+                    <td><input type="text" size="6" value='<%# Eval("MeterBy") %>' onchange="cartCall('BeginStocksService.asmx', 'UpdateMeterBy', { RowID: <%# Eval("RowID") %>, MeterBy: this.value })" /></td>
                     <td><%# Eval("Quantity") %></td>
-                    <td><input type="text" size="6" value='<%# Eval("GoodsPrice") %>' onchange="callService('UpdatePriceBy', { RowID: <%# Eval("RowID") %>, SalePrice: this.value })" /></td>
-                    <td><a href="#" onclick="callService('DeleteFromCart', { RowID: <%# Eval("RowID") %> }); return false;">删除</a></td>
+                    <td><input type="text" size="6" value='<%# Eval("GoodsPrice") %>' onchange="cartCall('BeginStocksService.asmx', 'UpdatePriceBy', { RowID: <%# Eval("RowID") %>, SalePrice: this.value })" /></td>
+                    <td><a href="#" onclick="cartCall('BeginStocksService.asmx', 'DeleteFromCart', { RowID: <%# Eval("RowID") %> }); return false;">删除</a></td>
                 </tr>
             </ItemTemplate>
         </asp:Repeater>

@@ -1,15 +1,8 @@
 <%@ Page Language="C#" MasterPageFile="~/MasterPage.master" AutoEventWireup="true" CodeBehind="ReturnAdd.aspx.cs" Inherits="Module_SalesReturn_ReturnAdd" Title="新增销售退货单" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <asp:ScriptManager ID="ScriptManager1" runat="server"></asp:ScriptManager>
+    <script type="text/javascript" src="../../Js/cart.js"></script>
     <script type="text/javascript">
-        // The draft's lines live in the session; SaleReturnService changes them, then the list is shown again.
-        function cart(method, args) {
-            var x = new XMLHttpRequest();
-            x.open('POST', '<%= ResolveUrl("~/Module/SalesReturn/SaleReturnService.asmx") %>/' + method, true);
-            x.setRequestHeader('Content-Type', 'application/json; charset=utf-8');
-            x.onload = function () { document.getElementById('<%= Button3.ClientID %>').click(); };
-            x.send(JSON.stringify(args || {}));
-        }
         function pickKeHu(sel) {
             document.getElementById('<%= hifKeHu.ClientID %>').value = sel.value;
             document.getElementById('<%= txtTO_CustomerName.ClientID %>').value = sel.value == '0' ? '' : sel.options[sel.selectedIndex].text;
@@ -46,7 +39,7 @@
         商品：<select id="selGoods">
         <asp:Repeater ID="repGoods" runat="server" DataSourceID="odsGoods"><ItemTemplate><option value='<%# Eval("BG_GoodsID") %>'><%# HttpUtility.HtmlEncode(Eval("BG_GoodsCode") + " " + Eval("BG_GoodsName") + " " + Eval("BG_ColorID")) %></option></ItemTemplate></asp:Repeater>
         </select>
-        <input type="button" class="button" value="添加商品" onclick="cart('AddToCart', { PID: parseInt(document.getElementById('selGoods').value) })" />
+        <input type="button" class="button" value="添加商品" onclick="cartCall('SaleReturnService.asmx', 'AddToCart', { PID: parseInt(document.getElementById('selGoods').value) })" />
         <asp:ImageButton ID="imgbtnCopy" runat="server" ImageUrl="~/Images/tou.gif" AlternateText="复制行" OnClick="imgbtnCopy_Click" /> 复制行
         <asp:ImageButton ID="imgbtnDelete" runat="server" ImageUrl="~/Images/tou.gif" AlternateText="删除行" OnClick="imgbtnDelete_Click" /> 删除行
         <asp:Button ID="Button3" runat="server" Text="刷新" CssClass="button" OnClick="Button3_Click" />
@@ -61,10 +54,10 @@
                     <td><%# Eval("ProductName") %></td>
                     <td><%# Eval("ColorID") %></td>
                     <td><%# Eval("ColorName") %></td>
-                    <td><input class="textbox" size="5" value='<%# Eval("NumberBy") %>' onchange="cart('UpdateNumberBy', { RowID: <%# Eval("RowID") %>, NumberBy: parseInt(this.value) || 0 })" /></td>
-                    <td><input class="textbox" size="5" value='<%# WebUtility.DecimalToString((decimal)Eval("MeterBy")) %>' onchange="cart('UpdateMeterBy', { RowID: <%# Eval("RowID") %>, MeterBy: parseFloat(this.value) || 0 })" /></td>
+                    <td><input class="textbox" size="5" value='<%# Eval("NumberBy") %>' onchange="cartCall('SaleReturnService.asmx', 'UpdateNumberBy', { RowID: <%# Eval("RowID") %>, NumberBy: parseInt(this.value) || 0 })" /></td>
+                    <td><input class="textbox" size="5" value='<%# WebUtility.DecimalToString((decimal)Eval("MeterBy")) %>' onchange="cartCall('SaleReturnService.asmx', 'UpdateMeterBy', { RowID: <%# Eval("RowID") %>, MeterBy: parseFloat(this.value) || 0 })" /></td>
                     <td><%# WebUtility.DecimalToString((decimal)Eval("Quantity")) %></td>
-                    <td><input class="textbox" size="5" value='<%# WebUtility.DecimalToString2((decimal)Eval("GoodsPrice")) %>' onchange="cart('UpdatePriceBy', { RowID: <%# Eval("RowID") %>, SalePrice: parseFloat(this.value) || 0 })" /></td>
+                    <td><input class="textbox" size="5" value='<%# WebUtility.DecimalToString2((decimal)Eval("GoodsPrice")) %>' onchange="cartCall('SaleReturnService.asmx', 'UpdatePriceBy', { RowID: <%# Eval("RowID") %>, SalePrice: parseFloat(this.value) || 0 })" /></td>
                     <td><%# WebUtility.DecimalToString2((decimal)Eval("Quantity") * (decimal)Eval("GoodsPrice")) %></td>
                 </tr>
             </ItemTemplate>

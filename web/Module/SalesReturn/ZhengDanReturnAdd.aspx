@@ -1,16 +1,7 @@
 <%@ Page Language="C#" MasterPageFile="~/MasterPage.master" AutoEventWireup="true" CodeBehind="ZhengDanReturnAdd2.aspx.cs" Inherits="Module_SalesReturn_ZhengDanReturnAdd2" Title="整单退货" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <asp:ScriptManager ID="ScriptManager1" runat="server"></asp:ScriptManager>
-    <script type="text/javascript">
-        // The draft's lines live in the session; SaleReturnService changes them, then the list is shown again.
-        function cart(method, args) {
-            var x = new XMLHttpRequest();
-            x.open('POST', '<%= ResolveUrl("~/Module/SalesReturn/SaleReturnService.asmx") %>/' + method, true);
-            x.setRequestHeader('Content-Type', 'application/json; charset=utf-8');
-            x.onload = function () { document.getElementById('<%= BtnPostGirdList.ClientID %>').click(); };
-            x.send(JSON.stringify(args || {}));
-        }
-    </script>
+    <script type="text/javascript" src="../../Js/cart.js"></script>
     <p>
         发货单号：<input id="outNumber" class="textbox" />
         <input type="button" class="button" value="载入发货单" onclick="location.href = 'ZhengDanReturnAdd.aspx?TO_OutNumber=' + encodeURIComponent(document.getElementById('outNumber').value)" />
@@ -59,10 +50,10 @@
                             <td><%# Eval("ProductName") %></td>
                             <td><%# Eval("ColorID") %></td>
                             <td><%# Eval("ColorName") %></td>
-                            <td><input class="textbox" size="5" value='<%# Eval("NumberBy") %>' onchange="cart('UpdateNumberBy', { RowID: <%# Eval("RowID") %>, NumberBy: parseInt(this.value) || 0 })" /></td>
-                            <td><input class="textbox" size="5" value='<%# WebUtility.DecimalToString((decimal)Eval("MeterBy")) %>' onchange="cart('UpdateMeterBy', { RowID: <%# Eval("RowID") %>, MeterBy: parseFloat(this.value) || 0 })" /></td>
+                            <td><input class="textbox" size="5" value='<%# Eval("NumberBy") %>' onchange="cartCall('SaleReturnService.asmx', 'UpdateNumberBy', { RowID: <%# Eval("RowID") %>, NumberBy: parseInt(this.value) || 0 }, 'BtnPostGirdList')" /></td>
+                            <td><input class="textbox" size="5" value='<%# WebUtility.DecimalToString((decimal)Eval("MeterBy")) %>' onchange="cartCall('SaleReturnService.asmx', 'UpdateMeterBy', { RowID: <%# Eval("RowID") %>, MeterBy: parseFloat(this.value) || 0 }, 'BtnPostGirdList')" /></td>
                             <td><%# WebUtility.DecimalToString((decimal)Eval("Quantity")) %></td>
-                            <td><input class="textbox" size="5" value='<%# WebUtility.DecimalToString2((decimal)Eval("GoodsPrice")) %>' onchange="cart('UpdatePriceBy', { RowID: <%# Eval("RowID") %>, SalePrice: parseFloat(this.value) || 0 })" /></td>
+                            <td><input class="textbox" size="5" value='<%# WebUtility.DecimalToString2((decimal)Eval("GoodsPrice")) %>' onchange="cartCall('SaleReturnService.asmx', 'UpdatePriceBy', { RowID: <%# Eval("RowID") %>, SalePrice: parseFloat(this.value) || 0 }, 'BtnPostGirdList')" /></td>
                             <td><%# WebUtility.DecimalToString2((decimal)Eval("Quantity") * (decimal)Eval("GoodsPrice")) %></td>
                         </tr>
                     </ItemTemplate>
