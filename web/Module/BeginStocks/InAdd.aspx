@@ -11,7 +11,7 @@
             <td>摘要：</td><td colspan="5"><asp:TextBox ID="txtTI_Remarks" runat="server" CssClass="textbox" Width="400px"></asp:TextBox></td>
         </tr>
     </table>
-    <p>商品ID：<input type="text" id="txtPID" class="textbox" />
+    <p>商品：<select id="txtPID"><asp:Repeater ID="repGoods" runat="server" DataSourceID="odsGoods"><ItemTemplate><option value='<%# Eval("BG_GoodsID") %>'><%# HttpUtility.HtmlEncode(Eval("BG_GoodsCode") + " " + Eval("BG_GoodsName") + " " + Eval("BG_ColorID")) %></option></ItemTemplate></asp:Repeater></select>
         <input type="button" value="添加商品" class="button" onclick="cartCall('BeginStocksService.asmx', 'AddToCart', { PID: parseInt(document.getElementById('txtPID').value, 10) })" />
         <asp:Button ID="Button3" runat="server" Text="刷新" CssClass="button" OnClick="Button3_Click" />
         <asp:ImageButton ID="imgbtnDelete" runat="server" ImageUrl="~/Images/tou.gif" AlternateText="删除选中" OnClick="imgbtnDelete_Click" /></p>
@@ -37,4 +37,7 @@
     <p><asp:Literal ID="litOther" runat="server"></asp:Literal></p>
     <p><asp:Button ID="btnAdd" runat="server" Text="保存" CssClass="button" OnClick="btnAdd_Click" />
         <asp:Button ID="btnReturn" runat="server" Text="返回" CssClass="button" OnClick="btnReturn_Click" /></p>
+    <asp:ObjectDataSource ID="odsGoods" runat="server" TypeName="Library.BLL.B_GoodsBus" SelectMethod="GetList">
+        <SelectParameters><asp:Parameter Name="strWhere" DefaultValue="1=1 order by BG_GoodsCode, BG_ColorID" /></SelectParameters>
+    </asp:ObjectDataSource>
 </asp:Content>
