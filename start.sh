@@ -40,6 +40,7 @@ http {
   include /etc/nginx/mime.types;
   access_log off;
   client_max_body_size 20m;
+  charset utf-8;
   server {
     listen 127.0.0.1:$PORT;
     root $ROOT/web;

@@ -15,6 +15,15 @@ namespace FabricErp.Tests
             Assert.Contains("新增期初入库单", site.Html);
         }
 
+        /// <summary>Pages are sent as utf-8 in the header, as IIS does: the ship notice's PrintClear markup names gb2312.</summary>
+        [Fact]
+        public void PagesAreSentAsUtf8()
+        {
+            System.Net.WebClient client = new System.Net.WebClient();
+            client.DownloadString(Site.Root + "Login.aspx");
+            Assert.Contains("charset=utf-8", client.ResponseHeaders["Content-Type"]);
+        }
+
         [Fact]
         public void WrongPasswordAndEmptyFieldsAreRefused()
         {
