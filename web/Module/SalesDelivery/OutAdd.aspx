@@ -31,8 +31,8 @@
     <asp:Panel ID="Pane02" runat="server" Visible="false">
         <p><asp:Literal ID="litMes" runat="server"></asp:Literal></p>
         <p>
-            <asp:ImageButton ID="imgbtnCopy" runat="server" ImageUrl="~/Images/tou.gif" AlternateText="复制行" CausesValidation="false" OnClick="imgbtnCopy_Click" /> 复制行
-            <asp:ImageButton ID="imgbtnDelete" runat="server" ImageUrl="~/Images/tou.gif" AlternateText="删除行" CausesValidation="false" OnClick="imgbtnDelete_Click" /> 删除行
+            <asp:ImageButton ID="imgbtnCopy" runat="server" ImageUrl="~/Images/copy.gif" AlternateText="复制行" CausesValidation="false" OnClick="imgbtnCopy_Click" /> 复制行
+            <asp:ImageButton ID="imgbtnDelete" runat="server" ImageUrl="~/Images/delete.gif" AlternateText="删除行" CausesValidation="false" OnClick="imgbtnDelete_Click" /> 删除行
         </p>
         <asp:GridView ID="gvList" runat="server" AutoGenerateColumns="false" CssClass="list" ShowFooter="true" OnRowDataBound="gvList_RowDataBound">
             <Columns>

@@ -40,8 +40,8 @@
         <asp:Repeater ID="repGoods" runat="server" DataSourceID="odsGoods"><ItemTemplate><option value='<%# Eval("BG_GoodsID") %>'><%# HttpUtility.HtmlEncode(Eval("BG_GoodsCode") + " " + Eval("BG_GoodsName") + " " + Eval("BG_ColorID")) %></option></ItemTemplate></asp:Repeater>
         </select>
         <input type="button" class="button" value="添加商品" onclick="cartCall('SaleReturnService.asmx', 'AddToCart', { PID: parseInt(document.getElementById('selGoods').value) })" />
-        <asp:ImageButton ID="imgbtnCopy" runat="server" ImageUrl="~/Images/tou.gif" AlternateText="复制行" OnClick="imgbtnCopy_Click" /> 复制行
-        <asp:ImageButton ID="imgbtnDelete" runat="server" ImageUrl="~/Images/tou.gif" AlternateText="删除行" OnClick="imgbtnDelete_Click" /> 删除行
+        <asp:ImageButton ID="imgbtnCopy" runat="server" ImageUrl="~/Images/copy.gif" AlternateText="复制行" OnClick="imgbtnCopy_Click" /> 复制行
+        <asp:ImageButton ID="imgbtnDelete" runat="server" ImageUrl="~/Images/delete.gif" AlternateText="删除行" OnClick="imgbtnDelete_Click" /> 删除行
         <asp:Button ID="Button3" runat="server" Text="刷新" CssClass="button" OnClick="Button3_Click" />
     </p>
     <table class="list">

@@ -37,7 +37,7 @@
     <asp:UpdatePanel ID="UpdatePanel2" runat="server">
         <ContentTemplate>
             <p>
-                <asp:ImageButton ID="imgbtnDelete" runat="server" ImageUrl="~/Images/tou.gif" AlternateText="删除行" CausesValidation="false" OnClick="imgbtnDelete_Click" /> 删除行
+                <asp:ImageButton ID="imgbtnDelete" runat="server" ImageUrl="~/Images/delete.gif" AlternateText="删除行" CausesValidation="false" OnClick="imgbtnDelete_Click" /> 删除行
                 <asp:Button ID="BtnPostGirdList" runat="server" Text="刷新" CssClass="button" CausesValidation="false" OnClick="Button3_Click" />
             </p>
             <table class="list">
