@@ -29,5 +29,6 @@
     <p><asp:Literal ID="litMainRemark" runat="server"></asp:Literal></p>
     <asp:Button ID="btnPrint" runat="server" Text="打印" CssClass="button" OnClick="btnPrint_Click" />
     </form>
+    <script type="text/javascript">if (!document.getElementById("btnPrint")) window.print();</script>
 </body>
 </html>
