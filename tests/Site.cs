@@ -15,6 +15,8 @@ namespace FabricErp.Tests
         private readonly HttpClient client;
         public string Html { get; private set; }
         public string Url { get; private set; }
+        /// <summary>The charset the last answer's Content-Type names (a browser reads the page by it).</summary>
+        public string Charset { get; private set; }
 
         public Site()
         {
@@ -82,6 +84,7 @@ namespace FabricErp.Tests
         private string Read(HttpResponseMessage response)
         {
             Url = response.RequestMessage.RequestUri.ToString();
+            Charset = response.Content.Headers.ContentType?.CharSet;
             Html = response.Content.ReadAsStringAsync().Result;
             return Html;
         }

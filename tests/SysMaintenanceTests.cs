@@ -35,6 +35,7 @@ namespace FabricErp.Tests
             site.Login("admin", "admin");
             site.Get("Module/SysMaintenance/SystemBackup.aspx");
             Assert.StartsWith("免费版无此功能", site.Html);
+            Assert.Equal("utf-8", site.Charset);
         }
 
         [Fact]
