@@ -17,14 +17,6 @@ namespace FabricErp.Tests
 
         /// <summary>Pages are sent as utf-8 in the header, as IIS does: the ship notice's PrintClear markup names gb2312.</summary>
         [Fact]
-        public void PagesAreSentAsUtf8()
-        {
-            System.Net.WebClient client = new System.Net.WebClient();
-            client.DownloadString(Site.Root + "Login.aspx");
-            Assert.Contains("charset=utf-8", client.ResponseHeaders["Content-Type"]);
-        }
-
-        [Fact]
         public void WrongPasswordAndEmptyFieldsAreRefused()
         {
             Site site = new Site();

@@ -11,14 +11,12 @@ namespace FabricErp.Tests
         public static string NewOrder(string progress = "0")
         {
             string number = "XSDD-" + Guid.NewGuid().ToString("N").Substring(0, 10);
-            Db.Scalar("insert into B_Customers (BC_CustomerName) values ('张三布行')");
-            object customer = Db.Scalar("select max(BC_CustomerID) from B_Customers");
-            Db.Scalar("insert into B_Goods (BG_GoodsCode, BG_GoodsName, BG_ColorID, BG_ColorName) values ('M100','棉布','C01','红色'), ('M200','麻布','C02','蓝色')");
-            object goods = Db.Scalar("select max(BG_GoodsID) from B_Goods");
+            int customer = Db.Insert("insert into B_Customers (BC_CustomerName) values ('张三布行')");
+            int goods = Db.Insert("insert into B_Goods (BG_GoodsCode, BG_GoodsName, BG_ColorID, BG_ColorName) values ('M100','棉布','C01','红色'), ('M200','麻布','C02','蓝色')");
             Db.Scalar("insert into T_Orders (TO_OrderNumber, TO_CustomerID, TO_CustomerName, TO_Progress, TO_Created, TO_CreatUserID, TO_Remarks, TO_WhyStop)"
                 + " values (@n, @c, '张三布行', @p, now(), 'admin', '', '')", "@n", number, "@c", customer, "@p", progress);
             Db.Scalar("insert into T_OrderDetails (TOD_OrderNumber, TOD_GoodsID, TOD_NumberBy, TOD_MeterBy, TOD_Quantity, TOD_GoodsPrice)"
-                + " values (@n, @g - 1, 2, 30, 60, 12.5), (@n, @g, 1, 25.5, 25.5, 20)", "@n", number, "@g", goods);
+                + " values (@n, @g, 2, 30, 60, 12.5), (@n, @g + 1, 1, 25.5, 25.5, 20)", "@n", number, "@g", goods);
             return number;
         }
 
@@ -101,10 +99,10 @@ namespace FabricErp.Tests
             Assert.Matches("合计</td><td>3</td><td></td><td>85.5</td>", site.Html);
         }
 
-        /// <summary>Opens ShipNoticeAdd and picks the order and the first store.</summary>
-        private static Site PickOrder(string number)
+        /// <summary>Opens ShipNoticeAdd and picks the order; store is a new store the page lists.</summary>
+        private static Site PickOrder(string number, out string store)
         {
-            Db.Scalar("insert into B_Stores (BS_StoresName) values ('一号仓')");
+            store = Db.Insert("insert into B_Stores (BS_StoresName) values ('一号仓')").ToString();
             Site site = new Site();
             site.Login("admin", "admin");
             site.Get("Module/ShipNoticeManage/ShipNoticeAdd.aspx");
@@ -121,14 +119,15 @@ namespace FabricErp.Tests
         public void ShipNoticeIsRaisedFromTheOrdersLinesAndMovesTheOrder()
         {
             string number = NewOrder();
-            Site site = PickOrder(number);
+            string store;
+            Site site = PickOrder(number, out store);
             Assert.Contains("销售订单总米数：<font color='red'>85.5</font>", site.Html);
             site.Post(Tick(site, "ctl02", "imgbtnCopy"));
             site.Post(Tick(site, "ctl03", "imgbtnDelete"));
             site.Post(new Dictionary<string, string> { { "gvList$ctl02$txtTOD_NumberBy", "1" } });
             site.Post(new Dictionary<string, string> { { "gvList$ctl03$txtTOD_NumberBy", "1" } });
             Assert.Contains("总米数:60", site.Html);
-            site.Post(new Dictionary<string, string> { { "ddlStore", (Db.Scalar("select max(BS_StoresID) from B_Stores")).ToString() } }, "btnAdd");
+            site.Post(new Dictionary<string, string> { { "ddlStore", store } }, "btnAdd");
             Assert.Contains("发货通知单添加成功", site.Html);
 
             object ship = Db.Scalar("select TSN_ShipNumber from T_ShipNotice where TSN_OrderNumber=@n", "@n", number);
@@ -142,8 +141,8 @@ namespace FabricErp.Tests
         public void ShipNoticeOverTheOrderOrWithoutLinesIsRefused()
         {
             string number = NewOrder();
-            Site site = PickOrder(number);
-            string store = Db.Scalar("select max(BS_StoresID) from B_Stores").ToString();
+            string store;
+            Site site = PickOrder(number, out store);
             site.Post(Tick(site, "ctl02", "imgbtnCopy"));
             site.Post(new Dictionary<string, string> { { "ddlStore", store } }, "btnAdd");
             Assert.Contains("relogin3();", site.Html);

@@ -66,11 +66,10 @@ namespace FabricErp.Tests
         {
             string prefix = "T" + bills.Substring(0, 1) + "D_", head = prefix.Substring(0, 2) + "_";
             Db.Scalar("insert into S_Company (SC_CompanyName) values ('华丽面料')");
-            Db.Scalar("insert into B_Goods (BG_GoodsCode, BG_GoodsName, BG_ColorID, BG_ColorName) values ('M100','棉布','C01','红色'), ('M200','麻布','C02','蓝色')");
-            object goods = Db.Scalar("select max(BG_GoodsID) from B_Goods");
+            int goods = Db.Insert("insert into B_Goods (BG_GoodsCode, BG_GoodsName, BG_ColorID, BG_ColorName) values ('M100','棉布','C01','红色'), ('M200','麻布','C02','蓝色')");
             Db.Scalar("insert into T_" + bills + " (" + head + bills + "Number, " + head + party + ", " + head + "Created, " + head + "Remarks) values (@n, '张三', now(), '')", "@n", number);
             Db.Scalar("insert into T_" + bills + "Details (" + prefix + bills + "Number, " + prefix + "GoodsID, " + prefix + "NumberBy, " + prefix + "MeterBy, " + prefix + "Quantity, "
-                + prefix + "GoodsPrice) values (@n, @g - 1, 2, 30, 60, 12.5), (@n, @g - 1, 1, 25.5, 25.5, 12.5), (@n, @g, 1, 10, 10, 20)", "@n", number, "@g", goods);
+                + prefix + "GoodsPrice) values (@n, @g, 2, 30, 60, 12.5), (@n, @g, 1, 25.5, 25.5, 12.5), (@n, @g + 1, 1, 10, 10, 20)", "@n", number, "@g", goods);
             Site site = Login(page + number);
             Assert.Contains("华丽面料 " + title, site.Html);
             Assert.Contains("<td>30*2+25.5</td><td>85.5</td><td>12.5</td><td>1068.75</td>", site.Html);

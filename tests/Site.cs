@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
@@ -50,7 +51,9 @@ namespace FabricErp.Tests
                 form[FullName(button)] = "x";
             string action = HttpUtility.HtmlDecode(Regex.Match(Html, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value);
             Uri target = new Uri(new Uri(Url), action);
-            HttpContent content = new FormUrlEncodedContent(form);
+            // FormUrlEncodedContent refuses a value over 65519 characters; a page's view state can be longer.
+            HttpContent content = new StringContent(string.Join("&", form.Select(f => HttpUtility.UrlEncode(f.Key) + "=" + HttpUtility.UrlEncode(f.Value))),
+                System.Text.Encoding.UTF8, "application/x-www-form-urlencoded");
             if (fileId != null)
             {
                 MultipartFormDataContent multi = new MultipartFormDataContent();

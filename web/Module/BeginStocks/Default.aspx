@@ -5,7 +5,7 @@
         <Columns>
             <asp:HyperLinkField HeaderText="单号" DataTextField="TI_InNumber" DataNavigateUrlFields="TI_InNumber" DataNavigateUrlFormatString="InEdit.aspx?TI_InNumber={0}" />
             <asp:BoundField HeaderText="仓库" DataField="TI_WareHouse" />
-            <asp:BoundField HeaderText="状态" DataField="TI_InStatus" />
+            <asp:TemplateField HeaderText="状态"><ItemTemplate><%# WebUtility.GetTI_InStatus(Convert.ToString(Eval("TI_InStatus"))) %></ItemTemplate></asp:TemplateField>
             <asp:BoundField HeaderText="型号" DataField="BG_GoodsCode" />
             <asp:BoundField HeaderText="品名" DataField="BG_GoodsName" />
             <asp:BoundField HeaderText="色别号" DataField="BG_ColorID" />

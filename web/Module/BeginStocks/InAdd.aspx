@@ -11,10 +11,10 @@
             <td>摘要：</td><td colspan="5"><asp:TextBox ID="txtTI_Remarks" runat="server" CssClass="textbox" Width="400px"></asp:TextBox></td>
         </tr>
     </table>
-    <p>商品：<select id="txtPID"><asp:Repeater ID="repGoods" runat="server" DataSourceID="odsGoods"><ItemTemplate><option value='<%# Eval("BG_GoodsID") %>'><%# HttpUtility.HtmlEncode(Eval("BG_GoodsCode") + " " + Eval("BG_GoodsName") + " " + Eval("BG_ColorID")) %></option></ItemTemplate></asp:Repeater></select>
+    <p>商品：<select id="txtPID"><asp:Repeater ID="repGoods" runat="server" DataSourceID="odsGoods" EnableViewState="false"><ItemTemplate><option value='<%# Eval("BG_GoodsID") %>'><%# HttpUtility.HtmlEncode(Eval("BG_GoodsCode") + " " + Eval("BG_GoodsName") + " " + Eval("BG_ColorID")) %></option></ItemTemplate></asp:Repeater></select>
         <input type="button" value="添加商品" class="button" onclick="cartCall('BeginStocksService.asmx', 'AddToCart', { PID: parseInt(document.getElementById('txtPID').value, 10) })" />
         <asp:Button ID="Button3" runat="server" Text="刷新" CssClass="button" OnClick="Button3_Click" />
-        <asp:ImageButton ID="imgbtnDelete" runat="server" ImageUrl="~/Images/tou.gif" AlternateText="删除选中" OnClick="imgbtnDelete_Click" /></p>
+        <asp:ImageButton ID="imgbtnDelete" runat="server" ImageUrl="~/Images/delete.gif" AlternateText="删除选中" OnClick="imgbtnDelete_Click" /></p>
     <table class="list">
         <tr><th></th><th>型号</th><th>品名</th><th>色别号</th><th>颜色</th><th>件数</th><th>每件米数</th><th>米数</th><th>单价</th><th></th></tr>
         <asp:Repeater ID="RepCart" runat="server">

@@ -7,7 +7,7 @@
     <asp:Panel ID="Pane02" runat="server" Visible="false">
         <p>盘点单号：<asp:TextBox ID="txtBCG_CheckNumber" runat="server" CssClass="textbox"></asp:TextBox>
             盘点仓库：<asp:Literal ID="litStoresName" runat="server"></asp:Literal><asp:HiddenField ID="hifBCG_StoresID" runat="server" /></p>
-        <p>商品：<select id="txtPID"><asp:Repeater ID="repGoods" runat="server" DataSourceID="odsGoods"><ItemTemplate><option value='<%# Eval("BG_GoodsID") %>'><%# HttpUtility.HtmlEncode(Eval("BG_GoodsCode") + " " + Eval("BG_GoodsName") + " " + Eval("BG_ColorID")) %></option></ItemTemplate></asp:Repeater></select>
+        <p>商品：<select id="txtPID"><asp:Repeater ID="repGoods" runat="server" DataSourceID="odsGoods" EnableViewState="false"><ItemTemplate><option value='<%# Eval("BG_GoodsID") %>'><%# HttpUtility.HtmlEncode(Eval("BG_GoodsCode") + " " + Eval("BG_GoodsName") + " " + Eval("BG_ColorID")) %></option></ItemTemplate></asp:Repeater></select>
             <input type="button" value="添加商品" class="button" onclick="cartCall('CheckGoodsService.asmx', 'AddToCart', { PID: document.getElementById('txtPID').value, StoreID: document.querySelector('[name$=&quot;hifBCG_StoresID&quot;]').value })" /></p>
         <table class="list">
             <tr><th>选择</th><th>型号</th><th>品名</th><th>色别号</th><th>颜色</th><th>账面数量</th><th>实盘数量</th><th>盈亏数量</th><th>单价</th></tr>

@@ -13,7 +13,7 @@
             <td>备注：</td><td colspan="7"><asp:TextBox ID="txtTM_Remark" runat="server" CssClass="textbox" Width="400"></asp:TextBox></td>
         </tr>
     </table>
-    <p>商品：<select id="txtPID"><asp:Repeater ID="repGoods" runat="server" DataSourceID="odsGoods"><ItemTemplate><option value='<%# Eval("BG_GoodsID") %>'><%# HttpUtility.HtmlEncode(Eval("BG_GoodsCode") + " " + Eval("BG_GoodsName") + " " + Eval("BG_ColorID")) %></option></ItemTemplate></asp:Repeater></select>
+    <p>商品：<select id="txtPID"><asp:Repeater ID="repGoods" runat="server" DataSourceID="odsGoods" EnableViewState="false"><ItemTemplate><option value='<%# Eval("BG_GoodsID") %>'><%# HttpUtility.HtmlEncode(Eval("BG_GoodsCode") + " " + Eval("BG_GoodsName") + " " + Eval("BG_ColorID")) %></option></ItemTemplate></asp:Repeater></select>
         <input type="button" value="添加商品" class="button" onclick="cartCall('MoveService.asmx', 'AddToCart', { PID: document.getElementById('txtPID').value })" /></p>
     <table class="list">
         <tr><th>选择</th><th>型号</th><th>品名</th><th>色别号</th><th>颜色</th><th>件数</th><th>米/件</th><th>米数</th></tr>

@@ -4,7 +4,7 @@
         <Columns>
             <asp:HyperLinkField HeaderText="订单号" DataTextField="TO_OrderNumber" DataNavigateUrlFields="TO_OrderNumber" DataNavigateUrlFormatString="OrderEdit.aspx?TO_OrderNumber={0}" />
             <asp:BoundField HeaderText="客户" DataField="TO_CustomerName" />
-            <asp:BoundField HeaderText="状态" DataField="TO_Progress" />
+            <asp:TemplateField HeaderText="状态"><ItemTemplate><%# WebUtility.GetTO_Progress(Convert.ToString(Eval("TO_Progress"))) %></ItemTemplate></asp:TemplateField>
             <asp:BoundField HeaderText="金额" DataField="TO_SumMoney" DataFormatString="{0:#0.##}" />
             <asp:BoundField HeaderText="日期" DataField="TO_Created" />
         </Columns>

@@ -6,7 +6,7 @@
             <asp:BoundField HeaderText="单号" DataField="TP_PurchaseNumber" />
             <asp:BoundField HeaderText="销售订单" DataField="TP_OrderNumber" />
             <asp:BoundField HeaderText="供货商" DataField="TP_SupplierName" />
-            <asp:BoundField HeaderText="进度" DataField="TP_Progress" />
+            <asp:TemplateField HeaderText="进度"><ItemTemplate><%# WebUtility.GetTP_Progress(Convert.ToString(Eval("TP_Progress"))) %></ItemTemplate></asp:TemplateField>
             <asp:BoundField HeaderText="型号" DataField="BG_GoodsCode" />
             <asp:BoundField HeaderText="品名" DataField="BG_GoodsName" />
             <asp:BoundField HeaderText="色别号" DataField="BG_ColorID" />

@@ -7,7 +7,7 @@
             <asp:BoundField HeaderText="采购单号" DataField="TI_OriginalNumber" />
             <asp:BoundField HeaderText="供货商" DataField="TI_SupplierName" />
             <asp:BoundField HeaderText="仓库" DataField="TI_WareHouse" />
-            <asp:BoundField HeaderText="状态" DataField="TI_InStatus" />
+            <asp:TemplateField HeaderText="状态"><ItemTemplate><%# WebUtility.GetTI_InStatus(Convert.ToString(Eval("TI_InStatus"))) %></ItemTemplate></asp:TemplateField>
             <asp:BoundField HeaderText="型号" DataField="BG_GoodsCode" />
             <asp:BoundField HeaderText="品名" DataField="BG_GoodsName" />
             <asp:BoundField HeaderText="件数" DataField="TID_NumberBy" />

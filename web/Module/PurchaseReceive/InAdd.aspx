@@ -21,8 +21,8 @@
     </table>
     <asp:Panel ID="Pane02" runat="server" Visible="false">
         <p class="message"><asp:Literal ID="litMes" runat="server"></asp:Literal></p>
-        <p><asp:ImageButton ID="imgbtnCopy" runat="server" ImageUrl="~/Images/tou.gif" AlternateText="复制选中行" CausesValidation="false" OnClick="imgbtnCopy_Click" />
-            <asp:ImageButton ID="imgbtnDelete" runat="server" ImageUrl="~/Images/no_photo.gif" AlternateText="删除选中行" CausesValidation="false" OnClick="imgbtnDelete_Click" /></p>
+        <p><asp:ImageButton ID="imgbtnCopy" runat="server" ImageUrl="~/Images/copy.gif" AlternateText="复制选中行" CausesValidation="false" OnClick="imgbtnCopy_Click" />
+            <asp:ImageButton ID="imgbtnDelete" runat="server" ImageUrl="~/Images/delete.gif" AlternateText="删除选中行" CausesValidation="false" OnClick="imgbtnDelete_Click" /></p>
         <asp:GridView ID="gvList" runat="server" AutoGenerateColumns="false" CssClass="list" ShowFooter="true" OnRowDataBound="gvList_RowDataBound">
             <Columns>
                 <asp:TemplateField HeaderText="编号"><ItemTemplate><asp:CheckBox ID="cbx" runat="server" /><asp:HiddenField ID="lblRowID" runat="server" Value='<%# Eval("编号") %>' /><asp:HiddenField ID="hfID" runat="server" Value='<%# Eval("编号") %>' /><%# Eval("编号") %></ItemTemplate></asp:TemplateField>

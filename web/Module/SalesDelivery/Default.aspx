@@ -7,7 +7,7 @@
             <asp:BoundField HeaderText="发货通知单" DataField="TO_OriginalNumber" />
             <asp:BoundField HeaderText="客户" DataField="TO_CustomerName" />
             <asp:BoundField HeaderText="仓库" DataField="TO_WareHouse" />
-            <asp:BoundField HeaderText="状态" DataField="TO_OutStatus" />
+            <asp:TemplateField HeaderText="状态"><ItemTemplate><%# WebUtility.GetTO_OutStatus(Convert.ToString(Eval("TO_OutStatus"))) %></ItemTemplate></asp:TemplateField>
             <asp:BoundField HeaderText="型号" DataField="BG_GoodsCode" />
             <asp:BoundField HeaderText="品名" DataField="BG_GoodsName" />
             <asp:BoundField HeaderText="色别号" DataField="BG_ColorID" />

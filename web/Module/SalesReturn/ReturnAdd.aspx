@@ -15,7 +15,7 @@
             <td>客户：</td>
             <td><asp:TextBox ID="txtTO_CustomerName" runat="server" CssClass="textbox"></asp:TextBox><asp:HiddenField ID="hifKeHu" runat="server" Value="0" />
                 <select onchange="pickKeHu(this)"><option value="0">选择客户</option>
-                <asp:Repeater ID="repKeHu" runat="server" DataSourceID="odsKeHu"><ItemTemplate><option value='<%# Eval("BC_CustomerID") %>'><%# HttpUtility.HtmlEncode(Eval("BC_CustomerName")) %></option></ItemTemplate></asp:Repeater>
+                <asp:Repeater ID="repKeHu" runat="server" DataSourceID="odsKeHu" EnableViewState="false"><ItemTemplate><option value='<%# Eval("BC_CustomerID") %>'><%# HttpUtility.HtmlEncode(Eval("BC_CustomerName")) %></option></ItemTemplate></asp:Repeater>
                 </select></td>
         </tr>
         <tr>
@@ -37,7 +37,7 @@
     </table>
     <p>
         商品：<select id="selGoods">
-        <asp:Repeater ID="repGoods" runat="server" DataSourceID="odsGoods"><ItemTemplate><option value='<%# Eval("BG_GoodsID") %>'><%# HttpUtility.HtmlEncode(Eval("BG_GoodsCode") + " " + Eval("BG_GoodsName") + " " + Eval("BG_ColorID")) %></option></ItemTemplate></asp:Repeater>
+        <asp:Repeater ID="repGoods" runat="server" DataSourceID="odsGoods" EnableViewState="false"><ItemTemplate><option value='<%# Eval("BG_GoodsID") %>'><%# HttpUtility.HtmlEncode(Eval("BG_GoodsCode") + " " + Eval("BG_GoodsName") + " " + Eval("BG_ColorID")) %></option></ItemTemplate></asp:Repeater>
         </select>
         <input type="button" class="button" value="添加商品" onclick="cartCall('SaleReturnService.asmx', 'AddToCart', { PID: parseInt(document.getElementById('selGoods').value) })" />
         <asp:ImageButton ID="imgbtnCopy" runat="server" ImageUrl="~/Images/copy.gif" AlternateText="复制行" OnClick="imgbtnCopy_Click" /> 复制行

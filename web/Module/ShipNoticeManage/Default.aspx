@@ -7,9 +7,9 @@
             <asp:BoundField HeaderText="销售订单" DataField="TSN_OrderNumber" />
             <asp:BoundField HeaderText="客户" DataField="TSN_CustomerName" />
             <asp:BoundField HeaderText="仓库" DataField="TSN_WareHouse" />
-            <asp:BoundField HeaderText="状态" DataField="TSN_Progress" />
+            <asp:TemplateField HeaderText="状态"><ItemTemplate><%# WebUtility.GetTSN_Progress(Convert.ToString(Eval("TSN_Progress"))) %></ItemTemplate></asp:TemplateField>
             <asp:BoundField HeaderText="金额" DataField="TSN_SumMoney" DataFormatString="{0:#0.##}" />
-            <asp:BoundField HeaderText="已打印" DataField="TSN_IsPrint" />
+            <asp:CheckBoxField HeaderText="已打印" DataField="TSN_IsPrint" ReadOnly="true" />
             <asp:BoundField HeaderText="日期" DataField="TSN_Created" />
             <asp:HyperLinkField Text="打印" DataNavigateUrlFields="TSN_ShipNumber" DataNavigateUrlFormatString="PrintBill.aspx?TSN_ShipNumber={0}" Target="_blank" />
             <asp:HyperLinkField Text="重置打印" DataNavigateUrlFields="TSN_ShipNumber" DataNavigateUrlFormatString="PrintClear.aspx?TSN_ShipNumber={0}" Target="_blank" />
