@@ -13,9 +13,7 @@ namespace Library.BLL
         /// <summary>Adds the count; returns 0 and adds nothing when its number exists.</summary>
         public int Add(B_CheckGoodsModel model)
         {
-            if (dal.Exists("BCG_CheckNumber", model.BCG_CheckNumber))
-                return 0;
-            return dal.Add(model);
+            return dal.AddUnique(model, "BCG_CheckNumber");
         }
 
         /// <summary>A new count number (盘点单): PD and the time.</summary>

@@ -108,23 +108,15 @@ namespace Library.BLL
         /// <summary>A page of the colours matching strWhere, ordered by product and colour; totalCount is the number of all.</summary>
         public DataTable GetProductPagerDetailsList(string strWhere, PagerParam page, ref int totalCount)
         {
-            return Pager("select * from B_Goods where " + strWhere, "BG_GoodsCode, BG_GoodsID", page, ref totalCount);
+            return DbHelperMySQL.QueryPage("select * from B_Goods where " + strWhere, "BG_GoodsCode, BG_GoodsID", page, out totalCount);
         }
 
         /// <summary>A page of the products (one row each, its first colour) whose code, name and supplier contain these texts; totalCount is the number of all.</summary>
         public DataTable GetProductPagerList(string goodsCode, string goodsName, string supplierName, PagerParam page, ref int totalCount)
         {
-            return Pager("select * from B_Goods where BG_GoodsID in (select min(BG_GoodsID) from B_Goods where BG_GoodsCode like concat('%',@code,'%')"
+            return DbHelperMySQL.QueryPage("select * from B_Goods where BG_GoodsID in (select min(BG_GoodsID) from B_Goods where BG_GoodsCode like concat('%',@code,'%')"
                 + " and BG_GoodsName like concat('%',@name,'%') and ifnull(BG_SupplierName,'') like concat('%',@supplier,'%') group by BG_GoodsCode)",
-                "BG_GoodsID desc", page, ref totalCount, "@code", goodsCode, "@name", goodsName, "@supplier", supplierName);
-        }
-
-        private static DataTable Pager(string sql, string orderBy, PagerParam page, ref int totalCount, params object[] values)
-        {
-            totalCount = (int)DbHelperMySQL.GetDecimal("select count(*) from (" + sql + ") t", values);
-            long skip = (long)(page.PageIndex - 1) * page.PageSize;
-            return DbHelperMySQL.Query(sql + " order by " + orderBy + " limit @skip, @size",
-                values.Concat(new object[] { "@skip", skip, "@size", page.PageSize }).ToArray()).Tables[0];
+                "BG_GoodsID desc", page, out totalCount, "@code", goodsCode, "@name", goodsName, "@supplier", supplierName);
         }
     }
 }

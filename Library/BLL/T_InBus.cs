@@ -51,8 +51,7 @@ namespace Library.BLL
         /// <summary>Adds the bill; returns its id, or 0 when a bill with its number exists.</summary>
         public int Add(T_InModel model)
         {
-            if (dal.Exists("TI_InNumber", model.TI_InNumber)) return 0;
-            return dal.Add(model);
+            return dal.AddUnique(model, "TI_InNumber");
         }
 
         /// <summary>Saves the whole bill (by its TI_ID).</summary>

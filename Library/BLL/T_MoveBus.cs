@@ -19,9 +19,7 @@ namespace Library.BLL
         /// <summary>Adds the transfer; returns 0 and adds nothing when its number exists.</summary>
         public int Add(T_MoveModel model)
         {
-            if (dal.Exists("TM_MoveNumber", model.TM_MoveNumber))
-                return 0;
-            return dal.Add(model);
+            return dal.AddUnique(model, "TM_MoveNumber");
         }
 
         public bool Update(T_MoveModel model)

@@ -29,9 +29,7 @@ namespace Library.BLL
         /// <summary>One page of the orders matching strWhere, newest first; count is how many match in all.</summary>
         public DataTable GetOrdersPagerList(string strWhere, PagerParam pager, out int count)
         {
-            count = (int)DbHelperMySQL.GetDecimal("select count(*) from T_Orders where " + strWhere);
-            return DbHelperMySQL.Query("select * from T_Orders where " + strWhere + " order by TO_ID desc limit @skip, @size",
-                "@skip", (long)(pager.PageIndex - 1) * pager.PageSize, "@size", pager.PageSize).Tables[0];
+            return DbHelperMySQL.QueryPage("select * from T_Orders where " + strWhere, "TO_ID desc", pager, out count);
         }
 
         /// <summary>The orders still to ship (not shipped or shipping), newest first.</summary>

@@ -1,4 +1,3 @@
-using System;
 using System.Data;
 using Library.DAL;
 using Library.Model;
@@ -18,9 +17,7 @@ namespace Library.BLL
         /// <summary>Adds the bill; returns 0 and adds nothing when its number exists.</summary>
         public int Add(T_OutModel model)
         {
-            if (dal.Exists("TO_OutNumber", model.TO_OutNumber))
-                return 0;
-            return dal.Add(model);
+            return dal.AddUnique(model, "TO_OutNumber");
         }
 
         public bool Update(T_OutModel model)
@@ -86,9 +83,7 @@ namespace Library.BLL
         /// <summary>One page of the bills matching strWhere, newest first; rowCount is set to the number of all matching bills.</summary>
         public DataTable GetOutPagerList(string strWhere, PagerParam pagerParam, ref int rowCount)
         {
-            rowCount = Convert.ToInt32(DbHelperMySQL.GetSingle("select count(1) from T_Out where " + strWhere));
-            return DbHelperMySQL.Query("select * from T_Out where " + strWhere + " order by TO_ID desc limit @skip, @size",
-                "@skip", (pagerParam.PageIndex - 1) * pagerParam.PageSize, "@size", pagerParam.PageSize).Tables[0];
+            return DbHelperMySQL.QueryPage("select * from T_Out where " + strWhere, "TO_ID desc", pagerParam, out rowCount);
         }
     }
 }

@@ -16,8 +16,7 @@ namespace Library.BLL
         /// <summary>Adds the order; returns its id, or 0 when an order with its number exists.</summary>
         public int Add(T_PurchaseModel model)
         {
-            if (dal.Exists("TP_PurchaseNumber", model.TP_PurchaseNumber)) return 0;
-            return dal.Add(model);
+            return dal.AddUnique(model, "TP_PurchaseNumber");
         }
 
         /// <summary>The order with this number, or null.</summary>

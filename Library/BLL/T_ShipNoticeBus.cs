@@ -19,8 +19,7 @@ namespace Library.BLL
         /// <summary>Adds the notice and returns its id; returns 0 and adds nothing when its number exists.</summary>
         public int Add(T_ShipNoticeModel model)
         {
-            if (dal.Exists("TSN_ShipNumber", model.TSN_ShipNumber)) return 0;
-            return dal.Add(model);
+            return dal.AddUnique(model, "TSN_ShipNumber");
         }
 
         public T_ShipNoticeModel GetModel(string shipNumber)

@@ -68,6 +68,17 @@ namespace Library.DAL
             }
         }
 
+        /// <summary>One page (from 1) of the rows the query selects, in this order; count is set to the number of all of them.</summary>
+        public static DataTable QueryPage(string sql, string orderBy, VTSoft.Utility.PagerParam page, out int count, params object[] values)
+        {
+            count = (int)GetDecimal("select count(*) from (" + sql + ") t", values);
+            long skip = (long)(page.PageIndex - 1) * page.PageSize;
+            object[] all = new object[values.Length + 4];
+            values.CopyTo(all, 0);
+            new object[] { "@skip", skip, "@size", page.PageSize }.CopyTo(all, values.Length);
+            return Query(sql + " order by " + orderBy + " limit @skip, @size", all).Tables[0];
+        }
+
         public static decimal GetDecimal(string sql, params object[] values)
         {
             object o = GetSingle(sql, values);

@@ -61,6 +61,14 @@ namespace Library.DAL
             return DbHelperMySQL.Insert(sql, Values(model, fields));
         }
 
+        /// <summary>Adds the row unless one has the model's value in the number column; returns its id, or 0 when the number exists.</summary>
+        public int AddUnique(T model, string numberColumn)
+        {
+            if (Exists(numberColumn, typeof(T).GetProperty(numberColumn).GetValue(model)))
+                return 0;
+            return Add(model);
+        }
+
         /// <summary>Updates the row whose key the model holds.</summary>
         public bool Update(T model)
         {
