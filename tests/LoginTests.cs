@@ -15,7 +15,6 @@ namespace FabricErp.Tests
             Assert.Contains("新增期初入库单", site.Html);
         }
 
-        /// <summary>Pages are sent as utf-8 in the header, as IIS does: the ship notice's PrintClear markup names gb2312.</summary>
         [Fact]
         public void WrongPasswordAndEmptyFieldsAreRefused()
         {
@@ -27,10 +26,12 @@ namespace FabricErp.Tests
         }
 
         [Fact]
-        public void UserWithoutThePagesPermissionIsSentToWrong()
+        public void UserWithoutThePagesPermissionSeesTheMenuAndIsSentToWrong()
         {
             Site site = new Site();
-            site.Login(Db.NewUser(false), "pw");
+            string user = Db.NewUser(false, "/Module/SysMaintenance/SystemState.aspx");
+            site.Login(user, "pw");
+            Assert.Contains("欢迎，" + user, site.Html);
             site.Get("Module/BeginStocks/Default.aspx");
             Assert.Contains("没有访问此页面的权限", site.Html);
         }

@@ -2,8 +2,8 @@ using System;
 using System.Web.UI.WebControls;
 using Library.BLL;
 
-/// <summary>The menu after login: a link to the page each job starts from.</summary>
-public partial class _Default : CheckPage
+/// <summary>The menu after login, for every user (web.config sends who is not logged in to Login): a link to the page each job starts from.</summary>
+public partial class _Default : OverPage
 {
     protected Literal litUser;
 
