@@ -45,7 +45,8 @@ namespace FabricErp.Tests
             site.Post(new Dictionary<string, string> { { "ddlStore", ids[0].ToString() } }, "btnAdd");
             Assert.Contains("期初入库单添加成功", site.Html);
             Assert.Equal("期初入库单", Db.Scalar("select TI_InType from T_In where TI_InNumber=@n and TI_WareHouseID=@s", "@n", number, "@s", ids[0]));
-            Assert.Equal(25.5m, Db.Scalar("select sum(TID_MeterBy) from T_InDetails where TID_InNumber=@n and TID_GoodsPrice=12", "@n", number));
+            Assert.Equal(51m, Db.Scalar("select sum(TID_NumberBy*TID_MeterBy) from T_InDetails where TID_InNumber=@n and TID_GoodsPrice=12", "@n", number));
+            Assert.Equal(612m, Db.Scalar("select TI_SumMoney from T_In where TI_InNumber=@n", "@n", number));
         }
 
         [Fact]
@@ -74,17 +75,22 @@ namespace FabricErp.Tests
             Site site = new Site();
             site.Login("admin", "admin");
             site.Get("Module/BeginStocks/InEdit.aspx?TI_InNumber=" + number);
-            site.Post(new Dictionary<string, string> { { "txtMeterBy", "30" }, { "ddlStore", ids[0].ToString() } }, "btnEdit");
+            site.Post(new Dictionary<string, string> { { "txtNumberBy", "3" }, { "txtMeterBy", "30" }, { "ddlStore", ids[0].ToString() } }, "btnEdit");
             Assert.Contains("编辑成功", site.Html);
-            Assert.Equal(30m, Db.Scalar("select TID_Quantity from T_InDetails where TID_InNumber=@n", "@n", number));
+            Assert.Equal(90m, Db.Scalar("select TID_Quantity from T_InDetails where TID_InNumber=@n", "@n", number));
 
             site.Get("Module/BeginStocks/InEdit.aspx?TI_ID=" + id);
             site.Post(new Dictionary<string, string>(), "btnFinish");
+            site.Get("Module/BeginStocks/InEdit.aspx?TI_ID=" + id);
+            Assert.Contains("已审核", site.Html);
+            foreach (string button in new[] { "btnEdit", "btnSave", "btnFinish", "btnBad" })
+                Assert.Matches(button + "\"[^>]*disabled", site.Html);
             Assert.Equal("1", Db.Scalar("select TI_InStatus from T_In where TI_ID=@id", "@id", id));
-            Assert.Equal(30m, Db.Scalar("select BI_Stock from B_Inventory where BI_GoodsID=@g and BI_StoresID=@s", "@g", ids[1], "@s", ids[0]));
+            Assert.Equal(90m, Db.Scalar("select BI_Stock from B_Inventory where BI_GoodsID=@g and BI_StoresID=@s", "@g", ids[1], "@s", ids[0]));
 
             site.Get("Module/BeginStocks/PrintBill.aspx?TI_ID=" + id);
             Assert.Contains(number, site.Html);
+            Assert.Contains("value=\"900\"", site.Html);
             Assert.Contains("管理员", site.Html);
             site.Get("Module/BeginStocks/PrintClear.aspx?TI_ID=" + id);
             Assert.Matches("chkTI_InStatus\\$1\" disabled=\"disabled\" checked", site.Html);

@@ -145,7 +145,7 @@ public partial class Module_BeginStocks_InAdd : CheckPage
                             indModel.TID_InNumber = inModel.TI_InNumber;
                             indModel.TID_GoodsID = Convert.ToInt32(dr["PID"].ToString());
                             indModel.TID_MeterBy = Convert.ToDecimal(dr["MeterBy"].ToString());
-                            indModel.TID_NumberBy = 1;
+                            indModel.TID_NumberBy = Convert.ToInt32(dr["NumberBy"].ToString());
                             indModel.TID_Quantity = (decimal)indModel.TID_NumberBy * indModel.TID_MeterBy;
                             indModel.TID_GoodsPrice = Convert.ToDecimal(dr["GoodsPrice"].ToString());
                             indModel.TID_UnitName = "米";
@@ -157,6 +157,7 @@ public partial class Module_BeginStocks_InAdd : CheckPage
                             indBus.Add(indModel);
                         }
                     }
+                    inBus.UpdateSumMoney(inModel.TI_InNumber);
                     bsc.ClearCar();
                     ClientScript.RegisterStartupScript(this.Page.GetType(), "", "<script>alert('期初入库单添加成功');window.location.href='Default.aspx';</script>");
                 }

@@ -183,6 +183,7 @@ public partial class Module_BeginStocks_InEdit : CheckPage
                     return;
                 }
                 detailbll.Delete(Convert.ToInt32(hf.Value));
+                bll.UpdateSumMoney(TI_InNumber);
                 DataListBind();
             }
             else
@@ -232,13 +233,14 @@ public partial class Module_BeginStocks_InEdit : CheckPage
                 T_InDetailsBus inbus = new T_InDetailsBus();
                 T_InDetailsModel inmodel = new T_InDetailsModel();
                 inmodel.TID_MeterBy = Convert.ToDecimal(txtTID_MeterBy.Text.Trim());
-                inmodel.TID_NumberBy = 1;
+                inmodel.TID_NumberBy = inbus.GetModel(Convert.ToInt32(hfid.Value)).TID_NumberBy;
                 inmodel.TID_GoodsPrice = Convert.ToDecimal(txtTID_GoodsPrice.Text.Trim());
                 inmodel.TID_Modified = DateTime.Now;
                 inmodel.TID_ModifiedBy = User.Identity.Name;
                 inmodel.TID_InDetailID = Convert.ToInt32(hfid.Value);
                 inmodel.TID_Quantity = inmodel.TID_MeterBy * inmodel.TID_NumberBy;
                 inbus.Update(inmodel);
+                bll.UpdateSumMoney(TI_InNumber);
                 this.Page.ClientScript.RegisterStartupScript(Page.GetType(), "", "<script>window.location.href='InEdit.aspx?TI_InNumber=" + ScriptUrlParam(TI_InNumber) + "';</script>");
             }
             else

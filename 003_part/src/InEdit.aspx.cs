@@ -54,6 +54,63 @@ public partial class Module_BeginStocks_InEdit : CheckPage
 
             int InStatus = WebUtility.SelectOne(model.TI_InStatus);            
             chkTI_InStatus.Items[InStatus].Selected = true; //单据状态
+            S_UsersBus bll = new S_UsersBus();
+            if (model.TI_CheckUser != "")
+            {
+                S_UsersModel usersmodel = new S_UsersModel();
+                usersmodel = bll.GetModel(model.TI_CheckUser);
+                if (usersmodel != null)
+                {
+                    litTI_CheckUser.Text = usersmodel.SU_RealName;
+                    litTI_CheckTime.Text = model.TI_CheckTime.ToShortDateString();
+                }
+            }
+            lblTI_InStatus.Text = WebUtility.GetTI_InStatus(model.TI_InStatus.ToString());
+            //权限判断
+            if (!bll.CheckPagePermission("S004M011F005"))
+            {
+                btnOutPut.Visible = false;
+            }
+            else
+            {
+                btnOutPut.Attributes.Add("onclick", "window.open('PrintBill.aspx?TI_ID=" + EditId + "&R=" + VTSoft.Utility.Utils.RandomNum(7) + "','','toolbar=no,status=no,resizable=no,width=850,height=500')");
+            }
+            if (!bll.CheckPagePermission("S004M011F002"))
+            {
+                btnSave.Enabled = false;
+            }
+            //判断状态，如果已审核的只有读的权限
+            //如果是未审核
+            switch (model.TI_InStatus)
+            {
+                case "0":
+                    btnOutPut.Enabled = false;//还没有审核的单据不能打印
+                    break;
+                case "1":
+                    btnSave.Enabled = false;
+                    btnFinish.Enabled = false;
+                    btnBad.Enabled = false;
+                    gvList.Columns[7].Visible = false;   //因为已经审核完的deletecommond禁止了，所以后面就没用了，但在绑定时还是会出错，所以要取消viewstate的绑定
+                    gvList.EnableViewState = false;
+                    break;
+                case "2":
+                    btnSave.Enabled = false;
+                    btnFinish.Enabled = false;
+                    btnBad.Enabled = false;
+                    btnOutPut.Enabled = false;
+                    gvList.Columns[7].Visible = false;
+                    gvList.EnableViewState = false;
+                    break;
+                default:
+                    btnSave.Enabled = false;
+                    btnFinish.Enabled = false;
+                    btnBad.Enabled = false;
+                    btnOutPut.Enabled = false;
+                    gvList.Columns[7].Visible = false;
+                    gvList.EnableViewState = false;
+                    break;
+            }
+            btnEdit.Enabled = model.TI_InStatus == "0"; //保存修改 makes the bill unchecked again: only for an unchecked bill
             
             
             DataListBind();
@@ -92,7 +149,7 @@ public partial class Module_BeginStocks_InEdit : CheckPage
         T_InBus InBus = new T_InBus();
         RepCart.DataSource = InBus.GetInDetailDataList(TI_ID);
         RepCart.DataBind();
-        gvList.DataSource = InBus.GetInDetailList("TID_InNumber='" + TI_InNumber.Replace("'", "''") + "' order by TID_GoodsID");
+        gvList.DataSource = InBus.GetPrintDataList(TI_InNumber);
         gvList.DataBind();
     }
  
@@ -169,7 +226,7 @@ public partial class Module_BeginStocks_InEdit : CheckPage
                             indModel.TID_InNumber = wInModel.TI_InNumber;
                             indModel.TID_GoodsID = Convert.ToInt32(dr["PID"].ToString());//商品ID
                             indModel.TID_MeterBy = Convert.ToDecimal(dr["MeterBy"].ToString());
-                            indModel.TID_NumberBy = 1;
+                            indModel.TID_NumberBy = Convert.ToInt32(dr["NumberBy"].ToString());
                             indModel.TID_Quantity = (decimal)indModel.TID_NumberBy * indModel.TID_MeterBy;
                             indModel.TID_GoodsPrice = Convert.ToDecimal(dr["GoodsPrice"].ToString());
                             indModel.TID_Discount = Convert.ToDecimal(dr["Discounts"].ToString());
@@ -177,6 +234,7 @@ public partial class Module_BeginStocks_InEdit : CheckPage
                             indBus.Add(indModel);
                         }
                     }
+                    wInBus.UpdateSumMoney(wInModel.TI_InNumber);
                     ClientScript.RegisterStartupScript(this.Page.GetType(), "", "<script>alert('编辑成功');window.location.href='InEdit.aspx?TI_ID="+TI_ID+"';</script>");
                 }
                 

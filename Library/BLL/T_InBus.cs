@@ -44,8 +44,14 @@ namespace Library.BLL
         /// <summary>Deletes the lines of the bill with this number.</summary>
         public bool DeleteDetailData(string inNumber)
         {
-            DbHelperMySQL.ExecuteSql("delete from T_InDetails where TID_InNumber=@number", "@number", inNumber);
-            return true;
+            return DbHelperMySQL.ExecuteSql("delete from T_InDetails where TID_InNumber=@number", "@number", inNumber) > 0;
+        }
+
+        /// <summary>Writes the sum of the bill's lines' money (metres × price) into TI_SumMoney.</summary>
+        public void UpdateSumMoney(string inNumber)
+        {
+            DbHelperMySQL.ExecuteSql("update T_In set TI_SumMoney=(select ifnull(sum(TID_Quantity*TID_GoodsPrice),0) from T_InDetails where TID_InNumber=@number)"
+                + " where TI_InNumber=@number", "@number", inNumber);
         }
 
         /// <summary>Adds the bill; returns its id, or 0 when a bill with its number exists.</summary>

@@ -31,6 +31,11 @@
         <tr>
             <td>摘要：</td><td colspan="5"><asp:TextBox ID="txtTI_Remarks" runat="server" CssClass="textbox" Width="400px"></asp:TextBox></td>
         </tr>
+        <tr>
+            <td>审核人：</td><td><asp:Literal ID="litTI_CheckUser" runat="server"></asp:Literal></td>
+            <td>审核时间：</td><td><asp:Literal ID="litTI_CheckTime" runat="server"></asp:Literal></td>
+            <td>单据状态：</td><td><asp:Label ID="lblTI_InStatus" runat="server"></asp:Label></td>
+        </tr>
     </table>
     <table class="list">
         <tr><th>型号</th><th>品名</th><th>色别号</th><th>颜色</th><th>件数</th><th>每件米数</th><th>单价</th></tr>
@@ -72,7 +77,7 @@
         <asp:Button ID="btnSave" runat="server" Text="保存拿货人和摘要" CssClass="button" OnClick="btnSave_Click" />
         <asp:Button ID="btnFinish" runat="server" Text="审核" CssClass="button" OnClick="btnFinish_Click" />
         <asp:Button ID="btnBad" runat="server" Text="作废" CssClass="button" OnClick="btnBad_Click" />
-        <asp:Button ID="btnOutPut" runat="server" Text="打印" CssClass="button" OnClick="btnOutPut_Click" OnClientClick="return openBill('PrintBill.aspx');" />
+        <asp:Button ID="btnOutPut" runat="server" Text="打印" CssClass="button" OnClick="btnOutPut_Click" />
         <input type="button" value="重置打印" class="button" onclick="openBill('PrintClear.aspx');" />
         <asp:Button ID="Button3" runat="server" Text="刷新" CssClass="button" OnClick="Button3_Click" />
         <asp:Button ID="btnReturn" runat="server" Text="返回" CssClass="button" OnClick="btnReturn_Click" /></p>
