@@ -69,7 +69,7 @@ public class Module_SalesReturn_ZhengDanReturnAdd2 : CheckPage
                 //整单退货：发货单的明细放入退货车
                 Library.BLL.SaleReturnCar carBus = new Library.BLL.SaleReturnCar();
                 carBus.ClearCar();
-                foreach (DataRow dr in OutBus.GetOutDetailList("TOD_OutNumber='" + TO_OutNumber.Replace("'", "''") + "' order by TOD_GoodsID").Tables[0].Rows)
+                foreach (DataRow dr in OutBus.GetOutDetailList("TOD_OutNumber=@number order by TOD_GoodsID", "@number", TO_OutNumber).Tables[0].Rows)
                 {
                     carBus.Add(Convert.ToInt32(dr["TOD_GoodsID"]), Convert.ToInt32(dr["TOD_NumberBy"]), Convert.ToDecimal(dr["TOD_MeterBy"]), Convert.ToDecimal(dr["TOD_GoodsPrice"]));
                 }

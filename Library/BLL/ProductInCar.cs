@@ -1,17 +1,11 @@
 using System.Data;
-using Library.Model;
 
 namespace Library.BLL
 {
     /// <summary>The draft lines of an in bill other than an opening stock bill, in Session["SessionProductInCar"].</summary>
-    public class ProductInCar : GoodsCar
+    public class ProductInCar : PriceCar
     {
-        public ProductInCar() : base("SessionProductInCar") { }
-
-        protected override decimal StartPrice(B_GoodsModel goods)
-        {
-            return goods.BG_InPrice;
-        }
+        public ProductInCar() : base("SessionProductInCar", true) { }
 
         /// <summary>The line's discount (Discounts), 0 unless set.</summary>
         protected override void AddColumns(DataTable dt)

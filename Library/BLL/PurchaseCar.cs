@@ -1,17 +1,11 @@
 using System.Data;
-using Library.Model;
 
 namespace Library.BLL
 {
     /// <summary>The draft lines of a purchase order, in Session["SessionPurchaseCar"]: one line a good, known by the good's id (its RowID is the PID).</summary>
-    public class PurchaseCar : GoodsCar
+    public class PurchaseCar : PriceCar
     {
-        public PurchaseCar() : base("SessionPurchaseCar") { }
-
-        protected override decimal StartPrice(B_GoodsModel goods)
-        {
-            return goods.BG_InPrice;
-        }
+        public PurchaseCar() : base("SessionPurchaseCar", true) { }
 
         /// <summary>Adds a line for the good unless the draft has one.</summary>
         public new void Add(int pid)
@@ -23,7 +17,7 @@ namespace Library.BLL
 
         public bool UpdateDanJia(int pid, decimal price)
         {
-            return Set(pid, "GoodsPrice", price);
+            return UpdatePurchasePriceBy(pid, price);
         }
     }
 }

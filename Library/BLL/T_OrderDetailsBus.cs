@@ -41,15 +41,15 @@ namespace Library.BLL
         /// <summary>The metres of the order line.</summary>
         public string GetOrderQuantityByOrderDetailID(int orderDetailId)
         {
-            return DbHelperMySQL.GetDecimal("select TOD_Quantity from T_OrderDetails where TOD_OrderDetailID=@id", "@id", orderDetailId).ToString("#0.##");
+            return DbHelperMySQL.GetSum("select TOD_Quantity from T_OrderDetails where TOD_OrderDetailID=@id", "@id", orderDetailId);
         }
 
         /// <summary>The metres of the good, in pieces of meterBy metres, on the order's ship notices.</summary>
         public string GetShipNoticeSumQuantityByGoodID(string orderNumber, int goodsId, decimal meterBy)
         {
-            return DbHelperMySQL.GetDecimal("select sum(TSND_Quantity) from T_ShipNoticeDetails inner join T_ShipNotice on TSN_ShipNumber=TSND_ShipNumber"
+            return DbHelperMySQL.GetSum("select sum(TSND_Quantity) from T_ShipNoticeDetails inner join T_ShipNotice on TSN_ShipNumber=TSND_ShipNumber"
                 + " where TSN_OrderNumber=@order and TSND_GoodsID=@goods and TSND_MeterBy=@meter",
-                "@order", orderNumber, "@goods", goodsId, "@meter", meterBy).ToString("#0.##");
+                "@order", orderNumber, "@goods", goodsId, "@meter", meterBy);
         }
     }
 }

@@ -58,15 +58,15 @@ namespace Library.BLL
         /// <summary>The metres ordered.</summary>
         public string GetOrderSumQuantity(string orderNumber)
         {
-            return DbHelperMySQL.GetDecimal("select sum(TOD_Quantity) from T_OrderDetails where TOD_OrderNumber=@order",
-                "@order", orderNumber).ToString("#0.##");
+            return DbHelperMySQL.GetSum("select sum(TOD_Quantity) from T_OrderDetails where TOD_OrderNumber=@order",
+                "@order", orderNumber);
         }
 
         /// <summary>The metres on the order's ship notices.</summary>
         public string GetOrderSumShipNoticeQuantity(string orderNumber)
         {
-            return DbHelperMySQL.GetDecimal("select sum(TSND_Quantity) from T_ShipNoticeDetails inner join T_ShipNotice"
-                + " on TSN_ShipNumber=TSND_ShipNumber where TSN_OrderNumber=@order", "@order", orderNumber).ToString("#0.##");
+            return DbHelperMySQL.GetSum("select sum(TSND_Quantity) from T_ShipNoticeDetails inner join T_ShipNotice"
+                + " on TSN_ShipNumber=TSND_ShipNumber where TSN_OrderNumber=@order", "@order", orderNumber);
         }
 
         /// <summary>The order's amount: metres times price over its lines.</summary>

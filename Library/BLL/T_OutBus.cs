@@ -58,13 +58,13 @@ namespace Library.BLL
         /// <summary>
         /// The lines matching strWhere with their goods, columns in this order: TOD_OutDetailID,
         /// BG_GoodsID, BG_GoodsCode, BG_GoodsName, BG_ColorID, BG_ColorName, TOD_NumberBy,
-        /// TOD_Quantity, TOD_MeterBy, TOD_FactMeterBy, TOD_GoodsPrice, TOD_FactQuantity, ...
+        /// TOD_Quantity, TOD_MeterBy, TOD_FactMeterBy, TOD_GoodsPrice, TOD_FactQuantity, ...; values are strWhere's parameters.
         /// </summary>
-        public DataSet GetOutDetailList(string strWhere)
+        public DataSet GetOutDetailList(string strWhere, params object[] values)
         {
             return DbHelperMySQL.Query("select TOD_OutDetailID, BG_GoodsID, BG_GoodsCode, BG_GoodsName, BG_ColorID, BG_ColorName,"
                 + " TOD_NumberBy, TOD_Quantity, TOD_MeterBy, TOD_FactMeterBy, TOD_GoodsPrice, TOD_FactQuantity, TOD_OutNumber,"
-                + " TOD_GoodsID, TOD_UnitName from T_OutDetails join B_Goods on BG_GoodsID=TOD_GoodsID where " + strWhere);
+                + " TOD_GoodsID, TOD_UnitName from T_OutDetails join B_Goods on BG_GoodsID=TOD_GoodsID where " + strWhere, values);
         }
 
         /// <summary>The lines matching strWhere with their bill and goods.</summary>
@@ -77,7 +77,7 @@ namespace Library.BLL
         /// <summary>The bill's metres.</summary>
         public string GetOutSumQuantity(string outNumber)
         {
-            return DbHelperMySQL.GetDecimal("select sum(TOD_Quantity) from T_OutDetails where TOD_OutNumber=@number", "@number", outNumber).ToString("#0.##");
+            return DbHelperMySQL.GetSum("select sum(TOD_Quantity) from T_OutDetails where TOD_OutNumber=@number", "@number", outNumber);
         }
 
         /// <summary>One page of the bills matching strWhere, newest first; rowCount is set to the number of all matching bills.</summary>

@@ -47,45 +47,45 @@ namespace Library.BLL
         /// <summary>The metres ordered.</summary>
         public string GetPurchaseSumQuantity(string purchaseNumber)
         {
-            return Sum("select sum(TPD_Quantity) from T_PurchaseDetails where TPD_PurchaseNumber=@number", "@number", purchaseNumber);
+            return DbHelperMySQL.GetSum("select sum(TPD_Quantity) from T_PurchaseDetails where TPD_PurchaseNumber=@number", "@number", purchaseNumber);
         }
 
         /// <summary>The order's amount.</summary>
         public string GetPurchaseSumMoney(string purchaseNumber)
         {
-            return Sum("select sum(TPD_Quantity*TPD_GoodsPrice) from T_PurchaseDetails where TPD_PurchaseNumber=@number", "@number", purchaseNumber);
+            return DbHelperMySQL.GetSum("select sum(TPD_Quantity*TPD_GoodsPrice) from T_PurchaseDetails where TPD_PurchaseNumber=@number", "@number", purchaseNumber);
         }
 
         /// <summary>The metres received against the order.</summary>
         public string GetPurchaseSumInQuantity(string purchaseNumber)
         {
-            return Sum("select sum(TID_Quantity)" + Received, "@number", purchaseNumber);
+            return DbHelperMySQL.GetSum("select sum(TID_Quantity)" + Received, "@number", purchaseNumber);
         }
 
         /// <summary>The metres of the order line.</summary>
         public string GetPurchaseQuantityByPurchaseDetailID(int purchaseDetailId)
         {
-            return Sum("select sum(TPD_Quantity) from T_PurchaseDetails where TPD_PurchaseDetailID=@id", "@id", purchaseDetailId);
+            return DbHelperMySQL.GetSum("select sum(TPD_Quantity) from T_PurchaseDetails where TPD_PurchaseDetailID=@id", "@id", purchaseDetailId);
         }
 
         /// <summary>The metres of the good, in pieces of meterBy metres, received against the order.</summary>
         public string GetInSumQuantityByGoodsID(string purchaseNumber, int goodsId, decimal meterBy)
         {
-            return Sum("select sum(TID_Quantity)" + Received + " and TID_GoodsID=@goods and TID_MeterBy=@meter",
+            return DbHelperMySQL.GetSum("select sum(TID_Quantity)" + Received + " and TID_GoodsID=@goods and TID_MeterBy=@meter",
                 "@number", purchaseNumber, "@goods", goodsId, "@meter", meterBy);
         }
 
         /// <summary>The metres ordered from suppliers for the sales order (orders not cancelled).</summary>
         public string GetOrderHavePurchaseQuantity(string orderNumber)
         {
-            return Sum("select sum(TPD_Quantity) from T_PurchaseDetails join T_Purchase on TP_PurchaseNumber=TPD_PurchaseNumber"
+            return DbHelperMySQL.GetSum("select sum(TPD_Quantity) from T_PurchaseDetails join T_Purchase on TP_PurchaseNumber=TPD_PurchaseNumber"
                 + " where TP_Progress<>'3' and TP_OrderNumber=@order", "@order", orderNumber);
         }
 
         /// <summary>The metres of the good, in pieces of meterBy metres, ordered from suppliers for the sales order.</summary>
         public string GetHavePurchaseQuantityByGoodID(string orderNumber, int goodsId, decimal meterBy)
         {
-            return Sum("select sum(TPD_Quantity) from T_PurchaseDetails join T_Purchase on TP_PurchaseNumber=TPD_PurchaseNumber"
+            return DbHelperMySQL.GetSum("select sum(TPD_Quantity) from T_PurchaseDetails join T_Purchase on TP_PurchaseNumber=TPD_PurchaseNumber"
                 + " where TP_Progress<>'3' and TP_OrderNumber=@order and TPD_GoodsID=@goods and TPD_MeterBy=@meter",
                 "@order", orderNumber, "@goods", goodsId, "@meter", meterBy);
         }
@@ -98,11 +98,6 @@ namespace Library.BLL
             string progress = received <= 0 ? "0" : received < ordered ? "1" : "2";
             DbHelperMySQL.ExecuteSql("update T_Purchase set TP_Progress=@progress where TP_PurchaseNumber=@number and TP_Progress<>'3'",
                 "@progress", progress, "@number", purchaseNumber);
-        }
-
-        private static string Sum(string sql, params object[] values)
-        {
-            return DbHelperMySQL.GetDecimal(sql, values).ToString("#0.##");
         }
     }
 }

@@ -49,15 +49,15 @@ namespace Library.BLL
         /// <summary>The notice's metres.</summary>
         public string GetShipNoticeSumQuantity(string shipNumber)
         {
-            return DbHelperMySQL.GetDecimal("select sum(TSND_Quantity) from T_ShipNoticeDetails where TSND_ShipNumber=@number",
-                "@number", shipNumber).ToString("#0.##");
+            return DbHelperMySQL.GetSum("select sum(TSND_Quantity) from T_ShipNoticeDetails where TSND_ShipNumber=@number",
+                "@number", shipNumber);
         }
 
         /// <summary>The metres the sales deliveries made from the notice ship (cancelled ones left out).</summary>
         public string GetOutSumShipNoticeQuantity(string shipNumber)
         {
-            return DbHelperMySQL.GetDecimal("select sum(TOD_Quantity) from T_Out join T_OutDetails on TOD_OutNumber=TO_OutNumber"
-                + " where TO_OriginalNumber=@number and TO_OutType='销售发货单' and TO_OutStatus<>'2'", "@number", shipNumber).ToString("#0.##");
+            return DbHelperMySQL.GetSum("select sum(TOD_Quantity) from T_Out join T_OutDetails on TOD_OutNumber=TO_OutNumber"
+                + " where TO_OriginalNumber=@number and TO_OutType='销售发货单' and TO_OutStatus<>'2'", "@number", shipNumber);
         }
 
         /// <summary>Sets the notice's progress from its deliveries: 0 nothing shipped, 1 part, 2 all (a cancelled notice, 3, stays).</summary>

@@ -31,16 +31,16 @@ namespace Library.BLL
         /// <summary>The metres of the notice line.</summary>
         public string GetShipQuantityByShipID(int shipNoticeDetailId)
         {
-            return DbHelperMySQL.GetDecimal("select TSND_Quantity from T_ShipNoticeDetails where TSND_ShipNoticeDetailID=@id",
-                "@id", shipNoticeDetailId).ToString("#0.##");
+            return DbHelperMySQL.GetSum("select TSND_Quantity from T_ShipNoticeDetails where TSND_ShipNoticeDetailID=@id",
+                "@id", shipNoticeDetailId);
         }
 
         /// <summary>The metres of the good the sales deliveries made from the notice ship (cancelled ones left out).</summary>
         public string GetOutSumQuantityByShipGoodID(string shipNumber, int goodsId)
         {
-            return DbHelperMySQL.GetDecimal("select sum(TOD_Quantity) from T_Out join T_OutDetails on TOD_OutNumber=TO_OutNumber"
+            return DbHelperMySQL.GetSum("select sum(TOD_Quantity) from T_Out join T_OutDetails on TOD_OutNumber=TO_OutNumber"
                 + " where TO_OriginalNumber=@number and TO_OutType='销售发货单' and TO_OutStatus<>'2' and TOD_GoodsID=@goods",
-                "@number", shipNumber, "@goods", goodsId).ToString("#0.##");
+                "@number", shipNumber, "@goods", goodsId);
         }
     }
 }

@@ -84,5 +84,11 @@ namespace Library.DAL
             object o = GetSingle(sql, values);
             return o == null ? 0 : Convert.ToDecimal(o);
         }
+
+        /// <summary>GetDecimal written as the pages show a sum: "#0.##" (12.5, 0).</summary>
+        public static string GetSum(string sql, params object[] values)
+        {
+            return GetDecimal(sql, values).ToString("#0.##");
+        }
     }
 }

@@ -33,8 +33,8 @@
         </asp:Repeater>
     </table>
     <p><asp:Literal ID="litOther" runat="server"></asp:Literal></p>
-    <p><asp:ImageButton ID="imgbtnDelete" runat="server" AlternateText="删除选中商品" OnClick="imgbtnDelete_Click" />
-        <asp:ImageButton ID="imgbtnCopy" runat="server" AlternateText="复制选中行" OnClick="imgbtnCopy_Click" />
+    <p><asp:ImageButton ID="imgbtnDelete" runat="server" ImageUrl="~/Images/delete.gif" AlternateText="删除选中商品" OnClick="imgbtnDelete_Click" /> 删除选中商品
+        <asp:ImageButton ID="imgbtnCopy" runat="server" ImageUrl="~/Images/copy.gif" AlternateText="复制选中行" OnClick="imgbtnCopy_Click" /> 复制选中行
         <asp:Button ID="btnAdd" runat="server" Text="保 存" CssClass="button" OnClick="btnAdd_Click" />
         <asp:Button ID="btnReturn" runat="server" Text="返 回" CssClass="button" OnClick="btnReturn_Click" />
         <asp:Button ID="Button3" runat="server" Text="刷新" CssClass="button" OnClick="Button3_Click" /></p>
