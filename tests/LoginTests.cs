@@ -34,6 +34,7 @@ namespace FabricErp.Tests
             Assert.Contains("欢迎，" + user, site.Html);
             site.Get("Module/BeginStocks/Default.aspx");
             Assert.Contains("没有访问此页面的权限", site.Html);
+            Assert.Contains("href=\"/Default.aspx\">返回首页", site.Html);
         }
 
         [Fact]
