@@ -155,6 +155,27 @@ namespace FabricErp.Tests
         }
 
         [Fact]
+        public void ShipNoticeLeavesOutALineWhosePiecesAreClearedAndRefusesWhenAllAre()
+        {
+            string number = NewOrder();
+            string store;
+            Site site = PickOrder(number, out store);
+            site.Post(new Dictionary<string, string> { { "gvList$ctl02$txtTOD_NumberBy", "" } });
+            Assert.Contains("总件数:1", site.Html);
+            site.Post(new Dictionary<string, string> { { "ddlStore", store } }, "btnAdd");
+            Assert.Contains("发货通知单添加成功", site.Html);
+            Assert.Equal("25.5000", Db.Scalar("select group_concat(TSND_Quantity) from T_ShipNoticeDetails join T_ShipNotice on TSN_ShipNumber=TSND_ShipNumber where TSN_OrderNumber=@n", "@n", number));
+
+            site = PickOrder(number, out store);
+            site.Post(new Dictionary<string, string> { { "gvList$ctl02$txtTOD_NumberBy", "" } });
+            site.Post(new Dictionary<string, string> { { "gvList$ctl03$txtTOD_NumberBy", "" } });
+            Assert.Contains("总件数:0", site.Html);
+            site.Post(new Dictionary<string, string> { { "ddlStore", store } }, "btnAdd");
+            Assert.Contains("请将信息填写完整后保存", site.Html);
+            Assert.Equal(1L, Db.Scalar("select count(*) from T_ShipNotice where TSN_OrderNumber=@n", "@n", number));
+        }
+
+        [Fact]
         public void ShipNoticeIsPrintedOnceUntilItsPrintFlagIsCleared()
         {
             string number = NewOrder("1");

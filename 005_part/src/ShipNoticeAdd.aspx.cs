@@ -371,7 +371,7 @@ public partial class Module_ShipNoticeManage_ShipNoticeAdd : CheckPage
             TextBox tb = e.Row.FindControl("txtTOD_NumberBy") as TextBox;
             tb.TextChanged += new EventHandler(this.txtTOD_NumberBy_TextChanged);
             DataRowView myDataRow = (DataRowView)e.Row.DataItem;
-            GetTotalNumber += Convert.ToInt32(myDataRow[7]);
+            GetTotalNumber += myDataRow[7].ToString() == "" ? 0 : Convert.ToInt32(myDataRow[7]);
             GetTotalMeter += Convert.ToDecimal(myDataRow[10]);
         }
         if (e.Row.RowType == DataControlRowType.Footer)
@@ -395,7 +395,7 @@ public partial class Module_ShipNoticeManage_ShipNoticeAdd : CheckPage
             if (myDataRow.Length == 1)
             {
                 myDataRow[0]["件数"] = tb.Text;
-                int num = Convert.ToInt32(myDataRow[0]["件数"]);
+                int num = myDataRow[0]["件数"].ToString() == "" ? 0 : Convert.ToInt32(myDataRow[0]["件数"]);
                 decimal meter = Convert.ToDecimal(myDataRow[0]["每件米数"]);
                 myDataRow[0]["小计"] = (num * meter).ToString();
                 myDataRow[0].AcceptChanges();

@@ -391,7 +391,7 @@ public partial class Module_PurchaseManage_PurchaseAdd : CheckPage
 
             DataRowView drv = (DataRowView)e.Row.DataItem;
 
-            GetTotalNumberby = GetTotalNumberby + Convert.ToInt32(drv[8]);
+            GetTotalNumberby = GetTotalNumberby + (drv[8].ToString() == "" ? 0 : Convert.ToInt32(drv[8]));
 
             GetTotalQuantity = GetTotalQuantity + Convert.ToDecimal(drv[10]);
         }
@@ -433,11 +433,11 @@ public partial class Module_PurchaseManage_PurchaseAdd : CheckPage
             {
                 drs[0]["件数"] = TxtNumberBy.Text;
 
-                int Numberby = Convert.ToInt32(drs[0]["件数"]);
+                int Numberby = drs[0]["件数"].ToString() == "" ? 0 : Convert.ToInt32(drs[0]["件数"]);
 
                 decimal meterby = Convert.ToDecimal(drs[0]["每件米数"]);
 
-                decimal Goodsprice = Convert.ToDecimal(drs[0]["单价"]);
+                decimal Goodsprice = drs[0]["单价"].ToString() == "" ? 0 : Convert.ToDecimal(drs[0]["单价"]);
 
                 drs[0]["米数小计"] = WebUtility.DecimalToString2(Convert.ToInt32(Numberby) * meterby);
 
@@ -471,7 +471,7 @@ public partial class Module_PurchaseManage_PurchaseAdd : CheckPage
             {
                 drs[0]["单价"] = TxtPrice.Text;
 
-                decimal Goodsprice = Convert.ToDecimal(drs[0]["单价"]);
+                decimal Goodsprice = drs[0]["单价"].ToString() == "" ? 0 : Convert.ToDecimal(drs[0]["单价"]);
 
                 drs[0]["金额"] = WebUtility.DecimalToString2(Convert.ToDecimal(drs[0]["米数小计"]) * Goodsprice);
 

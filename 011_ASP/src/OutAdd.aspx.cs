@@ -581,7 +581,7 @@ public class Module_SalesDelivery_OutAdd : CheckPage
             // The indexes depend on the column order built in ddlShipOrder_SelectedIndexChanged: 7
             // = 件数, 11 = 米数小计, 13 = 金额. Reordering those columns silently changes the footer
             // totals.
-            GetTotalNumber += Convert.ToInt32(rowv[7]);
+            GetTotalNumber += rowv[7].ToString() == "" ? 0 : Convert.ToInt32(rowv[7]);
             GetTotalMeter += Convert.ToDecimal(rowv[11]);
             // The totals accumulate in page fields, which start at zero on each request. The
             // footer therefore reflects only the rows bound in this pass.
@@ -618,7 +618,7 @@ public class Module_SalesDelivery_OutAdd : CheckPage
                 // amount are then all recomputed from it.
                 drs[0]["件数"] = txtL.Text;
 
-                int numberBy = Convert.ToInt32(drs[0]["件数"]);
+                int numberBy = drs[0]["件数"].ToString() == "" ? 0 : Convert.ToInt32(drs[0]["件数"]);
                 decimal meterBy = Convert.ToDecimal(drs[0]["每件米数"]);
                 drs[0]["米数小计"] = (numberBy * meterBy).ToString();
 
