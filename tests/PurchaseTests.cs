@@ -7,11 +7,6 @@ namespace FabricErp.Tests
     public class PurchaseTests
     {
         /// <summary>A new good of supplier 1 (price 10) in a new store; returns the good's and the store's ids.</summary>
-        private static int[] GoodAndStore()
-        {
-            return BeginStocksTests.StoreAndGood();
-        }
-
         /// <summary>A purchase order (progress 0) of 4 pieces of 50 metres at 10 of each good.</summary>
         private static string PurchaseOrder(params int[] goods)
         {
@@ -58,7 +53,7 @@ namespace FabricErp.Tests
         [Fact]
         public void PurchaseOrderIsRaisedFromASalesOrdersLines()
         {
-            int[] ids = GoodAndStore();
+            int[] ids = BeginStocksTests.StoreAndGood();
             string order = "XSDD-T" + ids[1];
             Db.Insert("insert into T_Orders (TO_OrderNumber, TO_Progress) values (@n, '0')", "@n", order);
             Db.Insert("insert into T_OrderDetails (TOD_OrderNumber, TOD_GoodsID, TOD_NumberBy, TOD_MeterBy, TOD_Quantity) values (@n, @g, 4, 50, 200)", "@n", order, "@g", ids[1]);
@@ -79,8 +74,8 @@ namespace FabricErp.Tests
         [Fact]
         public void GoodsAreReceivedAgainstAPurchaseOrder()
         {
-            int[] ids = GoodAndStore();
-            int[] other = GoodAndStore();
+            int[] ids = BeginStocksTests.StoreAndGood();
+            int[] other = BeginStocksTests.StoreAndGood();
             string order = PurchaseOrder(ids[1], other[1]);
             Site site = Open("Module/PurchaseReceive/InAdd.aspx");
             string number = Regex.Match(site.Html, "value=\"(CGSH-[^\"]+)\"").Groups[1].Value;
@@ -101,7 +96,7 @@ namespace FabricErp.Tests
         [Fact]
         public void ReceiptOverTheOrderAndReceiptWithoutFilledLinesAreRefused()
         {
-            int[] ids = GoodAndStore();
+            int[] ids = BeginStocksTests.StoreAndGood();
             string order = PurchaseOrder(ids[1]);
             Site site = Open("Module/PurchaseReceive/InAdd.aspx");
             Pick(site, "ddlRsPurchase", order);
@@ -128,7 +123,7 @@ namespace FabricErp.Tests
         [Fact]
         public void ReceiptIsEditedCheckedAndCancelled()
         {
-            int[] ids = GoodAndStore();
+            int[] ids = BeginStocksTests.StoreAndGood();
             string order = PurchaseOrder(ids[1]);
             string number = Receipt(order, ids);
             Site site = Open("Module/PurchaseReceive/InEdit.aspx?TI_InNumber=" + number);
@@ -157,7 +152,7 @@ namespace FabricErp.Tests
         [Fact]
         public void PurchaseServiceChangesTheDraft()
         {
-            int[] ids = GoodAndStore();
+            int[] ids = BeginStocksTests.StoreAndGood();
             Site site = Open("Default.aspx");
             string pid = ids[1].ToString();
             site.Call("Module/PurchaseManage/PurchaseService.asmx/AddToCart", "{\"PID\":" + pid + "}");

@@ -15,7 +15,8 @@ public partial class Module_BeginStocks_InEdit : CheckPage
     protected void Page_Load(object sender, EventArgs e)
     {
         T_InBus inBus = new T_InBus();
-        if (!new S_UsersBus().CheckPagePermission("S004M011F005"))
+        S_UsersBus bll = new S_UsersBus();
+        if (!bll.CheckPagePermission("S004M011F005"))
         {
             Response.Write("<script language='javascript'>alert('您没有修改权限请于管理员联系!');parent.CloseTabPage();</script>");
             Response.End();
@@ -54,7 +55,6 @@ public partial class Module_BeginStocks_InEdit : CheckPage
 
             int InStatus = WebUtility.SelectOne(model.TI_InStatus);            
             chkTI_InStatus.Items[InStatus].Selected = true; //单据状态
-            S_UsersBus bll = new S_UsersBus();
             if (model.TI_CheckUser != "")
             {
                 S_UsersModel usersmodel = new S_UsersModel();
@@ -66,15 +66,8 @@ public partial class Module_BeginStocks_InEdit : CheckPage
                 }
             }
             lblTI_InStatus.Text = WebUtility.GetTI_InStatus(model.TI_InStatus.ToString());
-            //权限判断
-            if (!bll.CheckPagePermission("S004M011F005"))
-            {
-                btnOutPut.Visible = false;
-            }
-            else
-            {
-                btnOutPut.Attributes.Add("onclick", "window.open('PrintBill.aspx?TI_ID=" + EditId + "&R=" + VTSoft.Utility.Utils.RandomNum(7) + "','','toolbar=no,status=no,resizable=no,width=850,height=500')");
-            }
+            //权限判断（没有S004M011F005打印权限时，上面已拒绝打开此页）
+            btnOutPut.Attributes.Add("onclick", "window.open('PrintBill.aspx?TI_ID=" + EditId + "&R=" + VTSoft.Utility.Utils.RandomNum(7) + "','','toolbar=no,status=no,resizable=no,width=850,height=500')");
             if (!bll.CheckPagePermission("S004M011F002"))
             {
                 btnSave.Enabled = false;
