@@ -34,6 +34,41 @@ namespace FabricErp.Tests
         }
 
         [Fact]
+        public void OrderIsDraftedThroughTheServiceAndSavedOnlyWithACustomerAndLines()
+        {
+            int customer = Db.Insert("insert into B_Customers (BC_CustomerName) values ('李四布行')");
+            int goods = Db.Insert("insert into B_Goods (BG_GoodsCode, BG_GoodsName, BG_ColorID, BG_ColorName) values ('M300','绸布','C03','白色'), ('M400','纱布','C04','黑色')");
+            Site site = new Site();
+            site.Login("admin", "admin");
+            site.Get("Module/OrdersManage/SaleOrder.aspx");
+            site.Post(new Dictionary<string, string>(), "btnAdd");
+            Dictionary<string, string> header = new Dictionary<string, string> { { "hifKeHu", customer.ToString() }, { "txtTO_CustomerName", "李四布行" } };
+            site.Post(header, "btnAdd");
+            Assert.Contains("请先添加商品", site.Html);
+            string service = "Module/OrdersManage/OrderService.asmx/";
+            site.Call(service + "AddToCart", "{\"PID\":" + goods + "}");
+            site.Call(service + "AddToCart", "{\"PID\":" + (goods + 1) + "}");
+            site.Call(service + "UpdateNumberBy", "{\"RowID\":1,\"NumberBy\":3}");
+            site.Call(service + "UpdateMeterBy", "{\"RowID\":1,\"MeterBy\":25.5}");
+            site.Call(service + "UpdateDanJia", "{\"RowID\":1,\"DanJia\":13}");
+            site.Call(service + "UpdateNumberBy", "{\"RowID\":2,\"NumberBy\":2}");
+            site.Call(service + "UpdateMeterBy", "{\"RowID\":2,\"MeterBy\":30}");
+            site.Call(service + "UpdateDanJia", "{\"RowID\":2,\"DanJia\":8}");
+            site.Post(new Dictionary<string, string> { { "hifKeHu", "0" } }, "btnAdd");
+            Assert.Contains("请选择客户", site.Html);
+            Assert.Equal(0L, Db.Scalar("select count(*) from T_Orders where TO_CustomerID=@c", "@c", customer));
+
+            site.Post(header, "btnAdd");
+            Assert.Contains("销售订单添加成功", site.Html);
+            string number = (string)Db.Scalar("select TO_OrderNumber from T_Orders where TO_CustomerID=@c and TO_Progress='0'", "@c", customer);
+            Assert.StartsWith("XSDD-" + DateTime.Now.ToString("yyyyMMdd"), number);
+            Assert.Equal(1474.5m, Db.Scalar("select TO_SumMoney from T_Orders where TO_OrderNumber=@n", "@n", number));
+            site.Get("Module/OrdersManage/OrderEdit.aspx?TO_OrderNumber=" + number);
+            Assert.Contains("总件数:5", site.Html);
+            Assert.Contains("总米数:136.5", site.Html);
+        }
+
+        [Fact]
         public void OrderLinesAreEditedAndDeletedAndTheOrderSaved()
         {
             string number = NewOrder();

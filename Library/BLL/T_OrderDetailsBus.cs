@@ -11,6 +11,11 @@ namespace Library.BLL
 
         public T_OrderDetailsBus() : base("T_OrderDetails", "TOD_", "TOD_OrderNumber") { }
 
+        public int Add(T_OrderDetailsModel model)
+        {
+            return dal.Add(model);
+        }
+
         public T_OrderDetailsModel GetModel(int orderDetailId)
         {
             return dal.GetModel(orderDetailId);

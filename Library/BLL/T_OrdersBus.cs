@@ -10,6 +10,25 @@ namespace Library.BLL
     {
         private readonly T_OrdersDAL dal = new T_OrdersDAL();
 
+        /// <summary>A new order number: XSDD-yyyyMMdd-001, -002, ...</summary>
+        public string GetXSDDNumber()
+        {
+            return dal.NewNumber("TO_OrderNumber", "XSDD");
+        }
+
+        /// <summary>Adds the order and returns its id; returns 0 and adds nothing when its number exists.</summary>
+        public int Add(T_OrdersModel model)
+        {
+            return dal.AddUnique(model, "TO_OrderNumber");
+        }
+
+        /// <summary>Writes the order's amount (GetOrderSumMoney) into TO_SumMoney.</summary>
+        public void UpdateSumMoney(string orderNumber)
+        {
+            DbHelperMySQL.ExecuteSql("update T_Orders set TO_SumMoney=@sum where TO_OrderNumber=@order",
+                "@sum", GetOrderSumMoney(orderNumber), "@order", orderNumber);
+        }
+
         public T_OrdersModel GetModel(string orderNumber)
         {
             return dal.GetModelBy("TO_OrderNumber", orderNumber);

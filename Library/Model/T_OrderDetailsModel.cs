@@ -13,5 +13,7 @@ namespace Library.Model
         public string TOD_ModifiedBy { get; set; }
         public int TOD_NumberBy { get; set; }
         public decimal TOD_Quantity { get; set; }
+        public string TOD_OrderNumber { get; set; }
+        public int TOD_GoodsID { get; set; }
     }
 }
