@@ -84,6 +84,59 @@ namespace FabricErp.Tests
         }
 
         [Fact]
+        public void TheSameGoodsOnTwoLinesIsCheckedAgainstItsStockOnce()
+        {
+            int from = CheckTests.NewStore(), to = CheckTests.NewStore(), goods = CheckTests.NewGoods(from, 10, 1);
+            Site site = OpenAdd();
+            for (int row = 1; row <= 2; row++)
+            {
+                site.Call(Service + "AddToCart", "{\"PID\":" + goods + "}");
+                site.Call(Service + "UpdateNumberBy", "{\"RowID\":" + row + ",\"NumberBy\":1}");
+                site.Call(Service + "UpdateMeterBy", "{\"RowID\":" + row + ",\"MeterBy\":6}");
+            }
+            site.Post(new Dictionary<string, string> { { "ddlTM_WareOutID", from.ToString() }, { "ddlTM_WareID", to.ToString() } }, "btnAdd");
+            Assert.Contains("库存不足", site.Html);
+            Assert.Equal(0L, Convert.ToInt64(Db.Scalar("select count(*) from T_Move where TM_WareOutID=@f", "@f", from)));
+
+            string move = NewTransfer(from, to, goods, 1, 6);
+            Db.Scalar("insert into T_MoveDetails (TMD_MoveNumber, TMD_GoodsID, TMD_NumberBy, TMD_MeterBy, TMD_Quantity) values (@m, @g, 1, 6, 6)", "@m", move, "@g", goods);
+            Press(OpenTransfer(move, from), move, "btnCheck");
+            Assert.Equal("0", Db.Scalar("select TM_IsCheck from T_Move where TM_MoveNumber=@m", "@m", move));
+            Assert.Equal(10m, Stock(goods, from));
+        }
+
+        [Fact]
+        public void AStalePageNeitherSavesNorSendsOutATransferAgain()
+        {
+            int from = CheckTests.NewStore(), to = CheckTests.NewStore(), goods = CheckTests.NewGoods(from, 100, 1);
+            string move = NewTransfer(from, to, goods, 2, 10);
+            Site stale = OpenTransfer(move, to), site = OpenTransfer(move, to);
+            Press(site, move, "btnCheck");
+            stale.Post(new Dictionary<string, string> { { "txtTM_Remark", "改" } }, "btnSave");
+            Assert.Contains("未审核的仓库调拨单才可以修改", stale.Html);
+            Assert.Equal("1 ", Db.Scalar("select concat(TM_IsCheck, ' ', ifnull(TM_Remark, '')) from T_Move where TM_MoveNumber=@m", "@m", move));
+
+            Press(site, move, "btnDefinite");
+            stale.Post(new Dictionary<string, string>(), "btnCheck");
+            Assert.Contains("未审核的仓库调拨单才可以审核发料", stale.Html);
+            Assert.Equal("2", Db.Scalar("select TM_IsCheck from T_Move where TM_MoveNumber=@m", "@m", move));
+            Assert.Equal(80m, Stock(goods, from));
+            Assert.Equal(20m, Stock(goods, to));
+        }
+
+        [Fact]
+        public void AClearedPieceCountOnAnEditedLineCountsAsZero()
+        {
+            int from = CheckTests.NewStore(), to = CheckTests.NewStore(), goods = CheckTests.NewGoods(from, 100, 1);
+            string move = NewTransfer(from, to, goods, 3, 25.5m);
+            Site site = OpenTransfer(move, to);
+            site.Post(new Dictionary<string, string> { { "__EVENTTARGET", "ctl00$ContentPlaceHolder1$gvList" }, { "__EVENTARGUMENT", "Edit$0" } });
+            site.Post(new Dictionary<string, string> { { "__EVENTTARGET", "ctl00$ContentPlaceHolder1$gvList" }, { "__EVENTARGUMENT", "Update$0" },
+                { "txtTMD_NumberBy", "" } });
+            Assert.Equal("0 0.0000", Db.Scalar("select concat(TMD_NumberBy, ' ', TMD_Quantity) from T_MoveDetails where TMD_MoveNumber=@m", "@m", move));
+        }
+
+        [Fact]
         public void TransferIsEditedSentOutAndReceived()
         {
             int from = CheckTests.NewStore(), to = CheckTests.NewStore(), goods = CheckTests.NewGoods(from, 100, 1);

@@ -8,6 +8,7 @@ using Library.BLL;
 using Library.Model;
 using System.Data.SqlClient;
 using System.Data;
+using System.Collections.Generic;
 
 using VTSoft.Utility;
 
@@ -111,6 +112,7 @@ public partial class Module_MoveGoods_MoveAdd : CheckPage
                 {
                     //判断库存是否足够
                     string strMsg = "库存不足" + "\\n\\n";
+                    Dictionary<int, decimal> asked = new Dictionary<int, decimal>();
                     foreach (DataRow dr in browDt.Rows)
                     {
                         int pid = Convert.ToInt32(dr["PID"].ToString());
@@ -118,8 +120,12 @@ public partial class Module_MoveGoods_MoveAdd : CheckPage
                         string name = dr["ProductName"].ToString();
                         string color = dr["ColorID"].ToString();
                         // Requested quantity is pieces times metres per piece; 3 pieces of 25.5
-                        // metres ask for 76.5 metres from the sending store.
-                        decimal quantity = Convert.ToInt32(dr["NumberBy"]) * Convert.ToDecimal(dr["MeterBy"]);
+                        // metres ask for 76.5 metres from the sending store. A blank box counts as 0.
+                        decimal quantity = (dr["NumberBy"].ToString() == "" ? 0 : Convert.ToInt32(dr["NumberBy"])) * (dr["MeterBy"].ToString() == "" ? 0 : Convert.ToDecimal(dr["MeterBy"]));
+                        // The same goods on several lines (a copied row) draw on one stock: each
+                        // line is checked with the lines before it.
+                        quantity += asked.ContainsKey(pid) ? asked[pid] : 0;
+                        asked[pid] = quantity;
                         decimal dNumber = 0;
                         //现有库存
                         B_GoodsBus bll_goods = new B_GoodsBus();
@@ -151,8 +157,7 @@ public partial class Module_MoveGoods_MoveAdd : CheckPage
                                     T_MoveDetailsBus orderdetailsbll = new T_MoveDetailsBus();
                                     T_MoveDetailsModel orderdetailsmodel = new T_MoveDetailsModel();
                                     // Lines with a blank piece count or blank metres are skipped
-                                    // when saving, although the stock check above already
-                                    // converted them.
+                                    // when saving; the stock check above counted them as 0.
                                     if (row["NumberBy"].ToString().Trim().Length > 0 && row["MeterBy"].ToString().Trim().Length > 0)
                                     {
                                         orderdetailsmodel.TMD_Created = System.DateTime.Now;

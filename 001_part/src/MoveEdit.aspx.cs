@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Web;
 using System.Web.Security;
@@ -189,6 +190,17 @@ public partial class Module_MoveGoods_MoveEdit : CheckPage
     }
     protected void btnSave_Click(object sender, EventArgs e)
     {
+        if (!new S_UsersBus().CheckPagePermission("S004M010F002"))
+        {
+            ClientScript.RegisterStartupScript(Page.GetType(), "", "<script>alert('你没有权限操作');</script>");
+            return;
+        }
+        T_MoveModel current = new T_MoveBus().GetModel(TM_MoveNumber);
+        if (current == null || current.TM_IsCheck != "0")
+        {
+            ClientScript.RegisterStartupScript(Page.GetType(), "", "<script>alert('未审核的仓库调拨单才可以修改')</script>");
+            return;
+        }
         if (ddlTM_WareID.SelectedValue.ToString() != ddlTM_WareOutID.SelectedValue.ToString())
         {
             T_MoveBus tsbus = new T_MoveBus();
@@ -288,8 +300,8 @@ public partial class Module_MoveGoods_MoveEdit : CheckPage
                     this.ViewState["TempXS"] = tsdm;
                 }
                 T_MoveDetailsModel tsd = (T_MoveDetailsModel)this.ViewState["TempXS"];
-                tsd.TMD_MeterBy = Convert.ToDecimal(txtMeter.Text.Trim());
-                tsd.TMD_NumberBy = Convert.ToInt32(txtNumber.Text.Trim());
+                tsd.TMD_MeterBy = txtMeter.Text.Trim() == "" ? 0 : Convert.ToDecimal(txtMeter.Text.Trim());
+                tsd.TMD_NumberBy = txtNumber.Text.Trim() == "" ? 0 : Convert.ToInt32(txtNumber.Text.Trim());
                 tsd.TMD_Modified = DateTime.Now;
                 tsd.TMD_ModifiedBy = User.Identity.Name;
                 tsd.TMD_MoveDetailsID = Convert.ToInt32(hf_ID.Value);
@@ -340,6 +352,11 @@ public partial class Module_MoveGoods_MoveEdit : CheckPage
                 T_MoveBus tsbus = new T_MoveBus();
                 T_MoveModel tsmodel = new T_MoveModel();
                 tsmodel = tsbus.GetModel(TM_MoveNumber);
+                if (tsmodel != null && tsmodel.TM_IsCheck != "0")
+                {
+                    ClientScript.RegisterStartupScript(Page.GetType(), "", "<script>alert('未审核的仓库调拨单才可以审核发料')</script>");
+                    return;
+                }
                 if (tsmodel != null)
                 {
                     tsbus.DeleteInandOut(TM_MoveNumber);
@@ -348,6 +365,7 @@ public partial class Module_MoveGoods_MoveEdit : CheckPage
                     if (ds.Tables[0].Rows.Count > 0)
                     {
                         string Msg = "库存不足\\n\\n";
+                        Dictionary<int, decimal> asked = new Dictionary<int, decimal>();
                         foreach (DataRow dr in ds.Tables[0].Rows)
                         {
                             int GoodsID = Convert.ToInt32(dr["BG_GoodsID"].ToString());
@@ -355,6 +373,9 @@ public partial class Module_MoveGoods_MoveEdit : CheckPage
                             string GoodsName = dr["BG_GoodsName"].ToString();
                             string BG_ColorID = dr["BG_ColorID"].ToString();
                             decimal BQD_Quantity = Convert.ToInt32(dr["TMD_NumberBy"]) * Convert.ToDecimal(dr["TMD_MeterBy"]);
+                            // The same goods on several lines draw on one stock: each line is checked with the lines before it.
+                            BQD_Quantity += asked.ContainsKey(GoodsID) ? asked[GoodsID] : 0;
+                            asked[GoodsID] = BQD_Quantity;
                             decimal HLD_Quantity = 0m;
                             B_GoodsBus bgbus = new B_GoodsBus();
                             HLD_Quantity = bgbus.GetInventoryByStore(GoodsID, tsmodel.TM_WareOutID);
