@@ -83,5 +83,18 @@ namespace FabricErp.Tests
             string suppliers = site.Call("Module/ProductManage/AutoComplete.asmx/GetSuppliersList", "{\"prefixText\":\"" + code + "\",\"count\":10}");
             Assert.Equal("{\"d\":[\"同事" + code + "\"]}", suppliers);
         }
+
+        [Fact]
+        public void NonSuperUserIsOfferedTheirOwnMatchesWhenOthersComeFirst()
+        {
+            string code = NewCode(), user = Db.NewUser(false);
+            Db.Scalar("insert into B_Customers (BC_CustomerName, BC_UserID) values (@n1, 'admin'), (@n2, @u)", "@n1", "别人" + code, "@n2", "自己" + code, "@u", user);
+            Db.Scalar("insert into B_Suppliers (BS_SupplierName, BS_UserID) values (@n1, 'admin'), (@n2, @u)", "@n1", "别人" + code, "@n2", "自己" + code, "@u", user);
+            Site site = new Site();
+            site.Login(user, "pw");
+            string path = "Module/ProductManage/AutoComplete.asmx/";
+            Assert.Equal("{\"d\":[\"自己" + code + "\"]}", site.Call(path + "GetCustomersList", "{\"prefixText\":\"" + code + "\",\"count\":1}"));
+            Assert.Equal("{\"d\":[\"自己" + code + "\"]}", site.Call(path + "GetSuppliersList", "{\"prefixText\":\"" + code + "\",\"count\":1}"));
+        }
     }
 }

@@ -33,7 +33,6 @@ public class AutoComplete : System.Web.Services.WebService
             count = 10;
         B_CustomersBus cu = new B_CustomersBus();
         S_UsersBus user = new S_UsersBus();
-        DataSet ds = cu.GetList(count, "BC_CustomerName like '%" + EscapeSql(prefixText) + "%' or BC_CustomerSpell like '%" + EscapeSql(prefixText) + "%'", "BC_CustomerID");
         string strCondition = "";
         if (user.GetUserData.SU_IsSuper == 0)
         {
@@ -43,6 +42,7 @@ public class AutoComplete : System.Web.Services.WebService
 
             strCondition = "BC_UserID in (" + str + ")";
         }
+        DataSet ds = cu.GetList(count, "(BC_CustomerName like '%" + EscapeSql(prefixText) + "%' or BC_CustomerSpell like '%" + EscapeSql(prefixText) + "%')" + (strCondition != "" ? " and " + strCondition : ""), "BC_CustomerID");
         DataTable dtNew = null;
         if (strCondition != "")
         {
@@ -80,7 +80,6 @@ public class AutoComplete : System.Web.Services.WebService
             count = 10;
         B_SuppliersBus cu = new B_SuppliersBus();
         S_UsersBus user = new S_UsersBus();
-        DataSet ds = cu.GetList(count, "BS_SupplierName like '%" + EscapeSql(prefixText) + "%' or BS_SupplierSpell like '%" + EscapeSql(prefixText) + "%'", "BS_SupplierID");
         string strCondition = "";
 
         if (user.GetUserData.SU_IsSuper == 0)
@@ -91,6 +90,7 @@ public class AutoComplete : System.Web.Services.WebService
 
             strCondition = "BS_UserID in (" + str + ")";
         }
+        DataSet ds = cu.GetList(count, "(BS_SupplierName like '%" + EscapeSql(prefixText) + "%' or BS_SupplierSpell like '%" + EscapeSql(prefixText) + "%')" + (strCondition != "" ? " and " + strCondition : ""), "BS_SupplierID");
         DataTable dtNew = null;
         if (strCondition != "")
         {
