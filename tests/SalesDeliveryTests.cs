@@ -117,6 +117,35 @@ namespace FabricErp.Tests
         }
 
         [Fact]
+        public void OutBillIsRefusedWhenCopiedLinesOfAGoodTogetherPassItsStock()
+        {
+            int store = NewStore(), goods1 = NewGoods(store, 150), goods2 = NewGoods(store, 1000);
+            string notice = NewNotice(store, goods1, goods2);
+            Site site = OpenAdd(notice);
+            string pieces = site.FullName("gvList$ctl02$txtTOD_NumberBy");
+            site.Post(new Dictionary<string, string> { { pieces, "2" }, { "__EVENTTARGET", pieces } });
+            Press(site, "imgbtnCopy", "gvList$ctl02$cbx");
+            site.Post(None, "btnAdd");
+            Assert.Contains("库存不足", site.Html);
+            Assert.Equal(0L, Db.Scalar("select count(1) from T_Out where TO_OriginalNumber=@n", "@n", notice));
+        }
+
+        [Fact]
+        public void OutBillLeavesOutALineWhosePiecesAreNotANumber()
+        {
+            int store = NewStore(), goods1 = NewGoods(store, 1000), goods2 = NewGoods(store, 1000);
+            string notice = NewNotice(store, goods1, goods2);
+            Site site = OpenAdd(notice);
+            string pieces = site.FullName("gvList$ctl02$txtTOD_NumberBy");
+            site.Post(new Dictionary<string, string> { { pieces, "3a" }, { "__EVENTTARGET", pieces } });
+            Assert.Contains("总件数:2", site.Html);
+            site.Post(None, "btnAdd");
+            Assert.Contains("销售发货单添加成功", site.Html);
+            string number = Db.Scalar("select TO_OutNumber from T_Out where TO_OriginalNumber=@n", "@n", notice).ToString();
+            Assert.Equal(60m, Convert.ToDecimal(Line(number, "sum(TOD_Quantity)")));
+        }
+
+        [Fact]
         public void OutBillIsEditedCheckedAndCancelled()
         {
             int store = NewStore(), goods = NewGoods(store, 1000);

@@ -206,6 +206,7 @@ public class Module_SalesDelivery_OutAdd : CheckPage
                             if (check.Length < 40)
                             {
                                 string checkQuantity = "库存不足\\n\\n";
+                                System.Collections.Generic.Dictionary<int, decimal> left = new System.Collections.Generic.Dictionary<int, decimal>();
                                 foreach (DataRow dr in dt.Rows)
                                 {
                                     //商品ID
@@ -223,10 +224,13 @@ public class Module_SalesDelivery_OutAdd : CheckPage
                                     //当前库存
                                     decimal goodsNum = 0;
                                     B_GoodsBus gb = new B_GoodsBus();
-                                    goodsNum = gb.GetInventoryByStore(goodsID, model.TO_WareHouseID);
+                                    goodsNum = left.ContainsKey(goodsID) ? left[goodsID] : gb.GetInventoryByStore(goodsID, model.TO_WareHouseID);
+                                    left[goodsID] = goodsNum - factSumQuantity;
                                     // Stock is compared against the actual quantity (件数 × 实际每件米数),
                                     // for example 3 × 49.5 = 148.5. The message below shows the
                                     // nominal quantity (件数 × 每件米数), so the two figures can differ.
+                                    // A good on several lines (a copied row) is checked against
+                                    // the stock its earlier lines leave.
                                     if (factSumQuantity > goodsNum)
                                     {
                                         checkQuantity += "商品名称：" + HttpUtility.JavaScriptStringEncode(goodsName) + ",型号:" + HttpUtility.JavaScriptStringEncode(goodsCode) + ",色别号:" + HttpUtility.JavaScriptStringEncode(colorCode) + ",当前库存为:" + goodsNum.DecimalToString2() + "出库数为" + sumQuantity.DecimalToString2() + "\\n\\n";
@@ -616,9 +620,10 @@ public class Module_SalesDelivery_OutAdd : CheckPage
             {
                 // The new piece count goes into the row first. The subtotal, actual meters and
                 // amount are then all recomputed from it.
-                drs[0]["件数"] = txtL.Text;
+                // A count that is not a whole number goes in blank, as a cleared box does.
+                int numberBy;
+                drs[0]["件数"] = int.TryParse(txtL.Text, out numberBy) ? txtL.Text : "";
 
-                int numberBy = drs[0]["件数"].ToString() == "" ? 0 : Convert.ToInt32(drs[0]["件数"]);
                 decimal meterBy = Convert.ToDecimal(drs[0]["每件米数"]);
                 drs[0]["米数小计"] = (numberBy * meterBy).ToString();
 
