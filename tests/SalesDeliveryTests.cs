@@ -145,6 +145,77 @@ namespace FabricErp.Tests
             Assert.Equal(60m, Convert.ToDecimal(Line(number, "sum(TOD_Quantity)")));
         }
 
+        private static Site OpenEdit(string number, string user = "admin", string password = "admin")
+        {
+            Site site = new Site();
+            site.Login(user, password);
+            site.Get("Module/SalesDelivery/OutEdit.aspx?TO_OutNumber=" + number);
+            return site;
+        }
+
+        private static void UpdateLine(Site site, string pieces)
+        {
+            site.Post(new Dictionary<string, string> { { "__EVENTTARGET", Grid }, { "__EVENTARGUMENT", "Edit$0" } });
+            site.Post(new Dictionary<string, string> { { "gvList$ctl02$txtTSND_NumberBy", pieces }, { "gvList$ctl02$txtTSND_MeterBy", "50" },
+                { "__EVENTTARGET", Grid }, { "__EVENTARGUMENT", "Update$0" } });
+        }
+
+        [Fact]
+        public void OutBillLinesAreNeitherChangedNorDeletedByAViewOnlyUser()
+        {
+            int store = NewStore(), goods = NewGoods(store, 1000);
+            string notice = NewNotice(store, goods, goods);
+            string number = NewOut("销售发货单", notice, "客户", store, "0", goods, 3, 50);
+            Db.Scalar("insert into T_OutDetails (TOD_OutNumber, TOD_GoodsID, TOD_NumberBy, TOD_MeterBy, TOD_Quantity, TOD_GoodsPrice) values (@o, @g, 1, 50, 50, 10)", "@o", number, "@g", goods);
+            Site site = OpenEdit(number, Db.NewUser(false, "/Module/SalesDelivery/OutEdit.aspx", "S004M004F004"), "pw");
+            UpdateLine(site, "2");
+            Assert.Contains("你没有权限操作", site.Html);
+            site.Get("Module/SalesDelivery/OutEdit.aspx?TO_OutNumber=" + number);
+            site.Post(new Dictionary<string, string> { { "__EVENTTARGET", Grid }, { "__EVENTARGUMENT", "Delete$1" } });
+            Assert.Contains("你没有权限操作", site.Html);
+            Assert.Equal("4,200.0000", Line(number, "concat(sum(TOD_NumberBy), ',', sum(TOD_Quantity))"));
+        }
+
+        [Fact]
+        public void OutBillLineWhosePiecesAreClearedCountsNone()
+        {
+            int store = NewStore(), goods = NewGoods(store, 1000);
+            string number = NewOut("销售发货单", NewNotice(store, goods, goods), "客户", store, "0", goods, 3, 50);
+            UpdateLine(OpenEdit(number), "");
+            Assert.Equal(0m, Convert.ToDecimal(Line(number, "TOD_FactQuantity")));
+        }
+
+        [Fact]
+        public void OutBillOnAStalePageIsNeitherSavedNorCheckedAgain()
+        {
+            int store = NewStore(), goods = NewGoods(store, 1000);
+            string number = NewOut("销售发货单", NewNotice(store, goods, goods), "客户", store, "0", goods, 3, 50);
+            Site stale = OpenEdit(number);
+            OpenEdit(number).Post(None, "btnFinish");
+            Assert.Equal(850m, Stock(goods, store));
+            stale.Post(None, "btnSave");
+            Assert.Equal("1", Out(number, "TO_OutStatus"));
+            stale.Post(None, "btnFinish");
+            Assert.Equal(850m, Stock(goods, store));
+            Assert.Equal(1L, Db.Scalar("select count(1) from B_InventoryDetails where BID_InOutNumber=@o", "@o", number));
+        }
+
+        [Fact]
+        public void OutBillIsNotCheckedBeyondTheStockOfAGoodOnTwoLinesAndNamesAGoodWithAQuote()
+        {
+            int store = NewStore(), goods = NewGoods(store, 100);
+            string number = NewOut("销售发货单", NewNotice(store, goods, goods), "客户", store, "0", goods, 1, 60);
+            Db.Scalar("insert into T_OutDetails (TOD_OutNumber, TOD_GoodsID, TOD_NumberBy, TOD_MeterBy, TOD_Quantity, TOD_FactMeterBy, TOD_FactQuantity, TOD_GoodsPrice) values (@o, @g, 1, 60, 60, 60, 60, 10)", "@o", number, "@g", goods);
+            OpenEdit(number).Post(None, "btnFinish");
+            Assert.Equal("0", Out(number, "TO_OutStatus"));
+            Assert.Equal(100m, Stock(goods, store));
+
+            Db.Scalar("update B_Goods set BG_GoodsName='Tom''s 棉布' where BG_GoodsID=@g", "@g", goods);
+            Site site = OpenEdit(number);
+            site.Post(None, "btnFinish");
+            Assert.Contains("商品名称：Tom\\u0027s 棉布", site.Html);
+        }
+
         [Fact]
         public void OutBillIsEditedCheckedAndCancelled()
         {

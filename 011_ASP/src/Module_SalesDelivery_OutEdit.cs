@@ -368,6 +368,17 @@ public class Module_SalesDelivery_OutEdit : CheckPage, System.Web.SessionState.I
     protected void btnSave_Click(object sender, System.EventArgs e) {
                 
                 Library.BLL.T_OutBus bll=new Library.BLL.T_OutBus();
+                if(!new Library.BLL.S_UsersBus().CheckPagePermission("S004M004F002"))
+                {
+                    Page.ClientScript.RegisterStartupScript(Page.GetType(), "", "<script>alert('你没有权限操作');</script>");
+                    return;
+                }
+                Library.Model.T_OutModel current=bll.GetModel(TO_OutNumber);
+                if(current==null||current.TO_OutStatus!="0")
+                {
+                    Page.ClientScript.RegisterStartupScript(Page.GetType(), "", "<script>alert('未审核的销售发货单才可以修改')</script>");
+                    return;
+                }
                 Library.Model.T_OutModel model=(Library.Model.T_OutModel)ViewState["temp"];
                 model.TO_CreateUser=ddlTO_CreateUser.SelectedValue;
                 model.TO_Modified=DateTime.Now;
@@ -394,6 +405,11 @@ public class Module_SalesDelivery_OutEdit : CheckPage, System.Web.SessionState.I
                     Library.BLL.T_OutBus bll=new Library.BLL.T_OutBus();
                     Library.Model.T_OutModel model=new Library.Model.T_OutModel();
                     model=bll.GetModel(TO_OutNumber);
+                    if(model!=null&&model.TO_OutStatus!="0")
+                    {
+                        Page.ClientScript.RegisterStartupScript(Page.GetType(), "", "<script>alert('未审核的销售发货单才可以审核')</script>");
+                        return;
+                    }
                     if(model!=null)
                     {
                         string strWhere = "TOD_OutNumber='"+ TO_OutNumber.Replace("'","''") +"' order by TOD_GoodsID";
@@ -404,6 +420,7 @@ public class Module_SalesDelivery_OutEdit : CheckPage, System.Web.SessionState.I
     
     
                             string error = "库存不足\\n\\n";
+                            System.Collections.Generic.Dictionary<int, decimal> left = new System.Collections.Generic.Dictionary<int, decimal>();
                             foreach (DataRow dr in ds.Tables[0].Rows)
                             {
                                 int goodid=Convert.ToInt32(dr["BG_GoodsID"].ToString());
@@ -416,11 +433,12 @@ public class Module_SalesDelivery_OutEdit : CheckPage, System.Web.SessionState.I
                                 decimal quan=0;
     
                                 Library.BLL.B_GoodsBus shipBus = new Library.BLL.B_GoodsBus();
-                                quan = shipBus.GetInventoryByStore(goodid, model.TO_WareHouseID);
+                                quan = left.ContainsKey(goodid) ? left[goodid] : shipBus.GetInventoryByStore(goodid, model.TO_WareHouseID);
+                                left[goodid] = quan - fferquan;
     
                                 if (fferquan > quan)
                                 {
-                                    error = error + "商品名称：" + goodname + ",型号:" + goodcode + ",色别号:" + colorid + ",当前库存为:" + quan + "出库数为" + qua + @"\n\n";
+                                    error = error + "商品名称：" + System.Web.HttpUtility.JavaScriptStringEncode(goodname) + ",型号:" + System.Web.HttpUtility.JavaScriptStringEncode(goodcode) + ",色别号:" + System.Web.HttpUtility.JavaScriptStringEncode(colorid) + ",当前库存为:" + quan + "出库数为" + qua + @"\n\n";
                                 }
                             }
                             error = error + "请及时补充好库存再出库";
@@ -518,7 +536,7 @@ public class Module_SalesDelivery_OutEdit : CheckPage, System.Web.SessionState.I
                     model=bll.GetModel(TO_OutNumber);
     
     
-                    if(model.TO_OutStatus=="0")
+                    if(model!=null&&model.TO_OutStatus=="0")
                     {
                         blluser.UpdateTableFields("T_Out","TO_OutStatus='2'","TO_OutNumber='"+TO_OutNumber.Replace("'","''")+"'");
                         Library.BLL.T_ShipNoticeBus shipBus=new Library.BLL.T_ShipNoticeBus();
@@ -551,6 +569,11 @@ public class Module_SalesDelivery_OutEdit : CheckPage, System.Web.SessionState.I
     }
     
     protected void gvListRowDeleting(object sender, System.Web.UI.WebControls.GridViewDeleteEventArgs e) {
+             if(!new Library.BLL.S_UsersBus().CheckPagePermission("S004M004F002"))
+             {
+                 Page.ClientScript.RegisterStartupScript(Page.GetType(), "", "<script>alert('你没有权限操作');</script>");
+                 return;
+             }
              Library.BLL.T_OutBus structBus=new Library.BLL.T_OutBus();
              Library.Model.T_OutModel structModel=new Library.Model.T_OutModel();
              structModel=structBus.GetModel(TO_OutNumber);
@@ -595,6 +618,11 @@ public class Module_SalesDelivery_OutEdit : CheckPage, System.Web.SessionState.I
     }
     
     protected void gvListRowUpdating(object sender, System.Web.UI.WebControls.GridViewUpdateEventArgs e) {
+             if(!new Library.BLL.S_UsersBus().CheckPagePermission("S004M004F002"))
+             {
+                 Page.ClientScript.RegisterStartupScript(Page.GetType(), "", "<script>alert('你没有权限操作');</script>");
+                 return;
+             }
               Library.BLL.T_OutBus structBus=new Library.BLL.T_OutBus();
              Library.Model.T_OutModel structModel=new Library.Model.T_OutModel();
              structModel=structBus.GetModel(TO_OutNumber);
@@ -621,13 +649,19 @@ public class Module_SalesDelivery_OutEdit : CheckPage, System.Web.SessionState.I
                         {
                             ViewState["TempXS"] = xsmodel;
                         }
+                        else
+                        {
+                            Page.ClientScript.RegisterStartupScript(Page.GetType(), "", "<script>window.location.href='OutEdit.aspx?TO_OutNumber="+ UrlParam(TO_OutNumber) +"';</script>");
+                            return;
+                        }
     
                          Library.Model.T_OutDetailsModel modelxs=(Library.Model.T_OutDetailsModel)ViewState["TempXS"];
     
                          //获取原始米数，件数，数量信息
                          decimal oldq = modelxs.TOD_Quantity;
-                         modelxs.TOD_MeterBy=Convert.ToDecimal(txtTSND_MeterBy.Text.Trim());
-                         modelxs.TOD_NumberBy=Convert.ToInt32(txtTSND_NumberBy.Text.Trim());
+                         decimal meterBy; int numberBy;
+                         modelxs.TOD_MeterBy=decimal.TryParse(txtTSND_MeterBy.Text.Trim(), out meterBy) ? meterBy : 0;
+                         modelxs.TOD_NumberBy=int.TryParse(txtTSND_NumberBy.Text.Trim(), out numberBy) ? numberBy : 0;
                          modelxs.TOD_Modified = DateTime.Now;
                          modelxs.TOD_ModifiedBy = User.Identity.Name;
                          modelxs.TOD_OutDetailID=Convert.ToInt32(hfGTD_GoodsID.Value);
