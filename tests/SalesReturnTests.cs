@@ -109,5 +109,26 @@ namespace FabricErp.Tests
             site.Post(None, "btnBad");
             Assert.Equal("2", SalesDeliveryTests.Out(other, "TO_OutStatus"));
         }
+
+        [Fact]
+        public void StaleReturnPageNeitherChecksAgainNorUndoesTheCheck()
+        {
+            int store = SalesDeliveryTests.NewStore(), goods = SalesDeliveryTests.NewGoods(store, 100);
+            string number = SalesDeliveryTests.NewOut("销售退货单", "", "客户", store, "0", goods, -2, 50);
+            Site first = Open("ReturnEdit.aspx?TO_OutNumber=" + number), stale = Open("ReturnEdit.aspx?TO_OutNumber=" + number);
+            first.Post(None, "btnFinish");
+            stale.Post(None, "btnFinish");
+            Assert.Equal(200m, SalesDeliveryTests.Stock(goods, store));
+            stale.Post(None, "btnSave");
+            Assert.Equal("1", SalesDeliveryTests.Out(number, "TO_OutStatus"));
+
+            string voided = SalesDeliveryTests.NewOut("销售退货单", "", "客户", store, "0", goods, -1, 50);
+            first = Open("ReturnEdit.aspx?TO_OutNumber=" + voided);
+            stale = Open("ReturnEdit.aspx?TO_OutNumber=" + voided);
+            first.Post(None, "btnBad");
+            stale.Post(None, "btnFinish");
+            Assert.Equal("2", SalesDeliveryTests.Out(voided, "TO_OutStatus"));
+            Assert.Equal(200m, SalesDeliveryTests.Stock(goods, store));
+        }
     }
 }

@@ -36,6 +36,11 @@ public partial class Module_SalesReturn_ReturnEdit : CheckPage
     protected void btnSave_Click(object sender, EventArgs e)
     {
         T_OutBus obj = new T_OutBus();
+        if (obj.GetModel(TO_OutNumber).TO_OutStatus != "0")
+        {
+            Page.ClientScript.RegisterStartupScript(Page.GetType(), "", "<script>alert('未审核的销售退货单才可以修改')</script>");
+            return;
+        }
         T_OutModel objM = (T_OutModel)this.ViewState["temp"];
         objM.TO_CreateUser = ddlTO_CreateUser.SelectedValue;
         objM.TO_Modified = DateTime.Now;
@@ -59,7 +64,7 @@ public partial class Module_SalesReturn_ReturnEdit : CheckPage
                 T_OutBus obj = new T_OutBus();
                 T_OutModel objM = new T_OutModel();
                 objM = obj.GetModel(TO_OutNumber);
-                if (objM != null)
+                if (objM != null && objM.TO_OutStatus == "0")
                 {
                     su.UpdateTableFields("T_Out", "TO_OutStatus='1',TO_CheckUser='" + SqlText(Page.User.Identity.Name) + "',TO_CheckTime=getdate()", "TO_OutNumber='" + SqlText(this.TO_OutNumber) + "'");
                     B_InventoryBus binv = new B_InventoryBus();
@@ -102,6 +107,10 @@ public partial class Module_SalesReturn_ReturnEdit : CheckPage
                     //客户算账
                     su.UpdateTableFields("B_Customers", "BC_QiChuMoney=BC_QiChuMoney+" + objM.TO_SumMoney + "", "BC_CustomerID='" + objM.TO_CustomerID + "'");
                     Page.ClientScript.RegisterStartupScript(Page.GetType(), "", "<script>window.location.href='ReturnEdit.aspx?TO_OutNumber="+ScriptUrlValue(this.TO_OutNumber)+"';</script>");
+                }
+                else
+                {
+                    Page.ClientScript.RegisterStartupScript(Page.GetType(), "", "<script>alert('只有状态为未审核可以审核');</script>");
                 }
             }
         }
