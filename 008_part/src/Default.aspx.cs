@@ -54,9 +54,10 @@ public partial class Module_SalesReturn_Default : CheckPage
         {
             strWhere += " and TO_OutStatus='" + this.ddlTO_OutStatus.SelectedValue.Replace("'", "''") + "'";
         }
-        // The date filter is used only when both dates are filled in; if only one is given, no
-        // date filter is applied.
-        if (this.txtEndTime.Text != "" && this.txtStartTime.Text != "")
+        // The date filter is used only when both dates are filled in with dates; if only one is
+        // given, or one is not a date, no date filter is applied.
+        DateTime date;
+        if (this.txtEndTime.Text != "" && this.txtStartTime.Text != "" && DateTime.TryParse(this.txtStartTime.Text, out date) && DateTime.TryParse(this.txtEndTime.Text, out date))
         {
             string startDate = Convert.ToDateTime(this.txtStartTime.Text).ToString();
             // The end date is moved to 23:59:59 so that orders made at any time on the last day
