@@ -29,6 +29,18 @@ namespace FabricErp.Tests
         }
 
         [Fact]
+        public void SortOrderThatIsNotANumberIsRefused()
+        {
+            string name = "f" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Site site = new Site();
+            site.Login("admin", "admin");
+            site.Get("Module/SysMaintenance/DropDownFiled.aspx");
+            site.Post(new Dictionary<string, string> { { "txtBDD_DropFiledName", name }, { "txtBDD_DropFiledValue", "红" }, { "txtBDD_IsOrder", "第一" } }, "btnAdd");
+            Assert.Contains("alert('请输入排序')", site.Html);
+            Assert.Equal(0L, Convert.ToInt64(Db.Scalar("select count(*) from B_DropDownFiled where BDD_DropFiledName=@n", "@n", name)));
+        }
+
+        [Fact]
         public void BackupPageSaysThisEditionHasNoBackup()
         {
             Site site = new Site();

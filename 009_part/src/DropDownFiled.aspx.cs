@@ -85,9 +85,14 @@ public class Module_SysMaintenance_DropDownFiled : CheckPage, System.Web.Session
         model.BDD_CreatedBy = User.Identity.Name;
         model.BDD_DropFiledName = txtBDD_DropFiledName.Text.Trim();
         model.BDD_DropFiledValue = txtBDD_DropFiledValue.Text.Trim();
-        // Throws FormatException on non-numeric text and OverflowException outside the Int32
-        // range.
-        model.BDD_IsOrder = Convert.ToInt32(txtBDD_IsOrder.Text.Trim());
+        // Non-numeric text, or a number outside the Int32 range, is refused and nothing is saved.
+        int isOrder;
+        if (!int.TryParse(txtBDD_IsOrder.Text.Trim(), out isOrder))
+        {
+            ClientScript.RegisterStartupScript(this.Page.GetType(), "", "<script>alert('请输入排序');</script>");
+            return;
+        }
+        model.BDD_IsOrder = isOrder;
         model.BDD_Modified = DateTime.Now;
         model.BDD_ModifiedBy = User.Identity.Name;
         Library.BLL.B_DropDownFiledBus s = new Library.BLL.B_DropDownFiledBus();
