@@ -17,17 +17,19 @@ public class Module_SysMaintenance_SystemState : CheckPage, System.Web.SessionSt
 
     }
     /// <summary>
-    /// Splits Environment.TickCount (milliseconds since system start) into days, hours, minutes and
-    /// seconds; 90061000 ms gives 1天1小时1分钟1秒.
+    /// Splits the seconds since system start into days, hours, minutes and seconds; 90061 s gives
+    /// 1天1小时1分钟1秒.
     /// </summary>
     protected string GetServerRunTime()
     {
-        // TickCount is a signed int that wraps negative after about 24.9 days, so every part can
-        // come out negative past that.
-        int day = System.Environment.TickCount / 1000 / 60 / 60 / 24;
-        int hour = (System.Environment.TickCount / 1000 - day * 24 * 60 * 60) / 60 / 60;
-        int minute = (System.Environment.TickCount / 1000 - day * 24 * 60 * 60 - hour * 60 * 60) / 60;
-        int second = (System.Environment.TickCount / 1000 - day * 24 * 60 * 60 - hour * 60 * 60 - minute * 60);
+        // Read once from the Stopwatch timestamp, which counts from system start as TickCount does
+        // (the monotonic clock under Mono) but in a long, so it does not wrap as TickCount's signed
+        // int does after about 24.9 days.
+        long seconds = System.Diagnostics.Stopwatch.GetTimestamp() / System.Diagnostics.Stopwatch.Frequency;
+        long day = seconds / 60 / 60 / 24;
+        long hour = (seconds - day * 24 * 60 * 60) / 60 / 60;
+        long minute = (seconds - day * 24 * 60 * 60 - hour * 60 * 60) / 60;
+        long second = (seconds - day * 24 * 60 * 60 - hour * 60 * 60 - minute * 60);
         return string.Format("{0}天{1}小时{2}分钟{3}秒", day, hour, minute, second);
     }
 
