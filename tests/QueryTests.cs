@@ -92,5 +92,33 @@ namespace FabricErp.Tests
             site.Post(new Dictionary<string, string>(), "btnPrint");
             Assert.Equal(true, Db.Scalar("select TI_IsPrint from T_In where TI_InNumber=@n", "@n", number));
         }
+
+        /// <summary>Opens the print page (page + number) of a new bill ("Order", "In" or "Out") of one line: 1 piece of this length of the good.</summary>
+        private static string PrintedLine(string bills, string page, int goods, decimal meter)
+        {
+            string number = "P" + Guid.NewGuid().ToString("N").Substring(0, 10), p = "T" + bills.Substring(0, 1);
+            Db.Scalar("insert into T_" + bills + (bills == "Order" ? "s" : "") + " (" + p + "_" + bills + "Number, " + p + "_Created, " + p + "_Remarks) values (@n, now(), '')", "@n", number);
+            Db.Scalar("insert into T_" + bills + "Details (" + p + "D_" + bills + "Number, " + p + "D_GoodsID, " + p + "D_NumberBy, " + p + "D_MeterBy, " + p + "D_Quantity, "
+                + p + "D_GoodsPrice) values (@n, @g, 1, @m, @m, 10)", "@n", number, "@g", goods, "@m", meter);
+            return Login(page + number).Html;
+        }
+
+        [Fact]
+        public void LengthsWhoseFirstDecimalIsZeroKeepTheirFraction()
+        {
+            int goods = Db.Insert("insert into B_Goods (BG_GoodsCode, BG_GoodsName, BG_ColorID, BG_ColorName) values ('M100','棉布','C01','红色')");
+            Assert.Contains("<td>1</td><td>12.05</td>", PrintedLine("Order", "Module/OrdersManage/PrintBill.aspx?TO_OrderNumber=", goods, 12.05m));
+            Assert.Contains("<td>1</td><td>12.05</td>", PrintedLine("In", "Module/PurchaseReceive/PrintBill.aspx?TI_InNumber=", goods, 12.05m));
+        }
+
+        [Fact]
+        public void BillsWithALineOfADeletedGoodStillPrint()
+        {
+            int goods = Db.Insert("insert into B_Goods (BG_GoodsCode, BG_GoodsName, BG_ColorID, BG_ColorName) values ('M100','棉布','C01','红色')");
+            Db.Scalar("delete from B_Goods where BG_GoodsID=@g", "@g", goods);
+            Assert.Contains("合计</td><td>0</td>", PrintedLine("Order", "Module/OrdersManage/PrintBill.aspx?TO_OrderNumber=", goods, 30));
+            Assert.Contains("合计</td><td>0</td>", PrintedLine("In", "Module/PurchaseReceive/PrintBill.aspx?TI_InNumber=", goods, 30));
+            Assert.Contains("合计</td><td>0</td>", PrintedLine("Out", "Module/SalesDelivery/PrintBill.aspx?TO_OutNumber=", goods, 30));
+        }
     }
 }

@@ -382,9 +382,9 @@ public class Module_Query_OutPrintBill : CheckPage
 
             if (drv != null)
             {
-                sumNum += Convert.ToInt32(drv["件数"]);
-                sumMeter += Convert.ToDecimal(drv["总米数"]);
-                sumMoney += Convert.ToDecimal(drv["金额"]);
+                sumNum += drv["件数"].ToString() == "" ? 0 : Convert.ToInt32(drv["件数"]);
+                sumMeter += drv["总米数"].ToString() == "" ? 0 : Convert.ToDecimal(drv["总米数"]);
+                sumMoney += drv["金额"].ToString() == "" ? 0 : Convert.ToDecimal(drv["金额"]);
             }
         }
         else if (e.Item.ItemType == ListItemType.Footer)

@@ -243,15 +243,15 @@ public class Module_Query_SaleOrderPrintBill : CheckPage, System.Web.SessionStat
     }
 
     /// <summary>
-    /// Returns true when the first character after the last '.' is not '0'. A string with no '.' is
-    /// checked from its first character, so "12" gives true. An empty string throws. Example:
-    /// "12.00" gives false and prints as 12, "12.50" gives true and prints as 12.5.
+    /// Returns true when a digit after the last '.' is not '0'. A string with no '.' is checked
+    /// whole, so "12" gives true. Example: "12.00" gives false and prints as 12, "12.50" gives
+    /// true and prints as 12.5, "12.05" gives true and prints as 12.05.
     /// </summary>
     protected bool GetRightFirst(string num)
     {
         string strb = num.Substring(num.LastIndexOf(".") + 1);
-        string sbs = strb.Substring(0, 1);
-        if (sbs != "0")
+        string sbs = strb.TrimEnd('0');
+        if (sbs != "")
         {
             return true;
         }
@@ -278,10 +278,10 @@ public class Module_Query_SaleOrderPrintBill : CheckPage, System.Web.SessionStat
             DataRowView dv = e.Item.DataItem as DataRowView;
             if (dv != null)
             {
-                // Assumes 件数 and 总米数 hold numbers. They stay DBNull when the goods record was not
-                // found, and then Convert.ToInt32 and Convert.ToDecimal throw.
-                sumNum += Convert.ToInt32(dv["件数"]);
-                sumMeter += Convert.ToDecimal(dv["总米数"]);
+                // 件数 and 总米数 stay DBNull when the goods record was not found; such a row counts
+                // as 0.
+                sumNum += dv["件数"].ToString() == "" ? 0 : Convert.ToInt32(dv["件数"]);
+                sumMeter += dv["总米数"].ToString() == "" ? 0 : Convert.ToDecimal(dv["总米数"]);
             }
         }
         else if (e.Item.ItemType == ListItemType.Footer)

@@ -141,8 +141,7 @@ public class Module_Query_InPrintBill : CheckPage, System.Web.SessionState.IRequ
     {
         T_InDetailsBus bus = new T_InDetailsBus();
         // One row per distinct product on the bill. The display columns are added afterwards, so a
-        // product that is missing from goods keeps them empty. Those rows then fail the footer's
-        // numeric parsing.
+        // product that is missing from goods keeps them empty. The footer counts those rows as 0.
         DataSet ds = bus.GetDistinctGoodIDList(TI_InNumber);
         DataColumn dc1 = new DataColumn();
         dc1.DataType = System.Type.GetType("System.String");
@@ -205,9 +204,8 @@ public class Module_Query_InPrintBill : CheckPage, System.Web.SessionState.IRequ
                          if (dsdetail.Tables[0].Rows[i]["TID_NumberBy"].ToString().Trim() == "1")
                          {
                              // Trims whole values: "12.00" gives false and is written as "12".
-                             // "12.50" gives true and is written as "12.5" by "#0.##". A value
-                             // such as "12.05" starts with '0' after the point, so it takes the
-                             // integer branch, where Convert.ToInt32 rounds it to 12.
+                             // "12.50" gives true and is written as "12.5" by "#0.##", and
+                             // "12.05" as "12.05".
                              if (!GetRightFirst(dsdetail.Tables[0].Rows[i]["TID_MeterBy"].ToString()))
                              {
                                  num += Convert.ToInt32(dsdetail.Tables[0].Rows[i]["TID_MeterBy"]).ToString() + "+";
@@ -299,15 +297,14 @@ public class Module_Query_InPrintBill : CheckPage, System.Web.SessionState.IRequ
         Repeater1.DataBind();
     }
     /// <summary>
-    /// Returns true when the first character after the last '.' is not '0'. With no '.',
-    /// LastIndexOf gives -1 and the first character of the whole string is tested, so "5" returns
-    /// true and "0" returns false. An empty string throws on Substring(0,1).
+    /// Returns true when a digit after the last '.' is not '0'. With no '.', LastIndexOf gives -1
+    /// and the whole string is tested, so "5" returns true and "0" returns false.
     /// </summary>
     protected bool GetRightFirst(string num)
     {
 
         string val = num.Substring(num.LastIndexOf(".") + 1);
-        if (val.Substring(0,1) != "0")
+        if (val.TrimEnd('0') != "")
         {
             return true;
         }
@@ -349,10 +346,10 @@ public class Module_Query_InPrintBill : CheckPage, System.Web.SessionState.IRequ
             if (row != null)
             {
                 // 件数 comes from WebUtility.ReturnValue and must parse as an int here, or Convert
-                // throws.
-                sumNum += Convert.ToInt32(row["件数"]);
-                sumMeter += Convert.ToDecimal(row["总米数"]);
-                sumMoney += Convert.ToDecimal(row["金额"]);
+                // throws; a row whose product is missing from goods is empty and counts as 0.
+                sumNum += row["件数"].ToString() == "" ? 0 : Convert.ToInt32(row["件数"]);
+                sumMeter += row["总米数"].ToString() == "" ? 0 : Convert.ToDecimal(row["总米数"]);
+                sumMoney += row["金额"].ToString() == "" ? 0 : Convert.ToDecimal(row["金额"]);
             }
         }
         else if (e.Item.ItemType == ListItemType.Footer)
