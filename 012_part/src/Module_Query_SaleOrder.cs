@@ -56,7 +56,8 @@ public class Module_Query_SaleOrder : CheckPage
             sqlwhere += " and TO_Progress='" + ddlTO_Progress.SelectedValue.Replace("'", "''") + "'";
         }
 
-        if (txtEndTime.Text != "" && txtStartTime.Text != "")
+        DateTime date;
+        if (txtEndTime.Text != "" && txtStartTime.Text != "" && DateTime.TryParse(txtStartTime.Text, out date) && DateTime.TryParse(txtEndTime.Text, out date))
         {
             string startTt = Convert.ToDateTime(txtStartTime.Text).ToString();
             string endTt = Convert.ToDateTime(txtEndTime.Text).Year + "-" + Convert.ToDateTime(txtEndTime.Text).Month + "-" + Convert.ToDateTime(txtEndTime.Text).Day + " 23:59:59";
@@ -137,7 +138,8 @@ public class Module_Query_SaleOrder : CheckPage
             sqlwhere += " and TO_Progress='" + ddlTO_Progress.SelectedValue.Replace("'", "''") + "'";
         }
 
-        if (txtEndTime.Text != "" && txtStartTime.Text != "")
+        DateTime date;
+        if (txtEndTime.Text != "" && txtStartTime.Text != "" && DateTime.TryParse(txtStartTime.Text, out date) && DateTime.TryParse(txtEndTime.Text, out date))
         {
             string startTt = Convert.ToDateTime(txtStartTime.Text).ToString();
             string endTt = Convert.ToDateTime(txtEndTime.Text).Year + "-" + Convert.ToDateTime(txtEndTime.Text).Month + "-" + Convert.ToDateTime(txtEndTime.Text).Day + " 23:59:59";
