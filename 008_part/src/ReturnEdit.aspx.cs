@@ -36,7 +36,8 @@ public partial class Module_SalesReturn_ReturnEdit : CheckPage
     protected void btnSave_Click(object sender, EventArgs e)
     {
         T_OutBus obj = new T_OutBus();
-        if (obj.GetModel(TO_OutNumber).TO_OutStatus != "0")
+        T_OutModel current = obj.GetModel(TO_OutNumber);
+        if (current == null || current.TO_OutStatus != "0")
         {
             Page.ClientScript.RegisterStartupScript(Page.GetType(), "", "<script>alert('未审核的销售退货单才可以修改')</script>");
             return;
