@@ -53,6 +53,7 @@ namespace FabricErp.Tests
         public void GoodInACheckedBillOfTheStoreAndEmptyDraftAreRefused()
         {
             int[] ids = StoreAndGood();
+            Db.Scalar("update B_Goods set BG_GoodsName='棉''布' where BG_GoodsID=@g", "@g", ids[1]);
             Db.Scalar("insert into T_In (TI_InNumber, TI_InType, TI_InStatus, TI_WareHouseID) values (@n, '期初入库单', '1', @s);"
                 + " insert into T_InDetails (TID_InNumber, TID_GoodsID) values (@n, @g)", "@n", "QCRK-T" + ids[1], "@s", ids[0], "@g", ids[1]);
             Site site = OpenAdd();
@@ -61,6 +62,7 @@ namespace FabricErp.Tests
             site.Call(Service + "AddToCart", "{\"PID\":" + ids[1] + "}");
             site.Post(new Dictionary<string, string> { { "ddlStore", ids[0].ToString() } }, "btnAdd");
             Assert.Contains("QCRK-T" + ids[1] + "中存在", site.Html);
+            Assert.Contains("商品名称：棉\\u0027布,", site.Html);
             Assert.Equal(1L, Db.Scalar("select count(*) from T_In where TI_WareHouseID=@s", "@s", ids[0]));
         }
 

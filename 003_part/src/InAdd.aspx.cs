@@ -108,7 +108,7 @@ public partial class Module_BeginStocks_InAdd : CheckPage
         DataTable td = bsc.GetCarData();
         if (bsc.GetRowCount() > 0)//购物车中有多个商品
         {
-            string str = "商品已经在" + inModel.TI_WareHouse + "期初入库单中请不要重复添加\\n\\n";
+            string str = "商品已经在" + inModel.TI_WareHouse + "期初入库单中请不要重复添加\n\n";
             bool hasRepeated = false;
             foreach (DataRow dr in td.Rows)
             {
@@ -126,7 +126,7 @@ public partial class Module_BeginStocks_InAdd : CheckPage
                     if (PID == DB_PID)
                     {
                         hasRepeated = true;
-                        str += "商品名称：" + ProductName + ",型号:" + ProductID + ",色别号:" + ColorID + ",已经在" + inModel.TI_WareHouse + "期初入库单" + DB_InNumber + "中存在\\n\\n";
+                        str += "商品名称：" + ProductName + ",型号:" + ProductID + ",色别号:" + ColorID + ",已经在" + inModel.TI_WareHouse + "期初入库单" + DB_InNumber + "中存在\n\n";
                     }
                 }
             }
@@ -168,7 +168,7 @@ public partial class Module_BeginStocks_InAdd : CheckPage
             }
             else
             {
-                ClientScript.RegisterStartupScript(this.Page.GetType(), "", "<script>alert('" + str + "');</script>");
+                ClientScript.RegisterStartupScript(this.Page.GetType(), "", "<script>alert('" + HttpUtility.JavaScriptStringEncode(str) + "');</script>");
                 return;
             }
         }

@@ -21,10 +21,10 @@
             <ItemTemplate>
                 <tr>
                     <td><asp:CheckBox ID="cbx" runat="server" /><asp:HiddenField ID="lblPID" runat="server" Value='<%# Eval("RowID") %>' /></td>
-                    <td><%# Eval("ProductID") %></td>
-                    <td><%# Eval("ProductName") %></td>
-                    <td><%# Eval("ColorID") %></td>
-                    <td><%# Eval("ColorName") %></td>
+                    <td><%# HttpUtility.HtmlEncode(Eval("ProductID")) %></td>
+                    <td><%# HttpUtility.HtmlEncode(Eval("ProductName")) %></td>
+                    <td><%# HttpUtility.HtmlEncode(Eval("ColorID")) %></td>
+                    <td><%# HttpUtility.HtmlEncode(Eval("ColorName")) %></td>
                     <td><input type="text" size="4" value='<%# Eval("NumberBy") %>' onchange="cartCall('BeginStocksService.asmx', 'UpdateNumberBy', { RowID: <%# Eval("RowID") %>, NumberBy: parseInt(this.value, 10) })" /></td>
                     <td><input type="text" size="6" value='<%# Eval("MeterBy") %>' onchange="cartCall('BeginStocksService.asmx', 'UpdateMeterBy', { RowID: <%# Eval("RowID") %>, MeterBy: this.value })" /></td>
                     <td><%# Eval("Quantity") %></td>
