@@ -97,5 +97,56 @@ namespace FabricErp.Tests
             site.Get("Module/BeginStocks/PrintClear.aspx?TI_ID=" + id);
             Assert.Matches("chkTI_InStatus\\$1\" disabled=\"disabled\" checked", site.Html);
         }
+
+        [Fact]
+        public void BillCheckedInAnotherTabIsNotCheckedOrSavedAgainFromTheStalePage()
+        {
+            int[] ids = StoreAndGood();
+            string number = "QCRK-S" + ids[1];
+            int id = System.Convert.ToInt32(Db.Scalar("insert into T_In (TI_InNumber, TI_InType, TI_InStatus, TI_WareHouseID, TI_WareHouse, TI_CreateUser, TI_SupplierID)"
+                + " values (@n, '期初入库单', '0', @s, 'S', 'admin', 0); insert into T_InDetails (TID_InNumber, TID_GoodsID, TID_NumberBy, TID_MeterBy, TID_Quantity, TID_GoodsPrice)"
+                + " values (@n, @g, 2, 20, 40, 10); select TI_ID from T_In where TI_InNumber=@n", "@n", number, "@s", ids[0], "@g", ids[1]));
+            Site stale = new Site();
+            stale.Login("admin", "admin");
+            stale.Get("Module/BeginStocks/InEdit.aspx?TI_ID=" + id);
+            Site other = new Site();
+            other.Login("admin", "admin");
+            other.Get("Module/BeginStocks/InEdit.aspx?TI_ID=" + id);
+            other.Post(new Dictionary<string, string>(), "btnFinish");
+            Assert.Equal(40m, Db.Scalar("select BI_Stock from B_Inventory where BI_GoodsID=@g and BI_StoresID=@s", "@g", ids[1], "@s", ids[0]));
+
+            foreach (string button in new[] { "btnFinish", "btnSave", "btnEdit" })
+            {
+                stale.Post(new Dictionary<string, string>(), button);
+                Assert.Equal("1", Db.Scalar("select TI_InStatus from T_In where TI_ID=@id", "@id", id));
+                Assert.Equal(40m, Db.Scalar("select BI_Stock from B_Inventory where BI_GoodsID=@g and BI_StoresID=@s", "@g", ids[1], "@s", ids[0]));
+                Assert.Contains(button == "btnFinish" ? "只有状态为未审核可以审核" : "未审核的斯初入库单才可以修改", stale.Html);
+            }
+            Assert.Equal(1L, Db.Scalar("select count(*) from B_InventoryDetails where BID_InOutNumber=@n", "@n", number));
+        }
+
+        [Fact]
+        public void SumStaysAfterALineIsDeletedAndTheRemarksSavedAndAClearedPriceCountsAs0()
+        {
+            int[] ids = StoreAndGood();
+            string number = "QCRK-L" + ids[1];
+            int id = System.Convert.ToInt32(Db.Scalar("insert into T_In (TI_InNumber, TI_InType, TI_InStatus, TI_WareHouseID, TI_WareHouse, TI_CreateUser, TI_SupplierID, TI_SumMoney)"
+                + " values (@n, '期初入库单', '0', @s, 'S', 'admin', 0, 700); insert into T_InDetails (TID_InNumber, TID_GoodsID, TID_NumberBy, TID_MeterBy, TID_Quantity, TID_GoodsPrice)"
+                + " values (@n, @g, 2, 20, 40, 10), (@n, @g, 1, 30, 30, 10); select TI_ID from T_In where TI_InNumber=@n", "@n", number, "@s", ids[0], "@g", ids[1]));
+            string grid = "ctl00$ContentPlaceHolder1$gvList";
+            Site site = new Site();
+            site.Login("admin", "admin");
+            site.Get("Module/BeginStocks/InEdit.aspx?TI_ID=" + id);
+            site.Post(new Dictionary<string, string> { { "__EVENTTARGET", grid }, { "__EVENTARGUMENT", "Delete$1" } });
+            site.Post(new Dictionary<string, string> { { "txtTI_Remarks", "改" } }, "btnSave");
+            Assert.Contains("斯初入库单修改成功", site.Html);
+            Assert.Equal(400m, Db.Scalar("select TI_SumMoney from T_In where TI_ID=@id and TI_Remarks='改'", "@id", id));
+
+            site.Get("Module/BeginStocks/InEdit.aspx?TI_ID=" + id);
+            site.Post(new Dictionary<string, string> { { "__EVENTTARGET", grid }, { "__EVENTARGUMENT", "Edit$0" } });
+            site.Post(new Dictionary<string, string> { { "__EVENTTARGET", grid }, { "__EVENTARGUMENT", "Update$0" }, { "txtTID_GoodsPrice", "" } });
+            Assert.Equal(0m, Db.Scalar("select TID_GoodsPrice from T_InDetails where TID_InNumber=@n", "@n", number));
+            Assert.Equal(0m, Db.Scalar("select TI_SumMoney from T_In where TI_ID=@id", "@id", id));
+        }
     }
 }

@@ -53,7 +53,17 @@ public partial class Module_BeginStocks_InEdit : CheckPage
     protected void btnSave_Click(object sender, EventArgs e)
     {
         T_InBus bll = new T_InBus();
-        T_InModel model = (T_InModel)ViewState["temp"];
+        if (!new S_UsersBus().CheckPagePermission("S004M011F002"))
+        {
+            ClientScript.RegisterStartupScript(Page.GetType(), "", "<script>alert('你没有权限操作');</script>");
+            return;
+        }
+        T_InModel model = bll.GetModel(TI_ID); //the bill as it is now, not as the page found it
+        if (model.TI_InStatus != "0")
+        {
+            ClientScript.RegisterStartupScript(Page.GetType(), "", "<script>alert('未审核的斯初入库单才可以修改')</script>");
+            return;
+        }
         model.TI_CreateUser = ddlTI_CreateUser.SelectedValue;
         model.TI_Modified = DateTime.Now;
         model.TI_ModifiedBy = User.Identity.Name;
@@ -78,7 +88,7 @@ public partial class Module_BeginStocks_InEdit : CheckPage
                 T_InBus infobll = new T_InBus();
                 T_InModel model = new T_InModel();
                 model = infobll.GetModel(TI_InNumber);
-                if (model != null)
+                if (model != null && model.TI_InStatus == "0")
                 {
                     //先持久化
                     userbll.UpdateTableFields("T_In", "TI_InStatus='1',TI_CheckUser='" + User.Identity.Name.Replace("'", "''") + "',TI_CheckTime=getdate()", "TI_InNumber='" + TI_InNumber.Replace("'", "''") + "'");
@@ -123,6 +133,8 @@ public partial class Module_BeginStocks_InEdit : CheckPage
                     }
                     ClientScript.RegisterStartupScript(Page.GetType(), "", "<script>window.location.href='InEdit.aspx?TI_InNumber=" + ScriptUrlParam(TI_InNumber) + "';</script>");
                 }
+                else
+                    ClientScript.RegisterStartupScript(Page.GetType(), "", "<script>alert('只有状态为未审核可以审核');</script>");
             }
         }
         else
@@ -232,9 +244,9 @@ public partial class Module_BeginStocks_InEdit : CheckPage
                 TextBox txtTID_GoodsPrice = (TextBox)(gvList.Rows[i].FindControl("txtTID_GoodsPrice"));
                 T_InDetailsBus inbus = new T_InDetailsBus();
                 T_InDetailsModel inmodel = new T_InDetailsModel();
-                inmodel.TID_MeterBy = Convert.ToDecimal(txtTID_MeterBy.Text.Trim());
+                inmodel.TID_MeterBy = txtTID_MeterBy.Text.Trim() == "" ? 0 : Convert.ToDecimal(txtTID_MeterBy.Text.Trim());
                 inmodel.TID_NumberBy = inbus.GetModel(Convert.ToInt32(hfid.Value)).TID_NumberBy;
-                inmodel.TID_GoodsPrice = Convert.ToDecimal(txtTID_GoodsPrice.Text.Trim());
+                inmodel.TID_GoodsPrice = txtTID_GoodsPrice.Text.Trim() == "" ? 0 : Convert.ToDecimal(txtTID_GoodsPrice.Text.Trim());
                 inmodel.TID_Modified = DateTime.Now;
                 inmodel.TID_ModifiedBy = User.Identity.Name;
                 inmodel.TID_InDetailID = Convert.ToInt32(hfid.Value);

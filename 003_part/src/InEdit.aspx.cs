@@ -179,6 +179,11 @@ public partial class Module_BeginStocks_InEdit : CheckPage
         wInModel.TI_WareHouseID = Convert.ToInt32(ddlStore.SelectedValue); //仓库的ID
 
         int TI_ID = this.TI_ID; //获取当前编辑对象的ID
+        if (wInBus.GetModel(TI_ID).TI_InStatus != "0")
+        {
+            ClientScript.RegisterStartupScript(this.Page.GetType(), "", "<script>alert('未审核的斯初入库单才可以修改')</script>");
+            return;
+        }
         
         if (ddlTI_InType.SelectedValue == "期初入库单")
         {
