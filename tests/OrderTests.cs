@@ -211,6 +211,20 @@ namespace FabricErp.Tests
         }
 
         [Fact]
+        public void ShipNoticeRefusesAPieceCountThatIsNotANumberAndKeepsTheLine()
+        {
+            string number = NewOrder();
+            string store;
+            Site site = PickOrder(number, out store);
+            site.Post(new Dictionary<string, string> { { "gvList$ctl02$txtTOD_NumberBy", "2件" } });
+            Assert.Contains("件数请填写整数", site.Html);
+            Assert.Contains("总件数:3", site.Html);
+            site.Post(new Dictionary<string, string> { { "ddlStore", store } }, "btnAdd");
+            Assert.Contains("发货通知单添加成功", site.Html);
+            Assert.Equal(85.5m, Db.Scalar("select sum(TSND_Quantity) from T_ShipNoticeDetails join T_ShipNotice on TSN_ShipNumber=TSND_ShipNumber where TSN_OrderNumber=@n", "@n", number));
+        }
+
+        [Fact]
         public void ShipNoticeIsPrintedOnceUntilItsPrintFlagIsCleared()
         {
             string number = NewOrder("1");

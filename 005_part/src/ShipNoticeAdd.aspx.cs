@@ -81,7 +81,7 @@ public partial class Module_ShipNoticeManage_ShipNoticeAdd : CheckPage
                     mShipNotice.TSN_WhyStop = "";
 
                     DataTable dt = (DataTable)Session["ShipNoticeDetails"];
-                    foreach (DataRow dr in dt.Rows)
+                    foreach (DataRow dr in dt.Select())
                     {
                         if (string.IsNullOrEmpty(dr["件数"].ToString()))
                         {
@@ -394,7 +394,11 @@ public partial class Module_ShipNoticeManage_ShipNoticeAdd : CheckPage
             myDataRow = dt.Select("编号 = " + hfID.Value + " ");
             if (myDataRow.Length == 1)
             {
-                myDataRow[0]["件数"] = tb.Text;
+                int n;
+                if (tb.Text == "" || int.TryParse(tb.Text, out n))
+                    myDataRow[0]["件数"] = tb.Text;
+                else
+                    ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "info", "alert('件数请填写整数');", true);
                 int num = myDataRow[0]["件数"].ToString() == "" ? 0 : Convert.ToInt32(myDataRow[0]["件数"]);
                 decimal meter = Convert.ToDecimal(myDataRow[0]["每件米数"]);
                 myDataRow[0]["小计"] = (num * meter).ToString();
