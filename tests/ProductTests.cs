@@ -47,6 +47,15 @@ namespace FabricErp.Tests
             return site;
         }
 
+        /// <summary>The page's delete links (href), in their order.</summary>
+        private static List<string> DeleteLinks(Site site, string page)
+        {
+            List<string> links = new List<string>();
+            foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(site.Html, "href=[\"'](" + page + "[^\"']*)[\"']"))
+                links.Add("Module/ProductManage/" + System.Web.HttpUtility.HtmlDecode(m.Groups[1].Value));
+            return links;
+        }
+
         private static int Rows(Site site)
         {
             return site.Html.Split(new[] { "title=\"修改\"" }, StringSplitOptions.None).Length - 1;
@@ -145,7 +154,9 @@ namespace FabricErp.Tests
             string code = NewCode();
             NewProduct(code);
             Site site = Admin();
-            site.Get("Module/ProductManage/ProductEdit.aspx?Delete=True&BG_GoodsCode=" + code);
+            site.Get("Module/ProductManage/Default.aspx");
+            site.Post(new Dictionary<string, string> { { "txtBG_GoodsCode", code } }, "btnSelect");
+            site.Get(DeleteLinks(site, "ProductEdit.aspx\\?Delete=True")[0]);
             Assert.Contains("Default.aspx", site.Url);
             Assert.Equal("0", Db.Scalar("select count(*) from B_Goods where BG_GoodsCode=@c", "@c", code).ToString());
             Assert.Equal("2", Db.Scalar("select count(*) from S_Logs where SL_Description like @c and SL_UserID='admin'", "@c", "%型号:" + code + "%").ToString());
@@ -188,11 +199,16 @@ namespace FabricErp.Tests
             string code = NewCode();
             int first = NewProduct(code);
             Site site = Admin();
-            site.Get("Module/ProductManage/DeleteModel.aspx?BG_GoodsCode=" + code + "&BG_GoodsID=" + first);
+            site.Get("Module/ProductManage/ProductEdit.aspx?BG_GoodsCode=" + code);
+            List<string> links = DeleteLinks(site, "DeleteModel.aspx");
+            site.Get(links[0]);
             Assert.Contains("ProductEdit.aspx", site.Url);
             Assert.Equal("1", Db.Scalar("select count(*) from B_Goods where BG_GoodsCode=@c", "@c", code).ToString());
             Assert.Equal("1", Db.Scalar("select count(*) from S_Logs where SL_Description like @d", "@d", "删除商品编号：" + first + ",型号:" + code + "%").ToString());
-            site.Get("Module/ProductManage/DeleteModel.aspx?BG_GoodsCode=" + code + "&BG_GoodsID=" + (first + 1));
+            site.Get(links[0]);   // the same colour again, from the page as it was shown
+            Assert.Contains("参数错误", site.Html);
+            Assert.Equal("1", Db.Scalar("select count(*) from S_Logs where SL_Description like @d", "@d", "删除商品编号：" + first + ",型号:" + code + "%").ToString());
+            site.Get(links[1]);
             Assert.Contains("Default.aspx", site.Url);
         }
 

@@ -19,7 +19,7 @@ public class Module_ProductManage_DeleteModel : CheckPage, IRequiresSessionState
     {
         if(!IsPostBack)
         {
-            if(BG_GoodsCode != "") 
+            if(BG_GoodsCode != "" && Request.QueryString["Key"] == WebHelper.SessionKey) 
             {
                 //检查权限
                 S_UsersBus userBus = new S_UsersBus();
@@ -31,6 +31,11 @@ public class Module_ProductManage_DeleteModel : CheckPage, IRequiresSessionState
                 
                 B_GoodsBus goodsBll = new B_GoodsBus();
                 B_GoodsModel goodModel = goodsBll.GetModel(BG_GoodsID);
+                if(goodModel == null)
+                {
+                    Server.Transfer("~/EParameter.aspx");
+                    return;
+                }
                 //日志
                 S_LogsModel logmodel = new S_LogsModel();
                 S_LogsBus logbus = new S_LogsBus();

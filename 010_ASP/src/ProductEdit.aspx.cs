@@ -39,6 +39,12 @@ public partial class Module_ProductManage_ProductEdit : CheckPage
                         Server.Transfer("~/wrong.aspx");
                         return;
                     }
+                    // The list's delete link carries the session's key; an address made elsewhere does not.
+                    if (Request.QueryString["Key"] != WebHelper.SessionKey)
+                    {
+                        Server.Transfer("~/EParameter.aspx");
+                        return;
+                    }
                     B_GoodsBus goodBus = new B_GoodsBus();
                     // The code is embedded as a SQL string literal, so each single quote is
                     // doubled to keep it inside the quotes. The same rule applies in InitGridView.

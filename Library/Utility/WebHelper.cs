@@ -32,6 +32,18 @@ namespace VTSoft.Utility
             return request.ServerVariables["HTTP_X_FORWARDED_FOR"] ?? request.UserHostAddress;
         }
 
+        /// <summary>A random key kept in the session: the delete links of the site's pages carry it (Key=), so an address
+        /// made elsewhere, which cannot know it, deletes nothing.</summary>
+        public static string SessionKey
+        {
+            get
+            {
+                if (HttpContext.Current.Session["SessionKey"] == null)
+                    HttpContext.Current.Session["SessionKey"] = Guid.NewGuid().ToString("N");
+                return (string)HttpContext.Current.Session["SessionKey"];
+            }
+        }
+
         /// <summary>The logged-in user's id.</summary>
         public static string Get_UserID
         {

@@ -46,7 +46,7 @@
                 </td>
                 <td>
                     <a href='ProductEdit.aspx?BG_GoodsCode=<%# HttpUtility.UrlEncode(Convert.ToString(Eval("BG_GoodsCode"))) %>' title="修改">修改</a>&nbsp;&nbsp;
-                    <a href='ProductEdit.aspx?Delete=True&BG_GoodsCode=<%# HttpUtility.UrlEncode(Convert.ToString(Eval("BG_GoodsCode"))) %>' title="删除" onclick="if(!confirm('确定要删除吗?')) return false;if(!confirm('删除商品将删除商品的相关信息, 你确定吗?')) return false;return true;">
+                    <a href='ProductEdit.aspx?Delete=True&BG_GoodsCode=<%# HttpUtility.UrlEncode(Convert.ToString(Eval("BG_GoodsCode"))) %>&Key=<%= VTSoft.Utility.WebHelper.SessionKey %>' title="删除" onclick="if(!confirm('确定要删除吗?')) return false;if(!confirm('删除商品将删除商品的相关信息, 你确定吗?')) return false;return true;">
                         删除</a>&nbsp;&nbsp;
                 </td>
                                             </tr>

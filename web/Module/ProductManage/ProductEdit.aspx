@@ -99,7 +99,7 @@
                                 </asp:TemplateField>
                                 <asp:TemplateField>
                                     <ItemTemplate>
-                                    <a href="DeleteModel.aspx?&BG_GoodsCode=<%=BG_GoodsCode %>&BG_GoodsID=<%# Eval("BG_GoodsID")%>"
+                                    <a href="DeleteModel.aspx?&BG_GoodsCode=<%=BG_GoodsCode %>&BG_GoodsID=<%# Eval("BG_GoodsID")%>&Key=<%=VTSoft.Utility.WebHelper.SessionKey %>"
                                         onclick="if(!confirm('确定要删除吗?')) return false;if(!confirm('删除商品将删除商品的相关信息, 你确定吗?')) return false;return true;">删除</a>
                                 </ItemTemplate>
                                 </asp:TemplateField>
