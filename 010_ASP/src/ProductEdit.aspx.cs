@@ -367,6 +367,9 @@ public partial class Module_ProductManage_ProductEdit : CheckPage
                 // The hidden ID must be an integer. An empty or non-numeric value throws here,
                 // after earlier rows have already been updated.
                 modelGoods.BG_GoodsID = Convert.ToInt32(dr["编号"].ToString().Trim());
+                modelGoods.BG_GoodsCode = BG_GoodsCode;
+                modelGoods.BG_ColorID = dr["色别号"].ToString().Trim();
+                modelGoods.BG_ColorName = dr["颜色"].ToString().Trim();
 
                 // If ExistsBG_FactoryCode reports this code for this ID, the factory code is saved
                 // blank instead of the entered value.

@@ -42,7 +42,7 @@ namespace Library.BLL
             return dal.Add(model);
         }
 
-        /// <summary>Updates the colour BG_GoodsID (the product edit page sets no code, colour or creation fields).</summary>
+        /// <summary>Updates the colour BG_GoodsID (the product edit page sets no creation fields).</summary>
         public bool Update(B_GoodsModel model)
         {
             List<object> values = new List<object> { "@BG_GoodsID", model.BG_GoodsID };
