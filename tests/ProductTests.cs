@@ -194,6 +194,20 @@ namespace FabricErp.Tests
         }
 
         [Fact]
+        public void AddingAColourToAProductDeletedMeanwhileSaysItFailed()
+        {
+            string code = NewCode();
+            NewProduct(code);
+            Site site = Admin();
+            site.Get("Module/ProductManage/NewProduct.aspx?BG_GoodsCode=" + code);
+            Db.Scalar("delete from B_Goods where BG_GoodsCode=@c", "@c", code);
+            site.Post(new Dictionary<string, string> { { "txtBG_ColorID", "03" }, { "txtBG_ColorName", code + "绿" }, { "txtBG_LowPrice", "5" }, { "txtBG_OutPrice", "6" } }, "btnAdd");
+            Assert.Contains("商品信息添加失败", site.Html);
+            Assert.DoesNotContain("商品信息添加成功", site.Html);
+            Assert.Equal("0", Db.Scalar("select count(*) from B_Goods where BG_GoodsCode=@c", "@c", code).ToString());
+        }
+
+        [Fact]
         public void DeleteAColourAndLogIt()
         {
             string code = NewCode();

@@ -182,9 +182,11 @@ public class Module_ProductManage_NewProduct : CheckPage, IRequiresSessionState
                     pm.BHSP_UserID = User.Identity.Name;
                     pbus.Add(pm);
                 }
+                Response.Write("<script>alert('商品信息添加成功');window.location='Close.htm'</script>"); 
+                return;
             }
         }
-        Response.Write("<script>alert('商品信息添加成功');window.location='Close.htm'</script>"); 
+        Alert.Show("商品信息添加失败");
     }
 
     /// <summary>
