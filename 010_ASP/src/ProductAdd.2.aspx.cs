@@ -150,6 +150,10 @@ public partial class Module_ProductManage_ProductAdd : System.Web.UI.Page
         // a one-byte type.
         updateDbParameters[36] = new DbParameter("@BG_IsOpenDim", DbType.Boolean);       //规格是否区分
         updateDbParameters[37] = new DbParameter("@BG_IsActive", DbType.Boolean);        //可用状态
+        updateDbParameters[0].Value = txtBG_GoodsCode.Text.Trim();
+        updateDbParameters[1].Value = txtBG_GoodsName.Text.Trim();
+        updateDbParameters[5].Value = txtBG_Remarks.Text.Trim();
+        updateDbParameters[35].Value = txtSupplierCode.Text.Trim();
 
         // The call returns a count, and success is judged only by its being positive; a result of
         // zero counts as a failed save.

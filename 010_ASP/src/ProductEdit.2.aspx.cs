@@ -83,6 +83,7 @@ public partial class Module_ProductManage_ProductEdit : CustomBasePage
             System.Drawing.Image oImg = System.Drawing.Image.FromFile(Server.MapPath(Img1.Src));
             decimal width = Convert.ToDecimal(oImg.Width);
             decimal height = Convert.ToDecimal(oImg.Height);
+            oImg.Dispose();
             if (width > Convert.ToDecimal(pResizeWidth))
             {
                 pBmp.Width = Convert.ToInt32(pResizeWidth);
@@ -102,9 +103,14 @@ public partial class Module_ProductManage_ProductEdit : CustomBasePage
     }
     protected void btnDelete_Click(object sender, EventArgs e)
     {
+        if (!base.CheckPermission((string)Session["UserLogin"], "product_edit"))
+        {
+            Response.End();
+        }
         //删除商品基本信息
         ProductApiObject pAPI = new ProductApiObject();
 
+        pAPI.AddParameter("BG_GoodsCode", BG_GoodsCode, SqlOpt.Equals);
         pAPI.DataAction = DataAction.Delete;
         pAPI.Get();
 
@@ -199,6 +205,7 @@ public partial class Module_ProductManage_ProductEdit : CustomBasePage
         pAPI.AddKey("HS_Record", "0");
         pAPI.AddKey("RequisitionType", "0");
         pAPI.AddKey("BG_LoseTime", "2500-01-01 00:00:00");
+        pAPI.AddParameter("BG_GoodsCode", BG_GoodsCode, SqlOpt.Equals);
         pAPI.DataAction = DataAction.Update;
         pAPI.Get();
     }
@@ -302,6 +309,10 @@ public partial class Module_ProductManage_ProductEdit : CustomBasePage
     }
     protected void btnEdit_Click(object sender, EventArgs e)
     {
+        if (!base.CheckPermission((string)Session["UserLogin"], "product_edit"))
+        {
+            Response.End();
+        }
         if (FlowLogic.Instance.IsHaveRequestings(DataNodeCode.ItemInfo.ToString(), OrderCode) == "1")
         {
             if (Convert.ToBoolean(Session["CanSubmit"]))
@@ -341,7 +352,8 @@ public partial class Module_ProductManage_ProductEdit : CustomBasePage
                     makeImage.MakeSmallImg(dffs, simgpath,120,140);
                     imgurl = FileName;
                     imgurl = imgurl.Replace(@"dimg/", @"dimg");
-                    this.Img1.Src = "file/dimg/" + imgurl; 
+                    this.Img1.Src = "dimg/" + imgurl; 
+                    hifuploader.Value = FileName;
                 }
                 else
                 {
@@ -353,7 +365,6 @@ public partial class Module_ProductManage_ProductEdit : CustomBasePage
             {
                 Response.Write("<script>alert('请选择要上传的图片')</script>");
             }
-            hifuploader.Value = FileName;
     }
 
     /// <summary>
