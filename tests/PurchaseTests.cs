@@ -150,6 +150,67 @@ namespace FabricErp.Tests
         }
 
         [Fact]
+        public void ZeroPriceWarningNamesGoodsWithAQuote()
+        {
+            int[] ids = BeginStocksTests.StoreAndGood();
+            Db.Scalar("update B_Goods set BG_GoodsName=concat(BG_GoodsName, '''s'), BG_GoodsCode=concat(BG_GoodsCode, '&1') where BG_GoodsID=@g", "@g", ids[1]);
+            string number = Receipt(PurchaseOrder(ids[1]), ids);
+            Db.Scalar("update T_InDetails set TID_GoodsPrice=0 where TID_InNumber=@n", "@n", number);
+            Site site = Open("Module/PurchaseReceive/InEdit.aspx?TI_InNumber=" + number);
+            Assert.Contains("&amp;1", site.Html);
+            site.Post(new Dictionary<string, string>(), "btnFinish");
+            Assert.Contains("\\u0027s,型号:", site.Html);
+            Assert.Equal("0", Db.Scalar("select TI_InStatus from T_In where TI_InNumber=@n", "@n", number));
+        }
+
+        [Fact]
+        public void LinesChangeOnlyWithTheEditRightAndTheOrderFollowsADelete()
+        {
+            int[] ids = BeginStocksTests.StoreAndGood();
+            string order = PurchaseOrder(ids[1]);
+            string number = Receipt(order, ids);
+            Db.Insert("insert into T_InDetails (TID_InNumber, TID_GoodsID, TID_NumberBy, TID_MeterBy, TID_Quantity, TID_GoodsPrice) values (@n, @g, 2, 50, 100, 10)",
+                "@n", number, "@g", ids[1]);
+            Db.Scalar("update T_Purchase set TP_Progress='2' where TP_PurchaseNumber=@n", "@n", order);
+            Site site = new Site();
+            site.Login(Db.NewUser(false, "/Module/PurchaseReceive/InEdit.aspx", "S004M006F004"), "pw");
+            site.Get("Module/PurchaseReceive/InEdit.aspx?TI_InNumber=" + number);
+            string grid = Regex.Match(site.Html, "__doPostBack\\(&#39;([^&]*)&#39;,&#39;Edit").Groups[1].Value;
+            site.Post(new Dictionary<string, string> { { "__EVENTTARGET", grid }, { "__EVENTARGUMENT", "Delete$0" } });
+            Assert.Contains("你没有权限操作", site.Html);
+            site.Post(new Dictionary<string, string> { { "__EVENTTARGET", grid }, { "__EVENTARGUMENT", "Edit$0" } });
+            string update = Regex.Match(site.Html, "__doPostBack\\(&#39;([^&]*)&#39;,&#39;&#39;\\)\">更新").Groups[1].Value;
+            site.Post(new Dictionary<string, string> { { "txtTID_NumberBy", "1" }, { "__EVENTTARGET", update } });
+            Assert.Contains("你没有权限操作", site.Html);
+            Assert.Equal(200m, Db.Scalar("select sum(TID_Quantity) from T_InDetails where TID_InNumber=@n", "@n", number));
+
+            site = Open("Module/PurchaseReceive/InEdit.aspx?TI_InNumber=" + number);
+            site.Post(new Dictionary<string, string> { { "__EVENTTARGET", grid }, { "__EVENTARGUMENT", "Delete$0" } });
+            Assert.Equal(100m, Db.Scalar("select sum(TID_Quantity) from T_InDetails where TID_InNumber=@n", "@n", number));
+            Assert.Equal("1", Db.Scalar("select TP_Progress from T_Purchase where TP_PurchaseNumber=@n", "@n", order));
+        }
+
+        [Fact]
+        public void StalePageNeitherApprovesNorSavesAnApprovedReceiptAgain()
+        {
+            int[] ids = BeginStocksTests.StoreAndGood();
+            string number = Receipt(PurchaseOrder(ids[1]), ids);
+            int supplier = Db.Insert("insert into B_Suppliers (BS_SupplierName) values ('供货商')");
+            Db.Scalar("update T_In set TI_SupplierID=@s where TI_InNumber=@n", "@s", supplier, "@n", number);
+            Site first = Open("Module/PurchaseReceive/InEdit.aspx?TI_InNumber=" + number);
+            Site second = Open("Module/PurchaseReceive/InEdit.aspx?TI_InNumber=" + number);
+            first.Post(new Dictionary<string, string>(), "btnFinish");
+            Assert.Equal(1000m, Db.Scalar("select BS_QiChuMoney from B_Suppliers where BS_SupplierID=@s", "@s", supplier));
+            second.Post(new Dictionary<string, string>(), "btnFinish");
+            Assert.Contains("只有状态为未审核可以审核", second.Html);
+            second.Post(new Dictionary<string, string> { { "txtTI_Remarks", "改" } }, "btnSave");
+            Assert.Contains("未审核的采购收货单才可以修改", second.Html);
+            Assert.Equal("1", Db.Scalar("select TI_InStatus from T_In where TI_InNumber=@n", "@n", number));
+            Assert.Equal(100m, Db.Scalar("select BI_Stock from B_Inventory where BI_GoodsID=@g and BI_StoresID=@s", "@g", ids[1], "@s", ids[0]));
+            Assert.Equal(1000m, Db.Scalar("select BS_QiChuMoney from B_Suppliers where BS_SupplierID=@s", "@s", supplier));
+        }
+
+        [Fact]
         public void PurchaseServiceChangesTheDraft()
         {
             int[] ids = BeginStocksTests.StoreAndGood();

@@ -168,6 +168,17 @@ public partial class Module_PurchaseReceive_InEdit : CheckPage
     protected void btnSave_Click(object sender, EventArgs e)
     {
         T_InBus inBus = new T_InBus();
+        if (!new S_UsersBus().CheckPagePermission("S004M006F002"))
+        {
+            Page.ClientScript.RegisterStartupScript(Page.GetType(), "", "<script>alert('你没有权限操作');</script>");
+            return;
+        }
+        T_InModel current = inBus.GetModel(TI_InNumber);
+        if (current == null || current.TI_InStatus != "0")
+        {
+            Page.ClientScript.RegisterStartupScript(Page.GetType(), "", "<script>alert('未审核的采购收货单才可以修改')</script>");
+            return;
+        }
         T_InModel inModel = (T_InModel)ViewState["temp"];
         inModel.TI_CreateUser = ddlTI_CreateUser.SelectedValue;
         inModel.TI_InNumber = TI_InNumber;
@@ -187,9 +198,15 @@ public partial class Module_PurchaseReceive_InEdit : CheckPage
             {
                 T_InBus inBus = new T_InBus();
                 T_InModel inModel = new T_InModel();
+                inBus.UpdateSumMoney(TI_InNumber);
                 inModel = inBus.GetModel(TI_InNumber);
                 if (inModel != null)
                 {
+                    if (inModel.TI_InStatus != "0")
+                    {
+                        Page.ClientScript.RegisterStartupScript(Page.GetType(), "", "<script>alert('只有状态为未审核可以审核');</script>");
+                        return;
+                    }
                     string strWhere = "TID_InNumber='" + TI_InNumber.Replace("'", "''") + "' order by TID_GoodsID";
                     DataSet ds = inBus.GetInDetailList(strWhere);
                     if (ds.Tables[0].Rows.Count > 0)
@@ -197,9 +214,9 @@ public partial class Module_PurchaseReceive_InEdit : CheckPage
                         string alertMsg = "单价为0不能保存\\n\\n";
                         foreach (DataRow dr in ds.Tables[0].Rows)
                         {
-                            string GoodsCode = dr["BG_GoodsCode"].ToString();
-                            string GoodsName = dr["BG_GoodsName"].ToString();
-                            string ColorNo = dr["BG_ColorID"].ToString();
+                            string GoodsCode = HttpUtility.JavaScriptStringEncode(dr["BG_GoodsCode"].ToString());
+                            string GoodsName = HttpUtility.JavaScriptStringEncode(dr["BG_GoodsName"].ToString());
+                            string ColorNo = HttpUtility.JavaScriptStringEncode(dr["BG_ColorID"].ToString());
                             decimal price = Convert.ToDecimal(dr["TID_GoodsPrice"]);
                             if (price == 0)
                             {
@@ -278,7 +295,7 @@ public partial class Module_PurchaseReceive_InEdit : CheckPage
                 T_InBus inBus = new T_InBus();
                 T_InModel inModel = new T_InModel();
                 inModel = inBus.GetModel(TI_InNumber);
-                if (inModel.TI_InStatus == "0")
+                if (inModel != null && inModel.TI_InStatus == "0")
                 {
                     userBus.UpdateTableFields("T_In", "TI_InStatus='2'", "TI_InNumber='" + TI_InNumber.Replace("'", "''") + "'");
                     T_PurchaseBus purchaseBus = new T_PurchaseBus();
@@ -299,6 +316,11 @@ public partial class Module_PurchaseReceive_InEdit : CheckPage
 
     protected void gvListRowDeleting(object sender, GridViewDeleteEventArgs e)
     {
+        if (!new S_UsersBus().CheckPagePermission("S004M006F002"))
+        {
+            Page.ClientScript.RegisterStartupScript(Page.GetType(), "", "<script>alert('你没有权限操作');</script>");
+            return;
+        }
         T_InBus inBus = new T_InBus();
         T_InModel inModel = new T_InModel();
         inModel = inBus.GetModel(TI_InNumber);
@@ -318,6 +340,7 @@ public partial class Module_PurchaseReceive_InEdit : CheckPage
                 else
                 {
                     inDetailsBus.Delete(Convert.ToInt32(hfID.Value));
+                    new T_PurchaseBus().UpPurchseStateInsertUpdate(inModel.TI_OriginalNumber);
                     DataListBind();
                 }
             }
@@ -341,6 +364,11 @@ public partial class Module_PurchaseReceive_InEdit : CheckPage
     }
     protected void gvListRowUpdating(object sender, GridViewUpdateEventArgs e)
     {
+        if (!new S_UsersBus().CheckPagePermission("S004M006F002"))
+        {
+            Page.ClientScript.RegisterStartupScript(Page.GetType(), "", "<script>alert('你没有权限操作');</script>");
+            return;
+        }
         T_InBus inBus = new T_InBus();
         T_InModel inModel = new T_InModel();
         inModel = inBus.GetModel(TI_InNumber);

@@ -22,7 +22,7 @@
         OnRowDeleting="gvListRowDeleting" OnRowEditing="gvListRowEditing" OnRowCancelingEdit="gvListRowCancelingEdit"
         OnRowUpdating="gvListRowUpdating" OnRowDataBound="gvList_RowDataBound">
         <Columns>
-            <asp:TemplateField HeaderText="型号"><ItemTemplate><asp:HiddenField ID="hfID" runat="server" Value='<%# Eval("TID_InDetailID") %>' /><%# Eval("BG_GoodsCode") %></ItemTemplate></asp:TemplateField>
+            <asp:TemplateField HeaderText="型号"><ItemTemplate><asp:HiddenField ID="hfID" runat="server" Value='<%# Eval("TID_InDetailID") %>' /><%# HttpUtility.HtmlEncode(Eval("BG_GoodsCode")) %></ItemTemplate></asp:TemplateField>
             <asp:BoundField HeaderText="品名" DataField="BG_GoodsName" ReadOnly="true" />
             <asp:BoundField HeaderText="色别号" DataField="BG_ColorID" ReadOnly="true" />
             <asp:BoundField HeaderText="颜色" DataField="BG_ColorName" ReadOnly="true" />
