@@ -150,6 +150,37 @@ namespace FabricErp.Tests
         }
 
         [Fact]
+        public void MistypedOrClearedCountsAndPricesCountAsBlank()
+        {
+            int[] ids = BeginStocksTests.StoreAndGood();
+            string sale = "XSDD-T" + ids[1];
+            Db.Insert("insert into T_Orders (TO_OrderNumber, TO_Progress) values (@n, '0')", "@n", sale);
+            Db.Insert("insert into T_OrderDetails (TOD_OrderNumber, TOD_GoodsID, TOD_NumberBy, TOD_MeterBy, TOD_Quantity) values (@n, @g, 4, 50, 200)", "@n", sale, "@g", ids[1]);
+            Site site = Open("Module/PurchaseManage/PurchaseAdd.aspx");
+            Pick(site, "ddlShipOrder", sale);
+            Type(site, "txtTPD_GoodsPrice", 0, "9x");
+            Assert.Contains("总件数:4", site.Html);
+            Type(site, "txtTPD_NumberBy", 0, "3x");
+            Assert.Contains("总件数:0", site.Html);
+            site.Post(new Dictionary<string, string> { { "hifGongYing", "1" }, { "txtTP_SupplierName", "供货商" } }, "btnAdd");
+            Assert.Contains("请将信息填写完整后保存", site.Html);
+
+            string order = PurchaseOrder(ids[1]);
+            site.Get("Module/PurchaseReceive/InAdd.aspx");
+            Pick(site, "ddlRsPurchase", order);
+            Type(site, "txtTID_NumberBy", 0, "2x");
+            Assert.Contains("总件数:0", site.Html);
+
+            string number = Receipt(order, ids);
+            site.Get("Module/PurchaseReceive/InEdit.aspx?TI_InNumber=" + number);
+            string grid = Regex.Match(site.Html, "__doPostBack\\(&#39;([^&]*)&#39;,&#39;Edit").Groups[1].Value;
+            site.Post(new Dictionary<string, string> { { "__EVENTTARGET", grid }, { "__EVENTARGUMENT", "Edit$0" } });
+            string update = Regex.Match(site.Html, "__doPostBack\\(&#39;([^&]*)&#39;,&#39;&#39;\\)\">更新").Groups[1].Value;
+            site.Post(new Dictionary<string, string> { { "txtTID_NumberBy", "" }, { "__EVENTTARGET", update } });
+            Assert.Equal(0, Db.Scalar("select TID_NumberBy from T_InDetails where TID_InNumber=@n", "@n", number));
+        }
+
+        [Fact]
         public void ZeroPriceWarningNamesGoodsWithAQuote()
         {
             int[] ids = BeginStocksTests.StoreAndGood();

@@ -147,10 +147,10 @@ public class Module_PurchaseReceive_InAdd : CheckPage, System.Web.SessionState.I
                     model.TI_YuShouKuan = 0;
                     DataTable dt = (DataTable)Session["InDetails"];
 
-                    // Blank piece counts are only marked for deletion here and removed by
-                    // AcceptChanges below, so the loop never changes the row collection while it
-                    // is being enumerated.
-                    foreach (DataRow dr in dt.Rows)
+                    // Blank piece counts are deleted here and removed for good by AcceptChanges
+                    // below; the loop runs over a copy of the rows, as deleting a row that was
+                    // never accepted takes it out of the collection at once.
+                    foreach (DataRow dr in dt.Select())
                     {
                         if (string.IsNullOrEmpty(dr["件数"].ToString()))
                         {
@@ -483,11 +483,17 @@ public class Module_PurchaseReceive_InAdd : CheckPage, System.Web.SessionState.I
             // the rows are created again on every bind.
             tbx.TextChanged += new EventHandler(txtTID_NumberBy_TextChanged);
             DataRowView drv = (DataRowView)e.Row.DataItem;
-            // Footer totals add up across rows while data is bound; the fields reset with each new
-            // page instance, so each request sums only what it binds.
+            // Footer totals add up across rows while data is bound; the fields reset at the header
+            // row, so each bind sums only what it binds.
             GetTotalNumber = GetTotalNumber + (drv[7].ToString() == "" ? 0 : Convert.ToInt32(drv[7]));
             GetTotalMeter += Convert.ToDecimal(drv[10]);
             GetTotalMoney += Convert.ToDecimal(drv[12]);  
+        }
+        if (e.Row.RowType == DataControlRowType.Header)
+        {
+            GetTotalNumber = 0;
+            GetTotalMeter = 0;
+            GetTotalMoney = 0;
         }
         if (e.Row.RowType == DataControlRowType.Footer)
         {
@@ -515,11 +521,11 @@ public class Module_PurchaseReceive_InAdd : CheckPage, System.Web.SessionState.I
             DataRow[] drCopy = dt2.Select("编号 = " + hfid.Value + " ");
             if (drCopy.Length == 1)
             {
-                drCopy[0]["件数"] = txtTID_NumberByNameNew.Text;
+                int number;
+                drCopy[0]["件数"] = int.TryParse(txtTID_NumberByNameNew.Text, out number) ? txtTID_NumberByNameNew.Text : "";
 
-                // A non-numeric piece count makes Convert.ToInt32 throw. A blank count becomes
-                // zero here, but the save removes lines whose count is blank.
-                int number = drCopy[0]["件数"].ToString() == "" ? 0 : Convert.ToInt32(drCopy[0]["件数"]);
+                // A blank or non-numeric piece count is kept blank and becomes zero here, but the
+                // save removes lines whose count is blank.
                 decimal meterBy = Convert.ToDecimal(drCopy[0]["每件米数"]);
                 // The subtotal and amount are worked out again from the new count, so the totals
                 // in the grid footer follow the edit; for example, 3 pieces × 50 m at 2 gives 150

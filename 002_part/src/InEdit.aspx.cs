@@ -389,7 +389,9 @@ public partial class Module_PurchaseReceive_InEdit : CheckPage
 
                 T_InDetailsModel inDetailsModel2 = (T_InDetailsModel)ViewState["TempXS"];
                 decimal modeQuantity = inDetailsModel2.TID_Quantity;
-                inDetailsModel2.TID_NumberBy = Convert.ToInt32(txtTID_NumberBy.Text.Trim());
+                int numberBy;
+                int.TryParse(txtTID_NumberBy.Text.Trim(), out numberBy);
+                inDetailsModel2.TID_NumberBy = numberBy;
                 inDetailsModel2.TID_Modified = System.DateTime.Now;
                 inDetailsModel2.TID_ModifiedBy = Page.User.Identity.Name;
                 inDetailsModel2.TID_InDetailID = Convert.ToInt32(hfID.Value);

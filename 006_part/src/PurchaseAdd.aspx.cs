@@ -190,7 +190,7 @@ public partial class Module_PurchaseManage_PurchaseAdd : CheckPage
 
                 DataTable dt = (DataTable)Session["OrderDetails"];
 
-                foreach (DataRow dr in dt.Rows)
+                foreach (DataRow dr in dt.Select())
                 {
                     if ((dr["件数"].ToString().Trim().Length <= 0) || (dr["单价"].ToString().Trim().Length <= 0))
                     {
@@ -396,6 +396,15 @@ public partial class Module_PurchaseManage_PurchaseAdd : CheckPage
             GetTotalQuantity = GetTotalQuantity + Convert.ToDecimal(drv[10]);
         }
 
+        if (e.Row.RowType == DataControlRowType.Header)
+        {
+            GetTotalNumberby = 0;
+
+            GetTotalQuantity = 0;
+
+            GetTotalMoney = 0;
+        }
+
         if (e.Row.RowType == DataControlRowType.Footer)
         {
             e.Row.Cells[8].Text = "总件数:" + GetTotalNumberby.ToString();
@@ -431,9 +440,8 @@ public partial class Module_PurchaseManage_PurchaseAdd : CheckPage
             DataRow[] drs = dt.Select("编号 = " + hfID.Value + " ");
             if (drs.Length == 1)
             {
-                drs[0]["件数"] = TxtNumberBy.Text;
-
-                int Numberby = drs[0]["件数"].ToString() == "" ? 0 : Convert.ToInt32(drs[0]["件数"]);
+                int Numberby;
+                drs[0]["件数"] = int.TryParse(TxtNumberBy.Text, out Numberby) ? TxtNumberBy.Text : "";
 
                 decimal meterby = Convert.ToDecimal(drs[0]["每件米数"]);
 
@@ -469,9 +477,8 @@ public partial class Module_PurchaseManage_PurchaseAdd : CheckPage
             DataRow[] drs = dt.Select("编号 = " + hfID.Value + " ");
             if (drs.Length == 1)
             {
-                drs[0]["单价"] = TxtPrice.Text;
-
-                decimal Goodsprice = drs[0]["单价"].ToString() == "" ? 0 : Convert.ToDecimal(drs[0]["单价"]);
+                decimal Goodsprice;
+                drs[0]["单价"] = decimal.TryParse(TxtPrice.Text, out Goodsprice) ? TxtPrice.Text : "";
 
                 drs[0]["金额"] = WebUtility.DecimalToString2(Convert.ToDecimal(drs[0]["米数小计"]) * Goodsprice);
 
