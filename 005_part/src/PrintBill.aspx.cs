@@ -241,7 +241,7 @@ public class Module_ShipNoticeManage_PrintBill : CheckPage
     protected bool GetRightFirst(string num)
     {
         string numBack = num.Substring(num.LastIndexOf(".") + 1);
-        if (numBack.Trim('0') != "")
+        if (numBack.TrimEnd('0') != "")
         {
          return true;
         }
