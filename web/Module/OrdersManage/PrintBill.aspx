@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="OutPrintBill.aspx.cs" Inherits="Module_Query_SaleOrderPrintBill" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="PrintBill.aspx.cs" Inherits="Module_Query_SaleOrderPrintBill" %>
 <!DOCTYPE html>
 <html>
 <head runat="server">

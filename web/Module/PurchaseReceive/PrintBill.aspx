@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="ShipNoticePrintBill.aspx.cs" Inherits="Module_Query_InPrintBill" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="PrintBill.aspx.cs" Inherits="Module_Query_InPrintBill" %>
 <!DOCTYPE html>
 <html>
 <head runat="server">

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Module_Query_OutPrintBill.cs" Inherits="Module_Query_OutPrintBill" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="PrintBill.aspx.cs" Inherits="Module_Query_OutPrintBill" %>
 <!DOCTYPE html>
 <html>
 <head runat="server">
