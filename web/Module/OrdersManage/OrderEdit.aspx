@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/MasterPage.master" AutoEventWireup="true" CodeBehind="OrderEdit.aspx.g.cs" Inherits="Module_OrdersManage_OrderEdit" Title="销售订单" %>
+<%@ Page Language="C#" MasterPageFile="~/MasterPage.master" AutoEventWireup="true" CodeBehind="OrderEdit.aspx.cs" Inherits="Module_OrdersManage_OrderEdit" Title="销售订单" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <table>
         <tr>
