@@ -82,9 +82,9 @@ public partial class Module_MoveGoods_MoveAdd : CheckPage
     {
         // Order of checks: a receiving store must be chosen, it must differ from the sending
         // store, and the pick list must not be empty before stock is checked.
-        if (this.ddlTM_WareID.SelectedValue.ToString() != "")
+        if (this.ddlTM_WareID.SelectedValue != "")
         {
-            if (this.ddlTM_WareID.SelectedValue.ToString() != this.ddlTM_WareOutID.SelectedValue.ToString())
+            if (this.ddlTM_WareID.SelectedValue != this.ddlTM_WareOutID.SelectedValue)
             {
                 MoveCar bll = new MoveCar();
                 T_MoveBus orderbll = new T_MoveBus();
@@ -116,7 +116,7 @@ public partial class Module_MoveGoods_MoveAdd : CheckPage
                     foreach (DataRow dr in browDt.Rows)
                     {
                         int pid = Convert.ToInt32(dr["PID"].ToString());
-                        string type = dr["ProductID"].ToString();
+                        string goodsCode = dr["ProductID"].ToString();
                         string name = dr["ProductName"].ToString();
                         string color = dr["ColorID"].ToString();
                         // Requested quantity is pieces times metres per piece; 3 pieces of 25.5
@@ -135,7 +135,7 @@ public partial class Module_MoveGoods_MoveAdd : CheckPage
                             // Names, models and colours go through JsStringEncode because the
                             // message ends up inside a single-quoted JavaScript string in a script
                             // block.
-                            strMsg += "商品名称：" + JsStringEncode(name) + ",型号:" + JsStringEncode(type) + ",色别号:" + JsStringEncode(color) + ",当前库存为:" + WebUtility.DecimalToString2(dNumber) + "出库数为" + WebUtility.DecimalToString2(quantity) + "\\n\\n";
+                            strMsg += "商品名称：" + JsStringEncode(name) + ",型号:" + JsStringEncode(goodsCode) + ",色别号:" + JsStringEncode(color) + ",当前库存为:" + WebUtility.DecimalToString2(dNumber) + "出库数为" + WebUtility.DecimalToString2(quantity) + "\\n\\n";
                         }
                     }
                  

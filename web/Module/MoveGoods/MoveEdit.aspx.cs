@@ -37,8 +37,7 @@ public partial class Module_MoveGoods_MoveEdit : CheckPage
                     BindUsers();
                     BindStore();
                     T_MoveBus tsbus = new T_MoveBus();
-                    T_MoveModel tsmodel = new T_MoveModel();
-                    tsmodel = tsbus.GetModel(TM_MoveNumber);
+                    T_MoveModel tsmodel = tsbus.GetModel(TM_MoveNumber);
                     
                     txtTM_MoveNumber.Attributes["readonly"] = "true";
                     if (tsmodel != null)
@@ -51,8 +50,7 @@ public partial class Module_MoveGoods_MoveEdit : CheckPage
                         lblTM_IsCheck.Text = WebUtility.GetTM_IsCheck(tsmodel.TM_IsCheck.Trim());
                         if (tsmodel.TM_CheckUser != "")
                         {
-                            S_UsersModel susers = new S_UsersModel();
-                            susers = usbus.GetModel(tsmodel.TM_CheckUser);
+                            S_UsersModel susers = usbus.GetModel(tsmodel.TM_CheckUser);
                             if (susers != null)
                             {
                                 litTM_CheckUser.Text = susers.SU_RealName;
@@ -61,8 +59,7 @@ public partial class Module_MoveGoods_MoveEdit : CheckPage
                         }
                         if (tsmodel.TM_ReceiptUser != "")
                         {
-                            S_UsersModel susers = new S_UsersModel();
-                            susers = usbus.GetModel(tsmodel.TM_ReceiptUser);
+                            S_UsersModel susers = usbus.GetModel(tsmodel.TM_ReceiptUser);
                             if (susers != null)
                             {
                                 litTM_ReceiptUser.Text = susers.SU_RealName;
@@ -201,7 +198,7 @@ public partial class Module_MoveGoods_MoveEdit : CheckPage
             ClientScript.RegisterStartupScript(Page.GetType(), "", "<script>alert('未审核的仓库调拨单才可以修改')</script>");
             return;
         }
-        if (ddlTM_WareID.SelectedValue.ToString() != ddlTM_WareOutID.SelectedValue.ToString())
+        if (ddlTM_WareID.SelectedValue != ddlTM_WareOutID.SelectedValue)
         {
             T_MoveBus tsbus = new T_MoveBus();
             T_MoveModel tsmodel = (T_MoveModel)this.ViewState["temp"];
@@ -229,8 +226,7 @@ public partial class Module_MoveGoods_MoveEdit : CheckPage
             if (TM_MoveNumber != "")
             {
                 T_MoveBus tsbus = new T_MoveBus();
-                T_MoveModel tsmodel = new T_MoveModel();
-                tsmodel = tsbus.GetModel(TM_MoveNumber);
+                T_MoveModel tsmodel = tsbus.GetModel(TM_MoveNumber);
                 if (tsmodel.TM_IsCheck != "2")
                 {
                     susbus.UpdateTableFields("T_Move", "TM_IsCheck='3'", "TM_MoveNumber='" + SqlEscape(TM_MoveNumber) + "'");
@@ -251,8 +247,7 @@ public partial class Module_MoveGoods_MoveEdit : CheckPage
     protected void gvListRowDeleting(object sender, GridViewDeleteEventArgs e)
     {
         T_MoveBus tsbus = new T_MoveBus();
-        T_MoveModel tsmodel = new T_MoveModel();
-        tsmodel = tsbus.GetModel(TM_MoveNumber);
+        T_MoveModel tsmodel = tsbus.GetModel(TM_MoveNumber);
         if (tsmodel != null)
         {
             if (tsmodel.TM_IsCheck == "0")
@@ -282,8 +277,7 @@ public partial class Module_MoveGoods_MoveEdit : CheckPage
     protected void gvListRowUpdating(object sender, GridViewUpdateEventArgs e)
     {
         T_MoveBus tsbus = new T_MoveBus();
-        T_MoveModel tsmodel = new T_MoveModel();
-        tsmodel = tsbus.GetModel(TM_MoveNumber);
+        T_MoveModel tsmodel = tsbus.GetModel(TM_MoveNumber);
         if (tsmodel != null)
         {
             if (tsmodel.TM_IsCheck == "0")
@@ -293,8 +287,7 @@ public partial class Module_MoveGoods_MoveEdit : CheckPage
                 TextBox txtNumber = (TextBox)gvList.Rows[rowindex].FindControl("txtTMD_NumberBy");
                 TextBox txtMeter = (TextBox)gvList.Rows[rowindex].FindControl("txtTMD_MeterBy");
                 T_MoveDetailsBus tsdb = new T_MoveDetailsBus();
-                T_MoveDetailsModel tsdm = new T_MoveDetailsModel();
-                tsdm = tsdb.GetModel(Convert.ToInt32(hf_ID.Value));
+                T_MoveDetailsModel tsdm = tsdb.GetModel(Convert.ToInt32(hf_ID.Value));
                 if (tsdm != null)
                 {
                     this.ViewState["TempXS"] = tsdm;
@@ -347,11 +340,10 @@ public partial class Module_MoveGoods_MoveEdit : CheckPage
         S_UsersBus susbus = new S_UsersBus();
         if (susbus.CheckPagePermission("S004M010F007"))
         {
-            if (ddlTM_WareID.SelectedValue.ToString() != ddlTM_WareOutID.SelectedValue.ToString())
+            if (ddlTM_WareID.SelectedValue != ddlTM_WareOutID.SelectedValue)
             {
                 T_MoveBus tsbus = new T_MoveBus();
-                T_MoveModel tsmodel = new T_MoveModel();
-                tsmodel = tsbus.GetModel(TM_MoveNumber);
+                T_MoveModel tsmodel = tsbus.GetModel(TM_MoveNumber);
                 if (tsmodel != null && tsmodel.TM_IsCheck != "0")
                 {
                     ClientScript.RegisterStartupScript(Page.GetType(), "", "<script>alert('未审核的仓库调拨单才可以审核发料')</script>");
@@ -505,11 +497,10 @@ public partial class Module_MoveGoods_MoveEdit : CheckPage
         S_UsersBus susbus = new S_UsersBus();
         if (susbus.CheckPagePermission("S004M010F008"))
         {
-            if (ddlTM_WareID.SelectedValue.ToString() != ddlTM_WareOutID.SelectedValue.ToString())
+            if (ddlTM_WareID.SelectedValue != ddlTM_WareOutID.SelectedValue)
             {
                 T_MoveBus tsbus = new T_MoveBus();
-                T_MoveModel tsmodel = new T_MoveModel();
-                tsmodel = tsbus.GetModel(TM_MoveNumber);
+                T_MoveModel tsmodel = tsbus.GetModel(TM_MoveNumber);
                 if (tsmodel.TM_IsCheck == "1")
                 {
                     string select = "TMD_MoveNumber='" + SqlEscape(TM_MoveNumber) + "' order by TMD_GoodsID";
