@@ -84,8 +84,8 @@ public class Module_PurchaseReceive_InAdd : CheckPage, System.Web.SessionState.I
     protected void BindStore()
     {
         B_StoresBus b_StoresBus = new B_StoresBus();
-        DataSet d_StoresBus = b_StoresBus.GetAllList();
-        foreach (DataRow dr in d_StoresBus.Tables[0].Rows)
+        DataSet ds = b_StoresBus.GetAllList();
+        foreach (DataRow dr in ds.Tables[0].Rows)
         {
             this.ddlStore.Items.Add(new ListItem(dr["BS_StoresName"].ToString(), dr["BS_StoresID"].ToString()));
         }
@@ -93,9 +93,9 @@ public class Module_PurchaseReceive_InAdd : CheckPage, System.Web.SessionState.I
 
     protected void BindUsers()
     {
-        S_UsersBus b_StoresBus = new S_UsersBus();
-        DataSet d_StoresBus = b_StoresBus.GetAllList();
-        foreach (DataRow dr in d_StoresBus.Tables[0].Rows)
+        S_UsersBus userBus = new S_UsersBus();
+        DataSet ds = userBus.GetAllList();
+        foreach (DataRow dr in ds.Tables[0].Rows)
         {
             this.ddlTI_CreateUser.Items.Add(new ListItem(dr["SU_RealName"].ToString(), dr["SU_UserID"].ToString()));
         }
@@ -325,12 +325,11 @@ public class Module_PurchaseReceive_InAdd : CheckPage, System.Web.SessionState.I
                     decimal meterBy = Convert.ToDecimal(ds.Tables[0].Rows[i]["TPD_MeterBy"]);
                     // The required meters for a line are ordered pieces times meters per piece,
                     // for example 10 × 50 = 100. The line amount is that value times the price.
-                    decimal needMeter = (decimal)needNumber * meterBy;
+                    decimal needMeter = needNumber * meterBy;
                     string needPurchaseQuantity = bll.GetPurchaseQuantityByPurchaseDetailID(Convert.ToInt32(ds.Tables[0].Rows[i]["TPD_PurchaseDetailID"]));
                     string have_In_quantity = bll.GetInSumQuantityByGoodsID(purchaseNumber, goodsID, meterBy);
                     decimal price = Convert.ToDecimal(ds.Tables[0].Rows[i]["TPD_GoodsPrice"]);
-                    decimal money = new decimal(0);
-                    money = needMeter * price; //金额初始化
+                    decimal money = needMeter * price; //金额初始化
 
                     // Values go in by position, so this array must keep the column order set
                     // above. The 件数 column starts with the ordered piece count, and the GridView
@@ -530,10 +529,9 @@ public class Module_PurchaseReceive_InAdd : CheckPage, System.Web.SessionState.I
                 // The subtotal and amount are worked out again from the new count, so the totals
                 // in the grid footer follow the edit; for example, 3 pieces × 50 m at 2 gives 150
                 // m and 300.
-                drCopy[0]["米数小计"] = ((decimal)number * meterBy).ToString();
+                drCopy[0]["米数小计"] = (number * meterBy).ToString();
 
-                decimal money = new decimal(0);
-                money = Convert.ToDecimal(drCopy[0]["米数小计"]) * Convert.ToDecimal(drCopy[0]["单价"]);
+                decimal money = Convert.ToDecimal(drCopy[0]["米数小计"]) * Convert.ToDecimal(drCopy[0]["单价"]);
                 drCopy[0]["金额"] = money.ToString();
 
                 drCopy[0].AcceptChanges();

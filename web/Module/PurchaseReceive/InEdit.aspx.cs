@@ -29,8 +29,7 @@ public partial class Module_PurchaseReceive_InEdit : CheckPage
                 BindUsers();
 
                 T_InBus inBus = new T_InBus();
-                T_InModel inModel = new T_InModel();
-                inModel = inBus.GetModel(TI_InNumber);
+                T_InModel inModel = inBus.GetModel(TI_InNumber);
                 if (inModel != null)
                 {
                     txtTI_InNumber.Text = inModel.TI_InNumber;
@@ -49,8 +48,7 @@ public partial class Module_PurchaseReceive_InEdit : CheckPage
                     txtTI_Remarks.Text = inModel.TI_Remarks;
                     if (inModel.TI_CheckUser != "")
                     {
-                        S_UsersModel userModel = new S_UsersModel();
-                        userModel = userBus.GetModel(inModel.TI_CheckUser);
+                        S_UsersModel userModel = userBus.GetModel(inModel.TI_CheckUser);
                         if (userModel != null)
                         {
                             litTI_CheckUser.Text = userModel.SU_RealName;
@@ -293,8 +291,7 @@ public partial class Module_PurchaseReceive_InEdit : CheckPage
             if (TI_InNumber != "")
             {
                 T_InBus inBus = new T_InBus();
-                T_InModel inModel = new T_InModel();
-                inModel = inBus.GetModel(TI_InNumber);
+                T_InModel inModel = inBus.GetModel(TI_InNumber);
                 if (inModel != null && inModel.TI_InStatus == "0")
                 {
                     userBus.UpdateTableFields("T_In", "TI_InStatus='2'", "TI_InNumber='" + TI_InNumber.Replace("'", "''") + "'");
@@ -322,8 +319,7 @@ public partial class Module_PurchaseReceive_InEdit : CheckPage
             return;
         }
         T_InBus inBus = new T_InBus();
-        T_InModel inModel = new T_InModel();
-        inModel = inBus.GetModel(TI_InNumber);
+        T_InModel inModel = inBus.GetModel(TI_InNumber);
         if (inModel != null)
         {
             if (inModel.TI_InStatus == "0")
@@ -370,8 +366,7 @@ public partial class Module_PurchaseReceive_InEdit : CheckPage
             return;
         }
         T_InBus inBus = new T_InBus();
-        T_InModel inModel = new T_InModel();
-        inModel = inBus.GetModel(TI_InNumber);
+        T_InModel inModel = inBus.GetModel(TI_InNumber);
         if (inModel != null)
         {
             if (inModel.TI_InStatus == "0")
@@ -380,8 +375,7 @@ public partial class Module_PurchaseReceive_InEdit : CheckPage
                 HiddenField hfID = (HiddenField)gvList.Rows[RowIndex].FindControl("hfID");
                 TextBox txtTID_NumberBy = (TextBox)gvList.Rows[RowIndex].FindControl("txtTID_NumberBy");
                 T_InDetailsBus inDetailsBus = new T_InDetailsBus();
-                T_InDetailsModel inDetailsModel = new T_InDetailsModel();
-                inDetailsModel = inDetailsBus.GetModel(Convert.ToInt32(hfID.Value));
+                T_InDetailsModel inDetailsModel = inDetailsBus.GetModel(Convert.ToInt32(hfID.Value));
                 if (inDetailsModel != null)
                 {
                     ViewState["TempXS"] = inDetailsModel;
