@@ -86,8 +86,7 @@ public partial class Module_BeginStocks_InEdit : CheckPage
             if (TI_InNumber != "")
             {
                 T_InBus infobll = new T_InBus();
-                T_InModel model = new T_InModel();
-                model = infobll.GetModel(TI_InNumber);
+                T_InModel model = infobll.GetModel(TI_InNumber);
                 if (model != null && model.TI_InStatus == "0")
                 {
                     //先持久化

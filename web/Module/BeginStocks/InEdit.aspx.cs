@@ -36,8 +36,7 @@ public partial class Module_BeginStocks_InEdit : CheckPage
             BindStore();
             WebUtility.hidenControls(ddlStore, "南昌正商广场"); //设置Dropdownlist中TI_WareHouse为 南昌正商广场 挡住
 
-            T_InModel model = new T_InModel();
-            model = inBus.GetModel(EditId);
+            T_InModel model = inBus.GetModel(EditId);
             hidTI_OriginalNumber.Value = model.TI_InNumber; //把原TI_InNumber值保存备用
             ViewState["temp"] = model;
             
@@ -57,8 +56,7 @@ public partial class Module_BeginStocks_InEdit : CheckPage
             chkTI_InStatus.Items[InStatus].Selected = true; //单据状态
             if (model.TI_CheckUser != "")
             {
-                S_UsersModel usersmodel = new S_UsersModel();
-                usersmodel = bll.GetModel(model.TI_CheckUser);
+                S_UsersModel usersmodel = bll.GetModel(model.TI_CheckUser);
                 if (usersmodel != null)
                 {
                     litTI_CheckUser.Text = usersmodel.SU_RealName;

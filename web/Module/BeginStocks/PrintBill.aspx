@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="PrintBill.aspx.cs" Inherits="ModuleCheckStocks_PrintBill" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="PrintBill.aspx.cs" Inherits="Module_BeginStocks_PrintBill" %>
 <!DOCTYPE html>
 <html>
 <head runat="server">

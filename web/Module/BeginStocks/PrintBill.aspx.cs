@@ -9,7 +9,7 @@ using Library.BLL;
 using Library.DAL;
 using Library.Model;
 
-public partial class ModuleCheckStocks_PrintBill : CheckPage
+public partial class Module_BeginStocks_PrintBill : CheckPage
 {
     protected void Page_Load(object sender, EventArgs e)
     {
@@ -23,8 +23,7 @@ public partial class ModuleCheckStocks_PrintBill : CheckPage
                 return;
             }
             int EditId = Convert.ToInt32(Request.QueryString["TI_ID"]);
-            T_InModel inModel = new T_InModel();
-            inModel = inBus.GetModel(EditId);
+            T_InModel inModel = inBus.GetModel(EditId);
 
             string InType = inModel.TI_InType;
             string InNumber = inModel.TI_InNumber;

@@ -1,4 +1,4 @@
-public partial class ModuleCheckStocks_PrintBill
+public partial class Module_BeginStocks_PrintBill
 {
     protected global::System.Web.UI.WebControls.Literal litLocation;
     protected global::System.Web.UI.WebControls.TextBox txtTI_InNumber;

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="PrintClear.aspx.cs" Inherits="ModuleCheckStocks_PrintClear" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="PrintClear.aspx.cs" Inherits="Module_BeginStocks_PrintClear" %>
 <!DOCTYPE html>
 <html>
 <head runat="server">

@@ -9,7 +9,7 @@ using Library.BLL;
 using Library.DAL;
 using Library.Model;
 
-public partial class ModuleCheckStocks_PrintClear : CheckPage
+public partial class Module_BeginStocks_PrintClear : CheckPage
 {
     protected void Page_Load(object sender, EventArgs e)
     {
@@ -25,8 +25,7 @@ public partial class ModuleCheckStocks_PrintClear : CheckPage
 
             WebUtility.hidenControls(chkTI_InStatus, "0");//设置CheckBoxList中InStatus为0时【未审核】挡住
             int EditId = Convert.ToInt32(Request.QueryString["TI_ID"]);
-            T_InModel inModel = new T_InModel();
-            inModel = inBus.GetModel(EditId);
+            T_InModel inModel = inBus.GetModel(EditId);
             txtTI_InNumber.Text = inModel.TI_InNumber;
             txtTI_WareHouse.Text = inModel.TI_WareHouse;
             ltlLoader.Text = inModel.S_RealName;

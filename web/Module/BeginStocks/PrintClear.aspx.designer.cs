@@ -1,4 +1,4 @@
-public partial class ModuleCheckStocks_PrintClear
+public partial class Module_BeginStocks_PrintClear
 {
     protected global::System.Web.UI.WebControls.TextBox txtTI_InNumber;
     protected global::System.Web.UI.WebControls.TextBox txtTI_WareHouse;
