@@ -103,12 +103,11 @@ public class Module_ShipNoticeManage_PrintBill : CheckPage
     {
 
         T_ShipNoticeBus bllShipNotice = new T_ShipNoticeBus();
-        Library.Model.T_ShipNoticeModel modelShipNotice = new Library.Model.T_ShipNoticeModel();
-        modelShipNotice = bllShipNotice.GetModel(TSN_ShipNumber);
+        Library.Model.T_ShipNoticeModel modelShipNotice = bllShipNotice.GetModel(TSN_ShipNumber);
         if (modelShipNotice != null)
         {
             //制单日期和单号
-            this.litTSN_Created.Text = Convert.ToDateTime(modelShipNotice.TSN_Created).ToShortDateString();
+            this.litTSN_Created.Text = modelShipNotice.TSN_Created.ToShortDateString();
             this.litTSN_CustomerName.Text = modelShipNotice.TSN_CustomerName;
             this.litTSN_ShipNumber.Text = modelShipNotice.TSN_ShipNumber;
             if (modelShipNotice.TSN_Remarks.Trim().Length > 0)

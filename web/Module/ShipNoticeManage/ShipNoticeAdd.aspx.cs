@@ -21,8 +21,8 @@ public partial class Module_ShipNoticeManage_ShipNoticeAdd : CheckPage
                 return;
             }
             //查询需要发货的销售订单
-            T_OrdersBus So = new T_OrdersBus();
-            DataSet ds = So.GetNeedToShipOrder();
+            T_OrdersBus ordersBus = new T_OrdersBus();
+            DataSet ds = ordersBus.GetNeedToShipOrder();
             ddlShipOrder.Items.Clear();
             ddlShipOrder.DataSource = ds;
             ddlShipOrder.DataTextField = "TO_OrderNumber";
@@ -123,8 +123,7 @@ public partial class Module_ShipNoticeManage_ShipNoticeAdd : CheckPage
                                 }
                                 Session["ShipNoticeDetails"] = null;
                                 bllShipNotice.UpOrderStateInsertUpdate(mShipNotice.TSN_OrderNumber);
-                                decimal thisSumMoney = 0;
-                                thisSumMoney = Convert.ToDecimal(bllShipNotice.GetShipNoticeSumMoney(mShipNotice.TSN_ShipNumber));
+                                decimal thisSumMoney = bllShipNotice.GetShipNoticeSumMoney(mShipNotice.TSN_ShipNumber);
                                 S_UsersBus Users = new S_UsersBus();
                                 Users.UpdateTableFields("T_ShipNotice", "TSN_SumMoney=" + thisSumMoney + "", "TSN_ShipNumber='" + mShipNotice.TSN_ShipNumber.Replace("'", "''") + "'");
                                 ClientScript.RegisterStartupScript(Page.GetType(), "", "<script>alert('发货通知单添加成功');window.location.href='Default.aspx';</script>");
@@ -171,8 +170,7 @@ public partial class Module_ShipNoticeManage_ShipNoticeAdd : CheckPage
                                          }
                                          Session["ShipNoticeDetails"] = null;
                                          bllShipNotice.UpOrderStateInsertUpdate(mShipNotice.TSN_OrderNumber);
-                                         decimal thisSumMoney = 0;
-                                         thisSumMoney = Convert.ToDecimal(bllShipNotice.GetShipNoticeSumMoney(mShipNotice.TSN_ShipNumber));
+                                         decimal thisSumMoney = bllShipNotice.GetShipNoticeSumMoney(mShipNotice.TSN_ShipNumber);
                                          S_UsersBus Users = new S_UsersBus();
                                          Users.UpdateTableFields("T_ShipNotice", "TSN_SumMoney=" + thisSumMoney + "", "TSN_ShipNumber='" + mShipNotice.TSN_ShipNumber.Replace("'", "''") + "'");
                                          ClientScript.RegisterStartupScript(Page.GetType(), "", "<script>alert('发货通知单添加成功');window.location.href='Default.aspx';</script>");
@@ -224,8 +222,7 @@ public partial class Module_ShipNoticeManage_ShipNoticeAdd : CheckPage
                 txtTSN_CustomerName.Text = mOrders.TO_CustomerName;
                 hifKeHu.Value = mOrders.TO_CustomerID.ToString();
             }
-            string litStr = "";
-            litStr = "销售订单总米数：<font color='red'>" + Orders.GetOrderSumQuantity(OrderNumber) + "</font>&nbsp;&nbsp;";
+            string litStr = "销售订单总米数：<font color='red'>" + Orders.GetOrderSumQuantity(OrderNumber) + "</font>&nbsp;&nbsp;";
             litStr += "已通知发货总米数：<font color='red'>" + Orders.GetOrderSumShipNoticeQuantity(OrderNumber) + "</font>";
             litMes.Text = litStr;
 
@@ -276,17 +273,17 @@ public partial class Module_ShipNoticeManage_ShipNoticeAdd : CheckPage
         if (Session["ShipNoticeDetails"] != null)
         {
             DataTable dtOrderDetails = (DataTable)Session["ShipNoticeDetails"];
-            int oldRowID = 0;
+            int checkedCount = 0;
             for (int j = 0; j < gvList.Rows.Count; j++)
             {
                 CheckBox cb = (CheckBox)gvList.Rows[j].FindControl("cbx");
                 HiddenField hfRowID = (HiddenField)gvList.Rows[j].FindControl("lblRowID");
                 if (cb != null && cb.Checked == true)
                 {
-                    oldRowID++;
+                    checkedCount++;
                 }
             }
-            if (oldRowID == 1)
+            if (checkedCount == 1)
             {
                 for (int i = 0; i < gvList.Rows.Count; i++)
                 {
