@@ -238,9 +238,7 @@ public partial class Module_PurchaseManage_PurchaseAdd : CheckPage
 
                             Session["OrderDetails"] = null;
 
-                            decimal sumMoney = 0;
-
-                            sumMoney = Convert.ToDecimal(purchaseBus.GetPurchaseSumMoney(tpModel.TP_PurchaseNumber));
+                            decimal sumMoney = Convert.ToDecimal(purchaseBus.GetPurchaseSumMoney(tpModel.TP_PurchaseNumber));
 
                             S_UsersBus uBus = new S_UsersBus();
                             uBus.UpdateTableFields("T_Purchase", "TP_SumMoney=" + sumMoney + "", "TP_PurchaseNumber='" + tpModel.TP_PurchaseNumber.Replace("'", "''") + "'");
@@ -361,11 +359,11 @@ public partial class Module_PurchaseManage_PurchaseAdd : CheckPage
             {
                 CheckBox box = (CheckBox)gvList.Rows[i].FindControl("cbx");
 
-                HiddenField ch = (HiddenField)gvList.Rows[i].FindControl("lblRowID");
+                HiddenField hfRowID = (HiddenField)gvList.Rows[i].FindControl("lblRowID");
 
                 if (box != null && box.Checked)
                 {
-                    DataRow[] drs = dt.Select("编号 = " + ch.Value + "");
+                    DataRow[] drs = dt.Select("编号 = " + hfRowID.Value + "");
                     if (drs.Length == 1)
                     {
                         drs[0].Delete();
@@ -386,8 +384,8 @@ public partial class Module_PurchaseManage_PurchaseAdd : CheckPage
             TextBox TxtNumberBy = e.Row.FindControl("txtTPD_NumberBy") as TextBox;
             TxtNumberBy.TextChanged += new EventHandler(txtTPD_NumberBy_TextChanged);
 
-            TextBox TxtMeter = e.Row.FindControl("txtTPD_GoodsPrice") as TextBox;
-            TxtMeter.TextChanged += new EventHandler(txtTPD_GoodsPrice_TextChanged);
+            TextBox TxtPrice = e.Row.FindControl("txtTPD_GoodsPrice") as TextBox;
+            TxtPrice.TextChanged += new EventHandler(txtTPD_GoodsPrice_TextChanged);
 
             DataRowView drv = (DataRowView)e.Row.DataItem;
 
@@ -447,7 +445,7 @@ public partial class Module_PurchaseManage_PurchaseAdd : CheckPage
 
                 decimal Goodsprice = drs[0]["单价"].ToString() == "" ? 0 : Convert.ToDecimal(drs[0]["单价"]);
 
-                drs[0]["米数小计"] = WebUtility.DecimalToString2(Convert.ToInt32(Numberby) * meterby);
+                drs[0]["米数小计"] = WebUtility.DecimalToString2(Numberby * meterby);
 
                 drs[0]["金额"] = WebUtility.DecimalToString2(Convert.ToDecimal(drs[0]["米数小计"]) * Goodsprice);
 
