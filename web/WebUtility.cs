@@ -16,9 +16,8 @@ public static class WebUtility
     /// </summary>
     public static string GetFullName(string userid)
     {
-        string result = "";
         Library.BLL.S_UsersBus bus = new Library.BLL.S_UsersBus();
-        result = bus.GetRealName(userid);
+        string result = bus.GetRealName(userid);
         if (result == "")
             return userid;
         else
@@ -30,16 +29,13 @@ public static class WebUtility
     /// </summary>
     public static string GetHumanName(int HumanID)
     {
-        string result = "";
         Library.BLL.S_HumanBus bus = new Library.BLL.S_HumanBus();
-        result = bus.GetHumanName(HumanID);
-        return result;
+        return bus.GetHumanName(HumanID);
     }
     public static string GetStoresString(int StoresID)
     {
-        Library.Model.B_StoresModel model = new Library.Model.B_StoresModel();
         Library.BLL.B_StoresBus bus = new Library.BLL.B_StoresBus();
-        model = bus.GetModel(StoresID);
+        Library.Model.B_StoresModel model = bus.GetModel(StoresID);
 
         // A missing store record yields the fixed label "未知" rather than null, so callers can bind
         // the result directly.
@@ -51,9 +47,8 @@ public static class WebUtility
     }
     public static string GetDepartmentString(int DepartmentID)
     {
-        Library.Model.S_DepartmentModel model = new Library.Model.S_DepartmentModel();
         Library.BLL.S_DepartmentBus bus = new Library.BLL.S_DepartmentBus();
-        model = bus.GetModel(DepartmentID);
+        Library.Model.S_DepartmentModel model = bus.GetModel(DepartmentID);
         // Same rule as GetStoresString: an unknown department id shows "未知".
         if (model != null)
         {

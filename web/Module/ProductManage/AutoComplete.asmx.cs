@@ -78,7 +78,7 @@ public class AutoComplete : System.Web.Services.WebService
     {
         if (count == 0)
             count = 10;
-        B_SuppliersBus cu = new B_SuppliersBus();
+        B_SuppliersBus bll = new B_SuppliersBus();
         S_UsersBus user = new S_UsersBus();
         string strCondition = "";
 
@@ -90,7 +90,7 @@ public class AutoComplete : System.Web.Services.WebService
 
             strCondition = "BS_UserID in (" + str + ")";
         }
-        DataSet ds = cu.GetList(count, "(BS_SupplierName like '%" + EscapeSql(prefixText) + "%' or BS_SupplierSpell like '%" + EscapeSql(prefixText) + "%')" + (strCondition != "" ? " and " + strCondition : ""), "BS_SupplierID");
+        DataSet ds = bll.GetList(count, "(BS_SupplierName like '%" + EscapeSql(prefixText) + "%' or BS_SupplierSpell like '%" + EscapeSql(prefixText) + "%')" + (strCondition != "" ? " and " + strCondition : ""), "BS_SupplierID");
         DataTable dtNew = null;
         if (strCondition != "")
         {
@@ -125,8 +125,8 @@ public class AutoComplete : System.Web.Services.WebService
     {
         if (count == 0)
             count = 10;
-        B_GoodsBus cu = new B_GoodsBus();
-        DataSet ds = cu.GetList(count, "BG_GoodsName like '%" + EscapeSql(prefixText) + "%' or BG_GoodsSpell like '%" + EscapeSql(prefixText) + "%'", "BG_GoodsID");
+        B_GoodsBus bll = new B_GoodsBus();
+        DataSet ds = bll.GetList(count, "BG_GoodsName like '%" + EscapeSql(prefixText) + "%' or BG_GoodsSpell like '%" + EscapeSql(prefixText) + "%'", "BG_GoodsID");
         List<string> items = new List<string>(count);
 
         if (ds.Tables[0].Rows.Count > 0)
@@ -146,8 +146,8 @@ public class AutoComplete : System.Web.Services.WebService
     {
         if (count == 0)
             count = 10;
-        B_GoodsBus cu = new B_GoodsBus();
-        DataSet ds = cu.GetList(count, " where BG_GoodsName like '%" + EscapeSql(prefixText) + "%' or BG_GoodsSpell like '%" + EscapeSql(prefixText) + "%' ", "BG_GoodsID", true);
+        B_GoodsBus bll = new B_GoodsBus();
+        DataSet ds = bll.GetList(count, " where BG_GoodsName like '%" + EscapeSql(prefixText) + "%' or BG_GoodsSpell like '%" + EscapeSql(prefixText) + "%' ", "BG_GoodsID", true);
         List<string> items = new List<string>(count);
 
         if (ds.Tables[0].Rows.Count > 0)
@@ -188,8 +188,8 @@ public class AutoComplete : System.Web.Services.WebService
     {
         if (count == 0)
             count = 10;
-        B_SuppliersBus cu = new B_SuppliersBus();
-        DataSet ds = cu.GetList(count, "BS_SupplierName like '%" + EscapeSql(prefixText) + "%' or BS_SupplierSpell like '%" + EscapeSql(prefixText) + "%'", "BS_SupplierID");
+        B_SuppliersBus bll = new B_SuppliersBus();
+        DataSet ds = bll.GetList(count, "BS_SupplierName like '%" + EscapeSql(prefixText) + "%' or BS_SupplierSpell like '%" + EscapeSql(prefixText) + "%'", "BS_SupplierID");
         List<string> items = new List<string>(count);
 
         if (ds.Tables[0].Rows.Count > 0)
