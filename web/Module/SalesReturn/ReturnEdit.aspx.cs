@@ -63,8 +63,7 @@ public partial class Module_SalesReturn_ReturnEdit : CheckPage
             if (TO_OutNumber != "")
             {
                 T_OutBus obj = new T_OutBus();
-                T_OutModel objM = new T_OutModel();
-                objM = obj.GetModel(TO_OutNumber);
+                T_OutModel objM = obj.GetModel(TO_OutNumber);
                 if (objM != null && objM.TO_OutStatus == "0")
                 {
                     su.UpdateTableFields("T_Out", "TO_OutStatus='1',TO_CheckUser='" + SqlText(Page.User.Identity.Name) + "',TO_CheckTime=getdate()", "TO_OutNumber='" + SqlText(this.TO_OutNumber) + "'");
@@ -73,8 +72,8 @@ public partial class Module_SalesReturn_ReturnEdit : CheckPage
                     B_InventoryDetailsBus invDetail = new B_InventoryDetailsBus();
                     B_InventoryDetailsModel invDetailM = new B_InventoryDetailsModel();
                     //插入出库信息
-                    DataSet onlyone = obj.GetOutDetailDataList("TOD_OutNumber='" + SqlText(this.TO_OutNumber) + "' order by TOD_GoodsID");
-                    foreach (DataRow row in onlyone.Tables[0].Rows)
+                    DataSet outDetails = obj.GetOutDetailDataList("TOD_OutNumber='" + SqlText(this.TO_OutNumber) + "' order by TOD_GoodsID");
+                    foreach (DataRow row in outDetails.Tables[0].Rows)
                     {
                         binvM.BI_Created = DateTime.Now;
                         binvM.BI_CreatedBy = Page.User.Identity.Name;
@@ -98,8 +97,8 @@ public partial class Module_SalesReturn_ReturnEdit : CheckPage
                         invDetailM.BID_ModifiedBy = Page.User.Identity.Name;
                         invDetailM.BID_CorSID = Convert.ToInt32(row["TO_CustomerID"]);
                         invDetailM.BID_CorSName = row["TO_CustomerName"].ToString();
-                        int judge = binv.Add(binvM);
-                        if (judge <= 0)
+                        int added = binv.Add(binvM);
+                        if (added <= 0)
                         {
                             binv.Update(binvM);
                         }
@@ -128,8 +127,7 @@ public partial class Module_SalesReturn_ReturnEdit : CheckPage
             if (TO_OutNumber != "")
             {
                 T_OutBus obj = new T_OutBus();
-                T_OutModel objM = new T_OutModel();
-                objM = obj.GetModel(TO_OutNumber);
+                T_OutModel objM = obj.GetModel(TO_OutNumber);
                 if (objM.TO_OutStatus == "0")
                 {
                     su.UpdateTableFields("T_Out", "TO_OutStatus='2'", "TO_OutNumber='" + SqlText(this.TO_OutNumber) + "'");
@@ -151,8 +149,7 @@ public partial class Module_SalesReturn_ReturnEdit : CheckPage
     protected void gvListRowDeleting(object sender, GridViewDeleteEventArgs e)
     {
         T_OutBus obj = new T_OutBus();
-        T_OutModel objM = new T_OutModel();
-        objM = obj.GetModel(TO_OutNumber);
+        T_OutModel objM = obj.GetModel(TO_OutNumber);
         if (objM != null)
         {
             if (objM.TO_OutStatus == "0")
@@ -190,8 +187,7 @@ public partial class Module_SalesReturn_ReturnEdit : CheckPage
     protected void gvListRowUpdating(object sender, GridViewUpdateEventArgs e)
     {
         T_OutBus obj = new T_OutBus();
-        T_OutModel objM = new T_OutModel();
-        objM = obj.GetModel(TO_OutNumber);
+        T_OutModel objM = obj.GetModel(TO_OutNumber);
         if (objM != null)
         {
             if (objM.TO_OutStatus == "0")
@@ -214,13 +210,13 @@ public partial class Module_SalesReturn_ReturnEdit : CheckPage
                 tdm.TOD_ModifiedBy = Page.User.Identity.Name;
                 tdm.TOD_OutDetailID = Convert.ToInt32(hf.Value);
                 tdm.TOD_Quantity = tdm.TOD_MeterBy * tdm.TOD_NumberBy;
-                string m = System.Configuration.ConfigurationManager.AppSettings["MeterBy"];
-                string n = System.Configuration.ConfigurationManager.AppSettings["FactMeterBy"];
+                string meterBySetting = System.Configuration.ConfigurationManager.AppSettings["MeterBy"];
+                string factMeterBySetting = System.Configuration.ConfigurationManager.AppSettings["FactMeterBy"];
                 decimal FactMeterBy = 0;
                 decimal FactQuantity = 0;
-                if (tdm.TOD_MeterBy.ToString() == m)
+                if (tdm.TOD_MeterBy.ToString() == meterBySetting)
                 {
-                    FactMeterBy = Convert.ToDecimal(n);
+                    FactMeterBy = Convert.ToDecimal(factMeterBySetting);
                     FactQuantity = FactMeterBy * tdm.TOD_NumberBy;
                 }
                 else
@@ -277,14 +273,12 @@ public partial class Module_SalesReturn_ReturnEdit : CheckPage
                     BindStore();
                     BindUsers();
                     T_OutBus obj = new T_OutBus();
-                    T_OutModel objM = new T_OutModel();
-                    objM = obj.GetModel(TO_OutNumber);
+                    T_OutModel objM = obj.GetModel(TO_OutNumber);
                     if (objM != null)
                     {
                         txtTO_OutNumber.Text = objM.TO_OutNumber;
-                        B_CustomersModel bcm = new B_CustomersModel();
                         B_CustomersBus bc = new B_CustomersBus();
-                        bcm=bc.GetModel(objM.TO_CustomerID);
+                        B_CustomersModel bcm = bc.GetModel(objM.TO_CustomerID);
                         if (bcm != null)
                         {
                             hifKeHu.Value = bcm.BC_CustomerID + "";
@@ -297,8 +291,7 @@ public partial class Module_SalesReturn_ReturnEdit : CheckPage
                         txtTO_ReturnReasons.Text = objM.TO_ReturnReasons;
                         if (objM.TO_CheckUser != "")
                         {
-                            S_UsersModel usm = new S_UsersModel();
-                            usm = su.GetModel(objM.TO_CheckUser);
+                            S_UsersModel usm = su.GetModel(objM.TO_CheckUser);
                             if (usm != null)
                             {
                                 litTO_CheckUser.Text = usm.SU_RealName;

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/MasterPage.master" AutoEventWireup="true" CodeBehind="ZhengDanReturnAdd.aspx.cs" Inherits="Module_SalesReturn_ZhengDanReturnAdd2" Title="整单退货" %>
+<%@ Page Language="C#" MasterPageFile="~/MasterPage.master" AutoEventWireup="true" CodeBehind="ZhengDanReturnAdd.aspx.cs" Inherits="Module_SalesReturn_ZhengDanReturnAdd" Title="整单退货" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <asp:ScriptManager ID="ScriptManager1" runat="server"></asp:ScriptManager>
     <script type="text/javascript" src="../../Js/cart.js"></script>

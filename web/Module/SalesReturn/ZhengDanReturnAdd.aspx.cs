@@ -7,7 +7,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Xml.Linq;
-public class Module_SalesReturn_ZhengDanReturnAdd2 : CheckPage
+public class Module_SalesReturn_ZhengDanReturnAdd : CheckPage
 {
     protected ScriptManager ScriptManager1;
     protected TextBox txtTO_OutNumber;
@@ -58,8 +58,7 @@ public class Module_SalesReturn_ZhengDanReturnAdd2 : CheckPage
             txtTO_OriginalNumber.Text = TO_OutNumber;
             txtTO_OriginalNumber.Attributes["readonly"] = "true";
 
-            Library.Model.T_OutModel model = new Library.Model.T_OutModel();
-            model = OutBus.GetModel(TO_OutNumber);
+            Library.Model.T_OutModel model = OutBus.GetModel(TO_OutNumber);
 
             if (model != null)
             {
@@ -129,7 +128,7 @@ public class Module_SalesReturn_ZhengDanReturnAdd2 : CheckPage
         outModel.TO_OutType = "销售退货单";
         outModel.TO_OriginalNumber = txtTO_OriginalNumber.Text.Trim();
         outModel.TO_WareHouse = ddlStore.SelectedItem.Text.Trim();
-        outModel.TO_WareHouseID = Convert.ToInt32(ddlStore.SelectedValue.ToString());
+        outModel.TO_WareHouseID = Convert.ToInt32(ddlStore.SelectedValue);
         outModel.TO_CustomerID = Convert.ToInt32(hifKeHu.Value);
         outModel.TO_CustomerName = txtTO_CustomerName.Text.Trim();
 
