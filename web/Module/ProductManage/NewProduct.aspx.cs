@@ -166,8 +166,7 @@ public class Module_ProductManage_NewProduct : CheckPage, IRequiresSessionState
             m.BG_Modified = DateTime.Now;
             m.BG_ModifiedBy = User.Identity.Name;
             m.BG_Remarks = gm.BG_Remarks;
-            int goodsID = 0;
-            goodsID = bll.Add(m);
+            int goodsID = bll.Add(m);
             if (goodsID > 0)
             {
                 if (m.BG_LowPrice > 0 && m.BG_OutPrice > 0)
@@ -206,9 +205,9 @@ public class Module_ProductManage_NewProduct : CheckPage, IRequiresSessionState
             return false;
         }
 
-        B_GoodsBus bav = new B_GoodsBus();
+        B_GoodsBus goodsBus = new B_GoodsBus();
         string strWhere = "BG_ColorName='" + txtBG_ColorName.Text.Trim().Replace("'", "''") + "' and BG_GoodsID !=" + (Request.QueryString["BG_GoodsID"] == null ? 0 : int.Parse(Request.QueryString["BG_GoodsID"]));
-        if (bav.GetModelList(strWhere).Count > 0)
+        if (goodsBus.GetModelList(strWhere).Count > 0)
         {
             Alert.Show("颜色“" + txtBG_ColorName.Text + "”的数据已存在，请重新输入！");
             return false;

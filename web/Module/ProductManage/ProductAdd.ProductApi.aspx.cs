@@ -157,8 +157,8 @@ public partial class Module_ProductManage_ProductAdd : System.Web.UI.Page
 
         // The call returns a count, and success is judged only by its being positive; a result of
         // zero counts as a failed save.
-        int v_door = VTSoft.SPH.DB.MSSqlServer.Instance.CmdCommandText(strSQL, updateDbParameters);
-        if (v_door > 0)
+        int rowsAffected = VTSoft.SPH.DB.MSSqlServer.Instance.CmdCommandText(strSQL, updateDbParameters);
+        if (rowsAffected > 0)
         {
             return true;
         }

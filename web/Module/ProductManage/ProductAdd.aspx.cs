@@ -375,8 +375,7 @@ public partial class Module_ProductManage_ProductAdd : CheckPage
                     model.BG_ModifiedBy = User.Identity.Name;
                     model.BG_Remarks = txtBG_Remarks.Text.Trim();
 
-                    int GoodsID = 0;
-                    GoodsID = bus.Add(model);
+                    int GoodsID = bus.Add(model);
 
                     //添加商品价格记录
                     if (GoodsID > 0 && model.BG_LowPrice > 0 && model.BG_OutPrice > 0)

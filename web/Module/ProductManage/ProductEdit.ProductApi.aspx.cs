@@ -86,16 +86,16 @@ public partial class Module_ProductManage_ProductEdit : CustomBasePage
             oImg.Dispose();
             if (width > Convert.ToDecimal(pResizeWidth))
             {
-                pBmp.Width = Convert.ToInt32(pResizeWidth);
-                decimal bb = Convert.ToDecimal(pResizeWidth) / Convert.ToDecimal(width);//宽度占原图百分比
+                pBmp.Width = pResizeWidth;
+                decimal widthRatio = Convert.ToDecimal(pResizeWidth) / width;//宽度占原图百分比
 
-                pBmp.Height = Convert.ToInt32(height * bb);
-                if (height * bb > Convert.ToDecimal(pResizeHeight ))
+                pBmp.Height = Convert.ToInt32(height * widthRatio);
+                if (height * widthRatio > Convert.ToDecimal(pResizeHeight ))
                 {
-                    pBmp.Height = Convert.ToInt32(pResizeHeight );
-                    decimal aa = Convert.ToDecimal(pResizeHeight) / Convert.ToDecimal(height );//高度占原图百分比
+                    pBmp.Height = pResizeHeight;
+                    decimal heightRatio = Convert.ToDecimal(pResizeHeight) / height;//高度占原图百分比
 
-                    pBmp.Width =Convert.ToInt32(width * aa);
+                    pBmp.Width =Convert.ToInt32(width * heightRatio);
 
                 }
             }
@@ -345,11 +345,11 @@ public partial class Module_ProductManage_ProductEdit : CustomBasePage
                     FileName = Path.GetFileNameWithoutExtension(FileUpload1.PostedFile.FileName) + System.Guid.NewGuid().ToString() + FileExtension;
                     string dimgFile = FileName;
                     string simgFile = FileName.Replace("dimg","simg");
-                    string dffs = Server.MapPath("dimg/") + dimgFile;//大图 
+                    string dimgPath = Server.MapPath("dimg/") + dimgFile;//大图 
                     string simgpath = Server.MapPath("simg/") + simgFile;//小图 
-                    FileUpload1.PostedFile.SaveAs(dffs);//保存大图
+                    FileUpload1.PostedFile.SaveAs(dimgPath);//保存大图
                     ImageMake makeImage = new ImageMake();
-                    makeImage.MakeSmallImg(dffs, simgpath,120,140);
+                    makeImage.MakeSmallImg(dimgPath, simgpath,120,140);
                     imgurl = FileName;
                     imgurl = imgurl.Replace(@"dimg/", @"dimg");
                     this.Img1.Src = "dimg/" + imgurl; 

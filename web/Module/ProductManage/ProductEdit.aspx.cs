@@ -20,7 +20,7 @@ public partial class Module_ProductManage_ProductEdit : CheckPage
     {
         if (Request.QueryString["Delete"] != null)
         {
-            StrDelete = Request.QueryString["Delete"].ToString();
+            StrDelete = Request.QueryString["Delete"];
         }
         if (!IsPostBack)
         {
@@ -99,8 +99,7 @@ public partial class Module_ProductManage_ProductEdit : CheckPage
                             this.txtChenFeng.Text = goodModel.BG_ChenFeng;
                             this.txtFuKuang.Text = goodModel.BG_FuKuang;
                             B_SuppliersBus busSupplier = new B_SuppliersBus();
-                            Model.B_SuppliersModel modelSupplier = new Model.B_SuppliersModel();
-                            modelSupplier = busSupplier.GetModel(goodModel.BG_SupplierID);
+                            Model.B_SuppliersModel modelSupplier = busSupplier.GetModel(goodModel.BG_SupplierID);
                             if (modelSupplier != null)
                             {
                                 txtSupplierCode.Text = modelSupplier.BS_SupplierCode;

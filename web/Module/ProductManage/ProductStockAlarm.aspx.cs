@@ -25,8 +25,8 @@ public partial class Module_ProductManage_ProductStockAlarm : CheckPage
         if (!IsPostBack)
         {
             #region 权限加载
-            S_UsersBus vb = new S_UsersBus();
-            if (!vb.CheckPagePermission("S003M004F006"))
+            S_UsersBus userBus = new S_UsersBus();
+            if (!userBus.CheckPagePermission("S003M004F006"))
             {
                 Server.Transfer("~/wrong.aspx");
                 return;
@@ -51,21 +51,20 @@ public partial class Module_ProductManage_ProductStockAlarm : CheckPage
     {
         //所有预警的值
         B_GoodsBus bll = new B_GoodsBus();
-        List<B_GoodsModel> alarmModelList = new List<B_GoodsModel>();
-        alarmModelList = bll.GetModelList("BG_StockAlarm = '是'");
+        List<B_GoodsModel> alarmModelList = bll.GetModelList("BG_StockAlarm = '是'");
         string alarmGoodID = "";
 
         if (alarmModelList.Count > 0)
         {
-            decimal minGoodKCID = 0;//最少库存的ID
+            decimal lowStock = 0;//最少库存
             int goodID = 0;//商品ID
             decimal kucun = 0;//库存
             foreach (B_GoodsModel model in alarmModelList)
             {
-                 minGoodKCID = model.BG_LowStock;
+                 lowStock = model.BG_LowStock;
                  goodID = model.BG_GoodsID;
                  kucun = bll.GetInventory(goodID);//库存
-                if ( kucun< minGoodKCID)
+                if ( kucun< lowStock)
                 {
                     alarmGoodID = alarmGoodID + goodID.ToString() + ",";
                 }
