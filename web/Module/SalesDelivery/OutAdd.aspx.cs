@@ -286,8 +286,7 @@ public class Module_SalesDelivery_OutAdd : CheckPage
                                         tsb.UpShipNoticeSateInsertUpdate(model.TO_OriginalNumber);
 
                                         //修改订单状态
-                                        T_ShipNoticeModel tsnm = new T_ShipNoticeModel();
-                                        tsnm = tsb.GetModel(model.TO_OriginalNumber);
+                                        T_ShipNoticeModel tsnm = tsb.GetModel(model.TO_OriginalNumber);
                                         // If the notice cannot be reloaded, the order status is
                                         // left unchanged.
                                         if (tsnm != null)
@@ -356,9 +355,8 @@ public class Module_SalesDelivery_OutAdd : CheckPage
             Pane02.Visible = true;
 
             T_ShipNoticeBus bus = new T_ShipNoticeBus();
-            T_ShipNoticeModel model = new T_ShipNoticeModel();
             string ShipNumber = ddlShipOrder.SelectedValue;
-            model = bus.GetModel(ShipNumber);
+            T_ShipNoticeModel model = bus.GetModel(ShipNumber);
             if (model != null)
             {
                 txtTO_CustomerName.Text = model.TSN_CustomerName;
@@ -442,8 +440,7 @@ public class Module_SalesDelivery_OutAdd : CheckPage
                     string outShippedQuantity = tsdb.GetOutSumQuantityByShipGoodID(ShipNumber, goodsID);
 
                     //金额
-                    decimal sumMoney = 0;
-                    sumMoney = quantity * goodsPrice;
+                    decimal sumMoney = quantity * goodsPrice;
                     // The values follow the column order above: required and shipped meters come
                     // from the detail lookups, and the amount is meters × price rounded to 2
                     // places. For example, 150 × 12.345 = 1851.75.
@@ -497,8 +494,7 @@ public class Module_SalesDelivery_OutAdd : CheckPage
                         // This drops the trailing comma so that Split yields only numeric ids.
                         bh = bh.Substring(0, bh.Length - 1);
 
-                        string str = bh;
-                        string[] newArray = str.Split(',');
+                        string[] newArray = bh.Split(',');
                         // The new row number is the current maximum plus one. For example, ids 1,
                         // 2, 5 give 6, so numbers stay unique even after deletions.
                         int x = Convert.ToInt32(newArray[0]);

@@ -181,8 +181,7 @@ public class Module_SalesDelivery_OutEdit : CheckPage, System.Web.SessionState.I
     
     
                 Library.BLL.T_OutBus bll = new Library.BLL.T_OutBus();
-                Library.Model.T_OutModel model = new Library.Model.T_OutModel();
-                model = bll.GetModel(TO_OutNumber);
+                Library.Model.T_OutModel model = bll.GetModel(TO_OutNumber);
                
                 if(model!=null)
                 {
@@ -190,9 +189,8 @@ public class Module_SalesDelivery_OutEdit : CheckPage, System.Web.SessionState.I
                
                     txtTO_OutNumber.Text=model.TO_OutNumber;
     
-                    Library.Model.B_CustomersModel bsmodel = new Library.Model.B_CustomersModel();
                     Library.BLL.B_CustomersBus bllcus = new Library.BLL.B_CustomersBus();
-                    bsmodel=bllcus.GetModel(model.TO_CustomerID);
+                    Library.Model.B_CustomersModel bsmodel=bllcus.GetModel(model.TO_CustomerID);
                     if(bsmodel!=null)
                         {
                             hifKeHu.Value=bsmodel.BC_CustomerID.ToString();
@@ -214,9 +212,8 @@ public class Module_SalesDelivery_OutEdit : CheckPage, System.Web.SessionState.I
                         
                         if(model.TO_CheckUser!="")
                         {
-                            Library.Model.S_UsersModel  ussm=new Library.Model.S_UsersModel();
+                            Library.Model.S_UsersModel  ussm=bllus.GetModel(model.TO_CheckUser);
     
-                            ussm=bllus.GetModel(model.TO_CheckUser);
                             if(ussm!=null)
                             {
                                 litTO_CheckUser.Text=ussm.SU_RealName;
@@ -323,8 +320,8 @@ public class Module_SalesDelivery_OutEdit : CheckPage, System.Web.SessionState.I
     
     protected void BindUsers()
     {
-        Library.BLL.S_UsersBus bllsto=new Library.BLL.S_UsersBus();
-        System.Data.DataSet ds=bllsto.GetAllList();
+        Library.BLL.S_UsersBus bllus=new Library.BLL.S_UsersBus();
+        System.Data.DataSet ds=bllus.GetAllList();
         foreach(System.Data.DataRow dr in ds.Tables[0].Rows)
         {
         
@@ -337,8 +334,7 @@ public class Module_SalesDelivery_OutEdit : CheckPage, System.Web.SessionState.I
     {
         Library.BLL.T_OutBus bll=new Library.BLL.T_OutBus();
         string strWhere = "TOD_OutNumber='"+ TO_OutNumber.Replace("'","''") +"' order by TOD_GoodsID";
-        DataSet ds = new DataSet();
-        ds = bll.GetOutDetailList(strWhere);
+        DataSet ds = bll.GetOutDetailList(strWhere);
     
         gvList.DataSource=ds;
         gvList.DataBind();
@@ -432,8 +428,8 @@ public class Module_SalesDelivery_OutEdit : CheckPage, System.Web.SessionState.I
                                 decimal fferquan=Convert.ToInt32(dr["TOD_NumberBy"])*Convert.ToDecimal(dr["TOD_FactMeterBy"]);
                                 decimal quan=0;
     
-                                Library.BLL.B_GoodsBus shipBus = new Library.BLL.B_GoodsBus();
-                                quan = left.ContainsKey(goodid) ? left[goodid] : shipBus.GetInventoryByStore(goodid, model.TO_WareHouseID);
+                                Library.BLL.B_GoodsBus goodsBus = new Library.BLL.B_GoodsBus();
+                                quan = left.ContainsKey(goodid) ? left[goodid] : goodsBus.GetInventoryByStore(goodid, model.TO_WareHouseID);
                                 left[goodid] = quan - fferquan;
     
                                 if (fferquan > quan)
@@ -635,7 +631,7 @@ public class Module_SalesDelivery_OutEdit : CheckPage, System.Web.SessionState.I
     
                          int rowIndex = e.RowIndex;
     
-                        HiddenField hfGTD_GoodsID=(HiddenField)gvList.Rows[rowIndex].FindControl("hfID");
+                        HiddenField hfId=(HiddenField)gvList.Rows[rowIndex].FindControl("hfID");
                         TextBox txtTSND_NumberBy = (TextBox)gvList.Rows[rowIndex].FindControl("txtTSND_NumberBy");
     
                         TextBox txtTSND_MeterBy = (TextBox)gvList.Rows[rowIndex].FindControl("txtTSND_MeterBy");
@@ -644,7 +640,7 @@ public class Module_SalesDelivery_OutEdit : CheckPage, System.Web.SessionState.I
                          Library.BLL.T_OutDetailsBus xsbus=new Library.BLL.T_OutDetailsBus();
                         Library.Model.T_OutDetailsModel xsmodel = new Library.Model.T_OutDetailsModel();
     
-                        xsmodel = xsbus.GetModel(Convert.ToInt32(hfGTD_GoodsID.Value));
+                        xsmodel = xsbus.GetModel(Convert.ToInt32(hfId.Value));
                         if (xsmodel != null)
                         {
                             ViewState["TempXS"] = xsmodel;
@@ -664,7 +660,7 @@ public class Module_SalesDelivery_OutEdit : CheckPage, System.Web.SessionState.I
                          modelxs.TOD_NumberBy=int.TryParse(txtTSND_NumberBy.Text.Trim(), out numberBy) ? numberBy : 0;
                          modelxs.TOD_Modified = DateTime.Now;
                          modelxs.TOD_ModifiedBy = User.Identity.Name;
-                         modelxs.TOD_OutDetailID=Convert.ToInt32(hfGTD_GoodsID.Value);
+                         modelxs.TOD_OutDetailID=Convert.ToInt32(hfId.Value);
                           //重新计算数量
                          modelxs.TOD_Quantity=modelxs.TOD_MeterBy*modelxs.TOD_NumberBy;
     
