@@ -38,8 +38,7 @@ public class Module_Query_SaleOrderPrintBill : CheckPage, System.Web.SessionStat
                 if (TO_OrderNumber != "")
                 {
                     Library.BLL.T_OrdersBus ordersBus = new Library.BLL.T_OrdersBus();
-                    Library.Model.T_OrdersModel ordersModel = new Library.Model.T_OrdersModel();
-                    ordersModel = ordersBus.GetModel(TO_OrderNumber);
+                    Library.Model.T_OrdersModel ordersModel = ordersBus.GetModel(TO_OrderNumber);
                     if (ordersModel != null)
                     {
                         GetCompany();
@@ -92,12 +91,11 @@ public class Module_Query_SaleOrderPrintBill : CheckPage, System.Web.SessionStat
     protected void GetOrder()
     {
         Library.BLL.T_OrdersBus ordersBus = new Library.BLL.T_OrdersBus();
-        Library.Model.T_OrdersModel ordersModel = new Library.Model.T_OrdersModel();
-        ordersModel = ordersBus.GetModel(TO_OrderNumber);
+        Library.Model.T_OrdersModel ordersModel = ordersBus.GetModel(TO_OrderNumber);
         if (ordersModel != null)
         {
             // Shows only the date part, in the server culture's short format.
-            litTO_Created.Text = Convert.ToDateTime(ordersModel.TO_Created).ToShortDateString();
+            litTO_Created.Text = ordersModel.TO_Created.ToShortDateString();
             litTO_CustomerName.Text = ordersModel.TO_CustomerName;
             litTO_OrderNumber.Text = ordersModel.TO_OrderNumber;
             // TO_Remarks must not be null here, or Trim throws. A blank remark leaves the remark
@@ -114,9 +112,9 @@ public class Module_Query_SaleOrderPrintBill : CheckPage, System.Web.SessionStat
     /// </summary>
     protected void GetOrderDetails()
     {
-        Library.BLL.T_OrderDetailsBus ordersBus = new Library.BLL.T_OrderDetailsBus();
+        Library.BLL.T_OrderDetailsBus detailsBus = new Library.BLL.T_OrderDetailsBus();
 
-        DataSet ds = ordersBus.GetDistinctGoodIDList(TO_OrderNumber);
+        DataSet ds = detailsBus.GetDistinctGoodIDList(TO_OrderNumber);
 
         // Columns are added as strings so they can take both text and the numeric totals. The
         // repeater markup and Repeater1_ItemDataBound read them by these exact names.
@@ -185,18 +183,17 @@ public class Module_Query_SaleOrderPrintBill : CheckPage, System.Web.SessionStat
         {
             int GoodID = Convert.ToInt32(dr["TOD_GoodsID"]);
             Library.BLL.B_GoodsBus goodsBus = new Library.BLL.B_GoodsBus();
-            Library.Model.B_GoodsModel goodsModel = new Library.Model.B_GoodsModel();
-            goodsModel = goodsBus.GetModel(GoodID);
+            Library.Model.B_GoodsModel goodsModel = goodsBus.GetModel(GoodID);
             if (goodsModel != null)
             {
                 dr["型号"] = goodsModel.BG_GoodsCode;
                 dr["商品名称"] = goodsModel.BG_GoodsName;
                 dr["色别号"] = goodsModel.BG_ColorID;
                 dr["颜色"] = goodsModel.BG_ColorName;
-                dr["件数"] = ordersBus.GetTOD_NumberByByGoodID(TO_OrderNumber, GoodID);
+                dr["件数"] = detailsBus.GetTOD_NumberByByGoodID(TO_OrderNumber, GoodID);
                 // The order number comes from the request, so single quotes are doubled before it
                 // goes into the filter text. GoodID is an int, so it needs no quoting.
-                DataSet dsDetail = ordersBus.GetList("TOD_OrderNumber='" + TO_OrderNumber.Replace("'", "''") + "' and TOD_GoodsID=" + GoodID+"");
+                DataSet dsDetail = detailsBus.GetList("TOD_OrderNumber='" + TO_OrderNumber.Replace("'", "''") + "' and TOD_GoodsID=" + GoodID+"");
                 string mingxi = "";
                 for (int i = 0; i < dsDetail.Tables[0].Rows.Count; i++)
                 {
@@ -232,7 +229,7 @@ public class Module_Query_SaleOrderPrintBill : CheckPage, System.Web.SessionStat
                     mingxi = mingxi.Substring(0, mingxi.Length - 1);
                 }
                 dr["数量明细"] = mingxi;
-                dr["总米数"] = ordersBus.GetOrderSumQuantityByGoodID(TO_OrderNumber, GoodID);
+                dr["总米数"] = detailsBus.GetOrderSumQuantityByGoodID(TO_OrderNumber, GoodID);
             }
 
         }

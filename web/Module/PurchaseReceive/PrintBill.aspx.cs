@@ -46,10 +46,9 @@ public class Module_Query_InPrintBill : CheckPage, System.Web.SessionState.IRequ
                  if (TI_InNumber != "")
                  {
                      T_InBus TInBus = new T_InBus();
-                     T_InModel TIModel = new T_InModel();
                      // This lookup only validates the number. GetIn fetches the model again to
                      // fill the header.
-                     TIModel = TInBus.GetModel(TI_InNumber);
+                     T_InModel TIModel = TInBus.GetModel(TI_InNumber);
                      if (TIModel != null)
                      {
                          GetCompany();
@@ -104,7 +103,7 @@ public class Module_Query_InPrintBill : CheckPage, System.Web.SessionState.IRequ
         string[] arrTypeSortID = TI_InNumber.Split(new Char[] { '-' });
         if (arrTypeSortID.Length > 0)
         {
-            switch (arrTypeSortID[0].ToString().ToUpper())
+            switch (arrTypeSortID[0].ToUpper())
             {
                 case "CGSH":
                     litDan.Text = "采购收货单";
@@ -123,11 +122,10 @@ public class Module_Query_InPrintBill : CheckPage, System.Web.SessionState.IRequ
     protected void GetIn()
     {
         T_InBus TInBus = new T_InBus();
-        T_InModel TIModel = new T_InModel();
-        TIModel = TInBus.GetModel(TI_InNumber);
+        T_InModel TIModel = TInBus.GetModel(TI_InNumber);
         if (TIModel != null)
         {
-            litTI_Created.Text = Convert.ToDateTime(TIModel.TI_Created).ToShortDateString();
+            litTI_Created.Text = TIModel.TI_Created.ToShortDateString();
             litTI_SupplierName.Text = HttpUtility.HtmlEncode(TIModel.TI_SupplierName);
             litTI_InNumber.Text = HttpUtility.HtmlEncode(TIModel.TI_InNumber);
             // This throws if TI_Remarks is null.
@@ -184,8 +182,7 @@ public class Module_Query_InPrintBill : CheckPage, System.Web.SessionState.IRequ
         {
             int GoodsID = Convert.ToInt32(row["TID_GoodsID"]);
             B_GoodsBus goodsBus = new B_GoodsBus();
-            B_GoodsModel goodsModel = new B_GoodsModel();
-            goodsModel = goodsBus.GetModel(GoodsID);
+            B_GoodsModel goodsModel = goodsBus.GetModel(GoodsID);
             if (goodsModel != null)
             {
                 row["型号"] = goodsModel.BG_GoodsCode;

@@ -48,8 +48,7 @@ public class Module_Query_OutPrintBill : CheckPage
             if (TO_OutNumber != "")
             {
                 T_OutBus bll = new T_OutBus();
-                T_OutModel model = new T_OutModel();
-                model = bll.GetModel(TO_OutNumber);
+                T_OutModel model = bll.GetModel(TO_OutNumber);
                 if (model != null)//判断单号是否正确
                 {
                     //公司和标题
@@ -114,7 +113,7 @@ public class Module_Query_OutPrintBill : CheckPage
         string[] strarray = TO_OutNumber.Split('-');
         if (strarray.Length > 0)
         {
-            switch (strarray[0].ToString().ToUpper())
+            switch (strarray[0].ToUpper())
             {
                 case "XSFH":
                     litDan.Text = "销售发货单";
@@ -153,7 +152,7 @@ public class Module_Query_OutPrintBill : CheckPage
         model = bll.GetModel(TO_OutNumber);
         if (model != null)
         {
-            litTO_Created.Text = Convert.ToDateTime(model.TO_Created).ToShortDateString();
+            litTO_Created.Text = model.TO_Created.ToShortDateString();
             litTO_CustomerName.Text = model.TO_CustomerName;
             litTO_OutNumber.Text = model.TO_OutNumber;
             //主单备注不为空时
