@@ -51,8 +51,7 @@ public class Module_OrdersManage_OrderEdit : CheckPage
 				BindUsers();
 				//绑定数据
 				Library.BLL.T_OrdersBus bll = new Library.BLL.T_OrdersBus();
-				Library.Model.T_OrdersModel model = new Library.Model.T_OrdersModel();
-				model = bll.GetModel(TO_OrderNumber);
+				Library.Model.T_OrdersModel model = bll.GetModel(TO_OrderNumber);
 
 				txtTO_OrderNumber.Attributes["readonly"] = "true";
 				txtTO_CustomerName.Attributes["readonly"] = "true";
@@ -260,8 +259,7 @@ public class Module_OrdersManage_OrderEdit : CheckPage
 			if (TO_OrderNumber != "")
 			{
 				Library.BLL.T_OrdersBus bll = new Library.BLL.T_OrdersBus();
-				Library.Model.T_OrdersModel orderModel = new Library.Model.T_OrdersModel();
-				orderModel = bll.GetModel(TO_OrderNumber);
+				Library.Model.T_OrdersModel orderModel = bll.GetModel(TO_OrderNumber);
 				if (orderModel.TO_Progress.Trim() == "1")
 				{
 					//查询发货通知单是否全部完成
@@ -304,8 +302,7 @@ public class Module_OrdersManage_OrderEdit : CheckPage
 			if (TO_OrderNumber != "")
 			{
 				Library.BLL.T_OrdersBus bll = new Library.BLL.T_OrdersBus();
-				Library.Model.T_OrdersModel model = new Library.Model.T_OrdersModel();
-				model = bll.GetModel(TO_OrderNumber);
+				Library.Model.T_OrdersModel model = bll.GetModel(TO_OrderNumber);
 				if (model.TO_Progress == "0")
 				{
 					//修改状态为作废
@@ -331,8 +328,7 @@ public class Module_OrdersManage_OrderEdit : CheckPage
 	protected void gvListRowDeleting(object sender, GridViewDeleteEventArgs e)
 	{
 		Library.BLL.T_OrdersBus bll = new Library.BLL.T_OrdersBus();
-		Library.Model.T_OrdersModel model = new Library.Model.T_OrdersModel();
-		model = bll.GetModel(TO_OrderNumber);
+		Library.Model.T_OrdersModel model = bll.GetModel(TO_OrderNumber);
 		if (model != null)
 		{
 			if (model.TO_Progress == "0")
@@ -342,11 +338,10 @@ public class Module_OrdersManage_OrderEdit : CheckPage
 				HiddenField hfID = (HiddenField)gvList.Rows[rowIndex].FindControl("hfID");
 				xsBus.Delete(Convert.ToInt32(hfID.Value));
 
-				decimal x = 0;//定义临时金额变量
-				x = Convert.ToDecimal(bll.GetOrderSumMoney(TO_OrderNumber));
+				decimal sumMoney = bll.GetOrderSumMoney(TO_OrderNumber);//定义临时金额变量
 				//修改合计金额
 				Library.BLL.S_UsersBus sUserBus = new Library.BLL.S_UsersBus();
-				sUserBus.UpdateTableFields("T_Orders", "TO_SumMoney=" + x + "", "TO_OrderNumber='" + TO_OrderNumber.Replace("'", "''") + "'");
+				sUserBus.UpdateTableFields("T_Orders", "TO_SumMoney=" + sumMoney + "", "TO_OrderNumber='" + TO_OrderNumber.Replace("'", "''") + "'");
 
 				DataListBind();
 			}
@@ -379,8 +374,7 @@ public class Module_OrdersManage_OrderEdit : CheckPage
 	protected void gvListRowUpdating(object sender, GridViewUpdateEventArgs e)
 	{
 		Library.BLL.T_OrdersBus orderBus = new Library.BLL.T_OrdersBus();
-		Library.Model.T_OrdersModel orderModel = new Library.Model.T_OrdersModel();
-		orderModel = orderBus.GetModel(TO_OrderNumber);
+		Library.Model.T_OrdersModel orderModel = orderBus.GetModel(TO_OrderNumber);
 		if (orderModel != null)
 		{
 			if (orderModel.TO_Progress == "0")
@@ -392,8 +386,7 @@ public class Module_OrdersManage_OrderEdit : CheckPage
 				TextBox txtTOD_GoodsPrice = (TextBox)gvList.Rows[rowIndex].FindControl("txtTOD_GoodsPrice");
 
 				Library.BLL.T_OrderDetailsBus tod = new Library.BLL.T_OrderDetailsBus();
-				Library.Model.T_OrderDetailsModel tods = new Library.Model.T_OrderDetailsModel();
-				tods = tod.GetModel(Convert.ToInt32(hfID.Value));
+				Library.Model.T_OrderDetailsModel tods = tod.GetModel(Convert.ToInt32(hfID.Value));
 				if (tods != null)
 				{
 					ViewState["TempXS"] = tods; //临时记录要修改的对象
@@ -407,11 +400,10 @@ public class Module_OrdersManage_OrderEdit : CheckPage
 				tods1.TOD_OrderDetailID = Convert.ToInt32(hfID.Value);
 				tods1.TOD_Quantity = tods1.TOD_MeterBy * tods1.TOD_NumberBy;
 				tod.Update(tods1);//执行修改条件
-				decimal x = 0;//定义临时金额变量
-				x = Convert.ToDecimal(orderBus.GetOrderSumMoney(TO_OrderNumber));
+				decimal sumMoney = orderBus.GetOrderSumMoney(TO_OrderNumber);//定义临时金额变量
 				//修改合计金额
 				Library.BLL.S_UsersBus sUserBus = new Library.BLL.S_UsersBus();
-				sUserBus.UpdateTableFields("T_Orders", "TO_SumMoney=" + x + "", "TO_OrderNumber='" + TO_OrderNumber.Replace("'", "''") + "'");
+				sUserBus.UpdateTableFields("T_Orders", "TO_SumMoney=" + sumMoney + "", "TO_OrderNumber='" + TO_OrderNumber.Replace("'", "''") + "'");
 				Page.ClientScript.RegisterStartupScript(Page.GetType(), "", "<script>window.location.href='OrderEdit.aspx?TO_OrderNumber=" + OrderNumberUrlForScript() + "';</script>");
 			}
 			else
