@@ -364,16 +364,16 @@ public partial class Module_MoveGoods_MoveEdit : CheckPage
                             string GoodsCode = dr["BG_GoodsCode"].ToString();
                             string GoodsName = dr["BG_GoodsName"].ToString();
                             string BG_ColorID = dr["BG_ColorID"].ToString();
-                            decimal BQD_Quantity = Convert.ToInt32(dr["TMD_NumberBy"]) * Convert.ToDecimal(dr["TMD_MeterBy"]);
+                            decimal quantity = Convert.ToInt32(dr["TMD_NumberBy"]) * Convert.ToDecimal(dr["TMD_MeterBy"]);
                             // The same goods on several lines draw on one stock: each line is checked with the lines before it.
-                            BQD_Quantity += asked.ContainsKey(GoodsID) ? asked[GoodsID] : 0;
-                            asked[GoodsID] = BQD_Quantity;
-                            decimal HLD_Quantity = 0m;
+                            quantity += asked.ContainsKey(GoodsID) ? asked[GoodsID] : 0;
+                            asked[GoodsID] = quantity;
+                            decimal stock = 0m;
                             B_GoodsBus bgbus = new B_GoodsBus();
-                            HLD_Quantity = bgbus.GetInventoryByStore(GoodsID, tsmodel.TM_WareOutID);
-                            if (BQD_Quantity > HLD_Quantity)
+                            stock = bgbus.GetInventoryByStore(GoodsID, tsmodel.TM_WareOutID);
+                            if (quantity > stock)
                             {
-                                Msg += "商品名称：" + HttpUtility.JavaScriptStringEncode(GoodsName) + ",型号:" + HttpUtility.JavaScriptStringEncode(GoodsCode) + ",色别号:" + HttpUtility.JavaScriptStringEncode(BG_ColorID) + ",当前库存为:" + WebUtility.DecimalToString2(HLD_Quantity) + "出库数为" + WebUtility.DecimalToString2(BQD_Quantity) + "\\n\\n";
+                                Msg += "商品名称：" + HttpUtility.JavaScriptStringEncode(GoodsName) + ",型号:" + HttpUtility.JavaScriptStringEncode(GoodsCode) + ",色别号:" + HttpUtility.JavaScriptStringEncode(BG_ColorID) + ",当前库存为:" + WebUtility.DecimalToString2(stock) + "出库数为" + WebUtility.DecimalToString2(quantity) + "\\n\\n";
                             }
                         }
                         Msg += "请及时补充好库存再出库";
@@ -460,8 +460,8 @@ public partial class Module_MoveGoods_MoveEdit : CheckPage
                                     bidmodel.BID_CorSID = 0;
                                     bidmodel.BID_CorSName = "公司内部";
 
-                                    int a = bibus.Add(bimodel);
-                                    if (a <= 0)
+                                    int added = bibus.Add(bimodel);
+                                    if (added <= 0)
                                     {
                                         bibus.Update(bimodel);
                                     }
@@ -584,8 +584,8 @@ public partial class Module_MoveGoods_MoveEdit : CheckPage
                                 bidmodel.BID_CorSID = 0;
                                 bidmodel.BID_CorSName = "公司内部";
 
-                                int a = bibus.Add(bimodel);
-                                if (a <= 0)
+                                int added = bibus.Add(bimodel);
+                                if (added <= 0)
                                 {
                                     bibus.Update(bimodel);
                                 }
