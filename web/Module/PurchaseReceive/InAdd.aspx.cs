@@ -266,10 +266,9 @@ public class Module_PurchaseReceive_InAdd : CheckPage, System.Web.SessionState.I
             Pane02.Visible = true;
 
             T_PurchaseBus bll = new T_PurchaseBus();
-            Library.Model.T_PurchaseModel model = new Library.Model.T_PurchaseModel();
             string purchaseNumber = this.ddlRsPurchase.SelectedValue;
             
-            model = bll.GetModel(purchaseNumber);
+            Library.Model.T_PurchaseModel model = bll.GetModel(purchaseNumber);
             if (model != null)
             {
                 this.txtTI_SupplierName.Text = model.TP_SupplierName;

@@ -33,9 +33,8 @@ public partial class Module_PurchaseReceive_InEdit : CheckPage
                 if (inModel != null)
                 {
                     txtTI_InNumber.Text = inModel.TI_InNumber;
-                    B_SuppliersModel supplierModel = new B_SuppliersModel();
                     B_SuppliersBus supplierBus = new B_SuppliersBus();
-                    supplierModel = supplierBus.GetModel(inModel.TI_SupplierID);
+                    B_SuppliersModel supplierModel = supplierBus.GetModel(inModel.TI_SupplierID);
                     if (supplierModel != null)
                     {
                         hifGongYing.Value = supplierModel.BS_SupplierID.ToString();
@@ -195,9 +194,8 @@ public partial class Module_PurchaseReceive_InEdit : CheckPage
             if (TI_InNumber != "")
             {
                 T_InBus inBus = new T_InBus();
-                T_InModel inModel = new T_InModel();
                 inBus.UpdateSumMoney(TI_InNumber);
-                inModel = inBus.GetModel(TI_InNumber);
+                T_InModel inModel = inBus.GetModel(TI_InNumber);
                 if (inModel != null)
                 {
                     if (inModel.TI_InStatus != "0")
