@@ -154,8 +154,7 @@ public partial class Module_BeginStocks_InEdit : CheckPage
             if (TI_InNumber != "")
             {
                 T_InBus infobll = new T_InBus();
-                T_InModel model = new T_InModel();
-                model = infobll.GetModel(TI_InNumber);
+                T_InModel model = infobll.GetModel(TI_InNumber);
                 if (model != null && model.TI_InStatus == "0")
                 {
                     userbll.UpdateTableFields("T_In", "TI_InStatus='2'", "TI_InNumber='" + TI_InNumber.Replace("'", "''") + "'");
@@ -178,8 +177,7 @@ public partial class Module_BeginStocks_InEdit : CheckPage
     protected void gvListRowDeleting(object sender, GridViewDeleteEventArgs e)
     {
         T_InBus bll = new T_InBus();
-        T_InModel infomodel = new T_InModel();
-        infomodel = bll.GetModel(TI_InNumber);
+        T_InModel infomodel = bll.GetModel(TI_InNumber);
         if (infomodel != null)
         {
             if (infomodel.TI_InStatus == "0")
@@ -231,8 +229,7 @@ public partial class Module_BeginStocks_InEdit : CheckPage
     protected void gvListRowUpdating(object sender, GridViewUpdateEventArgs e)
     {
         T_InBus bll = new T_InBus();
-        T_InModel model = new T_InModel();
-        model = bll.GetModel(TI_InNumber);
+        T_InModel model = bll.GetModel(TI_InNumber);
         if (model != null)
         {
             if (model.TI_InStatus == "0")
