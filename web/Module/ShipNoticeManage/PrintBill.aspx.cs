@@ -36,8 +36,7 @@ public class Module_ShipNoticeManage_PrintBill : CheckPage
                 if (TSN_ShipNumber != "")
                 {
                     T_ShipNoticeBus bllShipNotice_P = new T_ShipNoticeBus();
-                    Library.Model.T_ShipNoticeModel modelShipNotice_P = new Library.Model.T_ShipNoticeModel();
-                    modelShipNotice_P = bllShipNotice_P.GetModel(TSN_ShipNumber);
+                    Library.Model.T_ShipNoticeModel modelShipNotice_P = bllShipNotice_P.GetModel(TSN_ShipNumber);
                     if (modelShipNotice_P != null)
                     {
 
@@ -172,8 +171,7 @@ public class Module_ShipNoticeManage_PrintBill : CheckPage
             
             int goodid = Convert.ToInt32(dr["TSND_GoodsID"]);
             B_GoodsBus bllGoodsBus = new B_GoodsBus();
-            Library.Model.B_GoodsModel modelGoods = new Library.Model.B_GoodsModel();
-            modelGoods = bllGoodsBus.GetModel(goodid);
+            Library.Model.B_GoodsModel modelGoods = bllGoodsBus.GetModel(goodid);
             if (modelGoods != null)
             {
                 dr["型号"] = modelGoods.BG_GoodsCode;

@@ -213,9 +213,8 @@ public partial class Module_ShipNoticeManage_ShipNoticeAdd : CheckPage
             Pane01.Visible = false;
             Pane02.Visible = true;
             T_OrdersBus Orders = new T_OrdersBus();
-            T_OrdersModel mOrders = new T_OrdersModel();
             String OrderNumber = ddlShipOrder.SelectedValue;
-            mOrders = Orders.GetModel(OrderNumber);
+            T_OrdersModel mOrders = Orders.GetModel(OrderNumber);
             if (mOrders != null)
             {
                 txtTSN_OrderNumber.Text = mOrders.TO_OrderNumber;
