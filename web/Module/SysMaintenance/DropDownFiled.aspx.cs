@@ -35,9 +35,8 @@ public class Module_SysMaintenance_DropDownFiled : CheckPage, System.Web.Session
             // the query string.
             if (this.OPPO == "edit" && BDD_DropFiledID > 0)
             {
-                Library.Model.B_DropDownFiledModel Model = new Library.Model.B_DropDownFiledModel();
-                Library.BLL.B_DropDownFiledBus s = new Library.BLL.B_DropDownFiledBus();
-                Model = s.GetModel(BDD_DropFiledID);
+                Library.BLL.B_DropDownFiledBus bll = new Library.BLL.B_DropDownFiledBus();
+                Library.Model.B_DropDownFiledModel Model = bll.GetModel(BDD_DropFiledID);
                 // An unknown id leaves the form empty and the button unchanged, so a submit still
                 // goes through the edit branch below.
                 if (Model != null)
@@ -55,7 +54,7 @@ public class Module_SysMaintenance_DropDownFiled : CheckPage, System.Web.Session
 
     protected void DataListBind()
     {
-        Library.BLL.B_DropDownFiledBus s = new Library.BLL.B_DropDownFiledBus();
+        Library.BLL.B_DropDownFiledBus bll = new Library.BLL.B_DropDownFiledBus();
         // Filters by exact name only; a blank name box lists every entry.
         string sqlWhere = "1=1";
         if (txtBDD_DropFiledName.Text.Length != 0)
@@ -63,7 +62,7 @@ public class Module_SysMaintenance_DropDownFiled : CheckPage, System.Web.Session
             // Doubling single quotes keeps the typed name inside the SQL string literal.
             sqlWhere += " and BDD_DropFiledName='" + txtBDD_DropFiledName.Text.Trim().Replace("'", "''") + "'";
         }
-        DataSet ds = s.GetList(sqlWhere);
+        DataSet ds = bll.GetList(sqlWhere);
         Repeater1.DataSource = ds;
         Repeater1.DataBind();
     }
@@ -95,7 +94,7 @@ public class Module_SysMaintenance_DropDownFiled : CheckPage, System.Web.Session
         model.BDD_IsOrder = isOrder;
         model.BDD_Modified = DateTime.Now;
         model.BDD_ModifiedBy = User.Identity.Name;
-        Library.BLL.B_DropDownFiledBus s = new Library.BLL.B_DropDownFiledBus();
+        Library.BLL.B_DropDownFiledBus bll = new Library.BLL.B_DropDownFiledBus();
 
         // Edit mode comes from the query string, not the button text, so renaming the button does
         // not switch to adding.
@@ -106,7 +105,7 @@ public class Module_SysMaintenance_DropDownFiled : CheckPage, System.Web.Session
             if (BDD_DropFiledID > 0)
             {
                 model.BDD_DropFiledID = BDD_DropFiledID;
-                s.Update(model);
+                bll.Update(model);
                 // Redirecting to the bare page drops OPPO and the id, so the form returns to add
                 // mode.
                 Response.Redirect("DropDownFiled.aspx");
@@ -115,7 +114,7 @@ public class Module_SysMaintenance_DropDownFiled : CheckPage, System.Web.Session
         }
         else
         {
-            s.Add(model);
+            bll.Add(model);
             Response.Redirect("DropDownFiled.aspx");
         }
     }
