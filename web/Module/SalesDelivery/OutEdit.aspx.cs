@@ -399,8 +399,7 @@ public class Module_SalesDelivery_OutEdit : CheckPage, System.Web.SessionState.I
     
     
                     Library.BLL.T_OutBus bll=new Library.BLL.T_OutBus();
-                    Library.Model.T_OutModel model=new Library.Model.T_OutModel();
-                    model=bll.GetModel(TO_OutNumber);
+                    Library.Model.T_OutModel model=bll.GetModel(TO_OutNumber);
                     if(model!=null&&model.TO_OutStatus!="0")
                     {
                         Page.ClientScript.RegisterStartupScript(Page.GetType(), "", "<script>alert('未审核的销售发货单才可以审核')</script>");
@@ -409,8 +408,7 @@ public class Module_SalesDelivery_OutEdit : CheckPage, System.Web.SessionState.I
                     if(model!=null)
                     {
                         string strWhere = "TOD_OutNumber='"+ TO_OutNumber.Replace("'","''") +"' order by TOD_GoodsID";
-                        DataSet ds = new DataSet();
-                        ds = bll.GetOutDetailList(strWhere);
+                        DataSet ds = bll.GetOutDetailList(strWhere);
                         if (ds.Tables[0].Rows.Count > 0)
                         {
     
@@ -448,8 +446,7 @@ public class Module_SalesDelivery_OutEdit : CheckPage, System.Web.SessionState.I
                                             shipBus.UpShipNoticeSateInsertUpdate(model.TO_OriginalNumber);
     
                                             //更新订单状态
-                                            Library.Model.T_ShipNoticeModel sn = new Library.Model.T_ShipNoticeModel();
-                                            sn = shipBus.GetModel(model.TO_OriginalNumber);
+                                            Library.Model.T_ShipNoticeModel sn = shipBus.GetModel(model.TO_OriginalNumber);
                                             if (sn != null)
                                             {
                                                 shipBus.UpOrderStateInsertUpdate(sn.TSN_OrderNumber);
@@ -528,8 +525,7 @@ public class Module_SalesDelivery_OutEdit : CheckPage, System.Web.SessionState.I
     
     
                     Library.BLL.T_OutBus bll=new Library.BLL.T_OutBus();
-                    Library.Model.T_OutModel model=new Library.Model.T_OutModel();
-                    model=bll.GetModel(TO_OutNumber);
+                    Library.Model.T_OutModel model=bll.GetModel(TO_OutNumber);
     
     
                     if(model!=null&&model.TO_OutStatus=="0")
@@ -539,8 +535,7 @@ public class Module_SalesDelivery_OutEdit : CheckPage, System.Web.SessionState.I
                         shipBus.UpShipNoticeSateInsertUpdate(model.TO_OriginalNumber);
     
                        //更新订单状态
-                        Library.Model.T_ShipNoticeModel sn = new Library.Model.T_ShipNoticeModel();
-                        sn = shipBus.GetModel(model.TO_OriginalNumber);
+                        Library.Model.T_ShipNoticeModel sn = shipBus.GetModel(model.TO_OriginalNumber);
                         if (sn != null)
                         {
                             shipBus.UpOrderStateInsertUpdate(sn.TSN_OrderNumber);
@@ -571,8 +566,7 @@ public class Module_SalesDelivery_OutEdit : CheckPage, System.Web.SessionState.I
                  return;
              }
              Library.BLL.T_OutBus structBus=new Library.BLL.T_OutBus();
-             Library.Model.T_OutModel structModel=new Library.Model.T_OutModel();
-             structModel=structBus.GetModel(TO_OutNumber);
+             Library.Model.T_OutModel structModel=structBus.GetModel(TO_OutNumber);
     
              if(structModel!=null)
              {
@@ -620,8 +614,7 @@ public class Module_SalesDelivery_OutEdit : CheckPage, System.Web.SessionState.I
                  return;
              }
               Library.BLL.T_OutBus structBus=new Library.BLL.T_OutBus();
-             Library.Model.T_OutModel structModel=new Library.Model.T_OutModel();
-             structModel=structBus.GetModel(TO_OutNumber);
+             Library.Model.T_OutModel structModel=structBus.GetModel(TO_OutNumber);
     
             if(structModel!=null)
              {
@@ -638,9 +631,8 @@ public class Module_SalesDelivery_OutEdit : CheckPage, System.Web.SessionState.I
     
                          //获取初始值
                          Library.BLL.T_OutDetailsBus xsbus=new Library.BLL.T_OutDetailsBus();
-                        Library.Model.T_OutDetailsModel xsmodel = new Library.Model.T_OutDetailsModel();
     
-                        xsmodel = xsbus.GetModel(Convert.ToInt32(hfId.Value));
+                        Library.Model.T_OutDetailsModel xsmodel = xsbus.GetModel(Convert.ToInt32(hfId.Value));
                         if (xsmodel != null)
                         {
                             ViewState["TempXS"] = xsmodel;
@@ -695,8 +687,7 @@ public class Module_SalesDelivery_OutEdit : CheckPage, System.Web.SessionState.I
                          shipbus.UpShipNoticeSateInsertUpdate(structModel.TO_OriginalNumber);
                         
                          //更新订单状态
-                         Library.Model.T_ShipNoticeModel sn = new Library.Model.T_ShipNoticeModel();
-                         sn = shipbus.GetModel(structModel.TO_OriginalNumber);
+                         Library.Model.T_ShipNoticeModel sn = shipbus.GetModel(structModel.TO_OriginalNumber);
                          if (sn != null)
                          {
                              shipbus.UpOrderStateInsertUpdate(sn.TSN_OrderNumber);
