@@ -148,8 +148,7 @@ public class Module_Query_OutPrintBill : CheckPage
     protected void GetOut()
     {
         T_OutBus bll = new T_OutBus();
-        T_OutModel model = new T_OutModel();
-        model = bll.GetModel(TO_OutNumber);
+        T_OutModel model = bll.GetModel(TO_OutNumber);
         if (model != null)
         {
             litTO_Created.Text = model.TO_Created.ToShortDateString();
@@ -230,8 +229,7 @@ public class Module_Query_OutPrintBill : CheckPage
 
             #region 型号、商品名称
             B_GoodsBus gbus = new B_GoodsBus();
-            B_GoodsModel gmodel = new B_GoodsModel();
-            gmodel = gbus.GetModel(GoodID);
+            B_GoodsModel gmodel = gbus.GetModel(GoodID);
             if (gmodel != null)
             {
                 dr["型号"] = gmodel.BG_GoodsCode;
