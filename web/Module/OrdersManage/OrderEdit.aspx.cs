@@ -61,9 +61,8 @@ public class Module_OrdersManage_OrderEdit : CheckPage
 					this.txtTO_OrderNumber.Text = model.TO_OrderNumber;
 					this.ddlTO_CreatUserID.SelectedValue = model.TO_CreatUserID.ToString();
 					this.txtTO_CreateTime.Text = model.TO_Created.ToShortDateString();
-					Library.Model.B_CustomersModel customerModel = new Library.Model.B_CustomersModel();
 					Library.BLL.B_CustomersBus customerBll = new Library.BLL.B_CustomersBus();
-					customerModel = customerBll.GetModel(model.TO_CustomerID);
+					Library.Model.B_CustomersModel customerModel = customerBll.GetModel(model.TO_CustomerID);
 					if (customerModel != null)
 					{
 						this.hifKeHu.Value = customerModel.BC_CustomerID.ToString();
